@@ -1,0 +1,38 @@
+using CommonClass;
+using System;
+using System.Configuration;
+
+namespace FATCA_Return
+{
+    class ClsGetGeneralData
+    {
+        string connectionString = ConfigurationManager.AppSettings["MySqlConnStr"];
+
+        /// <summary>
+        /// Returns the RETURNID of the row whose RETURNNAME equals returnName, or the first one if
+        /// several match. If no row matches, ExecuteScalar returns null and ToString throws.
+        /// </summary>
+        public string fnGetSelectedReturnId(string returnName)
+        {
+            string nReturnID;
+            try
+            {
+                using (var connection = new MySql.Data.MySqlClient.MySqlConnection(connectionString))
+                {
+                    connection.Open();
+                    using (var command = new MySql.Data.MySqlClient.MySqlCommand("SELECT RETURNID FROM returndtl WHERE RETURNNAME=@RNAME", connection))
+                    {
+                        command.Parameters.AddWithValue("@RNAME", returnName);
+                        nReturnID = command.ExecuteScalar().ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+
+            return nReturnID;
+        }
+    }
+}

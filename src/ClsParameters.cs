@@ -1,0 +1,9 @@
+namespace FATCA_Return
+{
+    class ClsParameters
+    {
+        public string PropPubStrCode { get; set; }
+        public string PropPubStrKey { get; set; }
+        public string PropPubStrValue { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace FATCA_Return
+{
+    class ClsRendering
+    {
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text;
+
+namespace FATCA_Return.XMLClasses
+{
+    /// <summary>
+    /// One controlling person of an account, written as a form61b:ControlPersonDtls element.
+    /// Single-value fields come from one row, and the repeating details come from a set of related
+    /// rows.
+    /// </summary>
+    class ControlPersonDtls
+    {
+        public List<NameDtls> Names { get; set; }
+        public string CtrlPersonType { get; set; }
+        public string CtrlPersonTypeDtl { get; set; }
+        public List<NationalityDtls> Nationalities { get; set; }
+        public List<CountryOfResDtls> CountryOfRess { get; set; }
+        public List<TINDtls> TINs { get; set; }
+        public List<AddressDtls> Addresses { get; set; }
+        public string CustomerID { get; set; }
+        public string FathersName { get; set; }
+        public string SpouseName { get; set; }
+        public string Gender { get; set; }
+        public string PAN { get; set; }
+        public string AadhaarNum { get; set; }
+        public string IdentificationType { get; set; }
+        public string IdentificationNum { get; set; }
+        public string OccupationType { get; set; }
+        public string Occupation { get; set; }
+        public string DOB { get; set; }
+        public string Nationality { get; set; }
+        public string CountryOfRes { get; set; }
+        public string BirthInfo { get; set; }
+        public string PlaceOfBirth { get; set; }
+        public string SubEntityOfBirth { get; set; }
+        public string CountryInfo { get; set; }
+        public string CountryOfBirth { get; set; }
+        public string FormerCountryName { get; set; }
+        public string PrimaryContactNo { get; set; }
+        public string Pri_MobileNo { get; set; }
+        public string Oth_MobileNo { get; set; }
+        public string Remarks { get; set; }
+        public string CPD_Pri_StdCode { get; set; }
+        public string CPD_Pri_PhoneNo { get; set; }
+        public string CPD_Oth_StdCode { get; set; }
+        public string CPD_Oth_PhoneNo { get; set; }
+
+        /// <summary>
+        /// Builds the element as text in a fixed order, and the order of appends is the element
+        /// order in the output. Values are concatenated exactly as stored.
+        /// </summary>
+        public string GetXml()
+        {
+            StringBuilder strXml = new StringBuilder();
+            strXml.Append("<form61b:ControlPersonDtls>\n");
+            strXml.Append("	<form61b:CtrlPersonType>" + CtrlPersonType + "</form61b:CtrlPersonType>\n");
+            // Everything after CtrlPersonType sits inside CtrlPersonTypeDtl. That element closes
+            // just before the outer element closes.
+            strXml.Append("	<form61b:CtrlPersonTypeDtl>\n");
+            if (Names != null)
+            {
+                foreach (NameDtls nmDtls in Names)
+                {
+                    strXml.Append(nmDtls.GetXml());
+                }
+            }
+            // Optional fields are skipped when null or empty. Gender, IdentificationType and
+            // OccupationType are always written, as an empty element when blank.
+            if (CustomerID != null && CustomerID != String.Empty) strXml.Append("	<form61b:CustomerID>" + CustomerID + "</form61b:CustomerID>\n");
+            if (FathersName != null && FathersName != String.Empty) strXml.Append("	<form61b:FathersName>" + FathersName + "</form61b:FathersName>\n");
+            if (SpouseName != null && SpouseName != String.Empty) strXml.Append("	<form61b:SpouseName>" + SpouseName + "</form61b:SpouseName>\n");
+            strXml.Append("	<form61b:Gender>" + Gender + "</form61b:Gender>\n");
+            if (PAN != null && PAN != String.Empty) strXml.Append("	<form61b:PAN>" + PAN + "</form61b:PAN>\n");
+            if (AadhaarNum != null && AadhaarNum != String.Empty) strXml.Append("	<form61b:AadhaarNum>" + AadhaarNum + "</form61b:AadhaarNum>\n");
+            strXml.Append("	<form61b:IdentificationType>" + IdentificationType + "</form61b:IdentificationType>\n");
+            if (IdentificationNum != null && IdentificationNum != String.Empty) strXml.Append("	<form61b:IdentificationNum>" + IdentificationNum + "</form61b:IdentificationNum>\n");
+            strXml.Append("	<form61b:OccupationType>" + OccupationType + "</form61b:OccupationType>\n");
+            if (Occupation != null && Occupation != String.Empty) strXml.Append("	<form61b:Occupation>" + Occupation + "</form61b:Occupation>\n");
+            if (DOB != null && DOB != String.Empty) strXml.Append("	<form61b:DOB>" + DOB + "</form61b:DOB>\n");
+            if (Nationalities != null)
+            {
+                foreach (NationalityDtls natDtls in Nationalities)
+                {
+                    strXml.Append(natDtls.GetXml());
+                }
+            }
+            if (CountryOfRess != null)
+            {
+                foreach (CountryOfResDtls ctrOfRes in CountryOfRess)
+                {
+                    strXml.Append(ctrOfRes.GetXml());
+                }
+            }
+            // BirthInfo is always written, even when it ends up with no children.
+            strXml.Append("	<form61b:BirthInfo>\n");
+            if (PlaceOfBirth != null && PlaceOfBirth != String.Empty) strXml.Append("	<form61b:PlaceOfBirth>" + PlaceOfBirth + "</form61b:PlaceOfBirth>\n");
+            if (SubEntityOfBirth != null && SubEntityOfBirth != String.Empty) strXml.Append("	<form61b:SubEntityOfBirth>" + SubEntityOfBirth + "</form61b:SubEntityOfBirth>\n");
+            // CountryInfo appears only when at least one of its two children has a value, so it is
+            // never written empty.
+            if ((CountryOfBirth != null && CountryOfBirth != String.Empty) || (FormerCountryName != null && FormerCountryName != String.Empty))
+            {
+                strXml.Append("	<form61b:CountryInfo>\n");
+                if (CountryOfBirth != null && CountryOfBirth != String.Empty) strXml.Append("	<form61b:CountryOfBirth>" + CountryOfBirth + "</form61b:CountryOfBirth>\n");
+                if (FormerCountryName != null && FormerCountryName != String.Empty) strXml.Append("	<form61b:FormerCountryName>" + FormerCountryName + "</form61b:FormerCountryName>\n");
+                strXml.Append("	</form61b:CountryInfo>\n");
+            }
+            strXml.Append("	</form61b:BirthInfo>\n");
+            if (TINs != null)
+            {
+                foreach (TINDtls tinDtls in TINs)
+                {
+                    strXml.Append(tinDtls.GetXml());
+                }
+            }
+            if (Addresses != null)
+            {
+                foreach (AddressDtls addDtls in Addresses)
+                {
+                    strXml.Append(addDtls.GetXML());
+                }
+            }
+
+            // An STD code selects the landline form: a nested PhoneNo block plus MobileNo, which
+            // is written even when empty. Without an STD code, only a non-empty mobile produces
+            // the element. With neither, PrimaryContactNo is left out. Example: a blank STD code
+            // with the mobile set gives a PrimaryContactNo holding only MobileNo.
+            if (CPD_Pri_StdCode != null && CPD_Pri_StdCode != String.Empty)
+            {
+                strXml.Append("	<form61b:PrimaryContactNo>\n");
+                // The outer and inner elements are both named PhoneNo, and the inner one carries
+                // the number.
+                strXml.Append("	<form61b:PhoneNo>\n");
+                strXml.Append("	<form61b:STDcode>" + CPD_Pri_StdCode + "</form61b:STDcode>\n");
+                strXml.Append("	<form61b:PhoneNo>" + CPD_Pri_PhoneNo + "</form61b:PhoneNo>\n");
+                strXml.Append("	</form61b:PhoneNo>\n");
+                strXml.Append("	<form61b:MobileNo>" + Pri_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("	</form61b:PrimaryContactNo>\n");
+            }
+            else if (Pri_MobileNo != null && Pri_MobileNo != String.Empty)
+            {
+                strXml.Append("	<form61b:PrimaryContactNo>\n");
+                strXml.Append("	<form61b:MobileNo>" + Pri_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("	</form61b:PrimaryContactNo>\n");
+            }
+            // Same selection as for the primary number, using the other STD code and the other
+            // mobile.
+            if (CPD_Oth_StdCode != null && CPD_Oth_StdCode != String.Empty)
+            {
+                strXml.Append("	<form61b:OtherContactNo>\n");
+                strXml.Append("	<form61b:PhoneNo>\n");
+                strXml.Append("	<form61b:STDcode>" + CPD_Oth_StdCode + "</form61b:STDcode>\n");
+                strXml.Append("	<form61b:PhoneNo>" + CPD_Oth_PhoneNo + "</form61b:PhoneNo>\n");
+                strXml.Append("	</form61b:PhoneNo>\n");
+                strXml.Append("	<form61b:MobileNo>" + Oth_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("	</form61b:OtherContactNo>\n");
+            }
+            else if (Oth_MobileNo != null && Oth_MobileNo != String.Empty)
+            {
+                strXml.Append("	<form61b:OtherContactNo>\n");
+                strXml.Append("	<form61b:MobileNo>" + Oth_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("	</form61b:OtherContactNo>\n");
+            }
+            if (Remarks != null && Remarks != String.Empty) strXml.Append("	<form61b:Remarks>" + Remarks + "</form61b:Remarks>\n");
+            strXml.Append("	</form61b:CtrlPersonTypeDtl>\n");
+            strXml.Append("</form61b:ControlPersonDtls>\n");
+            return strXml.ToString();
+        }
+
+        /// <summary>
+        /// DT supplies the single-value fields. Each row in Dt_PB_CP_MltRow adds one name, one
+        /// nationality, one residence country, one TIN and one address. DBNull columns become empty
+        /// strings through ToString, and GetXml then treats them as absent. A missing column makes
+        /// the indexer throw.
+        /// </summary>
+        public void Setvalue(DataRow DT, DataRow[] Dt_PB_CP_MltRow)
+        {
+            CtrlPersonType = DT["CPDControllingPersonType"].ToString();
+            CustomerID = DT["CPDCustomerID"].ToString();
+            FathersName = DT["CPDFatherName"].ToString();
+            SpouseName = DT["CPDSpouseName"].ToString();
+            Gender = DT["CPDGender"].ToString();
+            PAN = DT["CPDPan"].ToString();
+            AadhaarNum = DT["CPDAadhaarNumber"].ToString();
+            IdentificationType = DT["CPDIdentificationType"].ToString();
+            IdentificationNum = DT["CPDIdentificationNumber"].ToString();
+            OccupationType = DT["CPDOccupationType"].ToString();
+            Occupation = DT["CPDOccupation"].ToString();
+            DOB = DT["CPDBirthDate"].ToString();
+            PlaceOfBirth = DT["CPDPlaceOfBirth"].ToString();
+            CountryOfBirth = DT["CPDCountryOfBirth"].ToString();
+            FormerCountryName = DT["CPDFormerCountryName"].ToString();
+            PrimaryContactNo = DT["CPD_Pri_PhoneNo"].ToString();
+            Pri_MobileNo = DT["CPD_Pri_Mobile"].ToString();
+            Oth_MobileNo = DT["CPD_Oth_Mobile"].ToString();
+            Remarks = DT["CPDRemarks"].ToString();
+
+            CPD_Pri_StdCode = DT["CPD_Pri_StdCode"].ToString();
+            CPD_Pri_PhoneNo = DT["CPD_Pri_PhoneNo"].ToString();
+            CPD_Oth_StdCode = DT["CPD_Oth_StdCode"].ToString();
+            CPD_Oth_PhoneNo = DT["CPD_Oth_PhoneNo"].ToString();
+
+            List<NameDtls> MyObj = new List<NameDtls>();
+            List<NationalityDtls> nat = new List<NationalityDtls>();
+            List<CountryOfResDtls> ctrOfRes = new List<CountryOfResDtls>();
+            List<TINDtls> tin = new List<TINDtls>();
+            List<AddressDtls> add = new List<AddressDtls>();
+
+            // The five lists grow together, so entry i of each list comes from row i.
+            foreach (DataRow dr in Dt_PB_CP_MltRow)
+            {
+                NameDtls ObjName = new NameDtls();
+                ObjName.SetvalueCP(dr);
+                MyObj.Add(ObjName);
+
+                NationalityDtls ObjNtionality = new NationalityDtls();
+                ObjNtionality.SetvalueCP(dr);
+                nat.Add(ObjNtionality);
+
+                CountryOfResDtls obj3 = new CountryOfResDtls();
+                obj3.SetvalueCP(dr);
+                ctrOfRes.Add(obj3);
+
+                TINDtls ObjTIN = new TINDtls();
+                ObjTIN.SetvalueCP(dr);
+                tin.Add(ObjTIN);
+
+                AddressDtls ObjAdd = new AddressDtls();
+                ObjAdd.SetvalueCP(dr);
+                add.Add(ObjAdd);
+            }
+
+            // With no rows the list properties keep their previous values, which are null on a new
+            // object. In that case GetXml writes none of those elements.
+            if (MyObj.Count > 0) Names = MyObj;
+            if (nat.Count > 0) Nationalities = nat;
+            if (ctrOfRes.Count > 0) CountryOfRess = ctrOfRes;
+            if (tin.Count > 0) TINs = tin;
+            if (add.Count > 0) Addresses = add;
+        }
+    }
+}

@@ -1,0 +1,245 @@
+using System.Linq;
+using System.Text;
+using System.Data;
+
+namespace FATCA_Return.XML_Classes
+{
+    /// <summary>
+    /// Full personal name whose parts are all optional. It renders as a Name element in either the
+    /// crs or the sfa prefix.
+    /// </summary>
+    class ClsNameFull
+    {
+        private string precedingTitle;
+
+        public string PrecedingTitle
+        {
+            get { return precedingTitle; }
+            set { precedingTitle = value; }
+        }
+        private string title;
+
+        public string Title
+        {
+            get { return title; }
+            set { title = value; }
+        }
+        private string nameType;
+
+        public string NameType
+        {
+            get { return nameType; }
+            set { nameType = value; }
+        }
+        private string fNameType;
+
+        public string FNameType
+        {
+            get { return fNameType; }
+            set { fNameType = value; }
+        }
+        private string fName;
+
+        public string FName
+        {
+            get { return fName; }
+            set { fName = value; }
+        }
+        private string mNameType;
+
+        public string MNameType
+        {
+            get { return mNameType; }
+            set { mNameType = value; }
+        }
+        private string mName;
+
+        public string MName
+        {
+            get { return mName; }
+            set { mName = value; }
+        }
+        private string namePrefix;
+
+        public string NamePrefix
+        {
+            get { return namePrefix; }
+            set { namePrefix = value; }
+        }
+        private string lNameType;
+
+        public string LNameType
+        {
+            get { return lNameType; }
+            set { lNameType = value; }
+        }
+        private string lName;
+
+        public string LName
+        {
+            get { return lName; }
+            set { lName = value; }
+        }
+        private string generalIden;
+
+        public string GeneralIden
+        {
+            get { return generalIden; }
+            set { generalIden = value; }
+        }
+        private string suffix;
+
+        public string Suffix
+        {
+            get { return suffix; }
+            set { suffix = value; }
+        }
+        private string generalSuffix;
+
+        public string GeneralSuffix
+        {
+            get { return generalSuffix; }
+            set { generalSuffix = value; }
+        }
+
+        /// <summary>
+        /// Builds the crs Name block. Each part is written only when it is non-null and non-empty,
+        /// always in this order: preceding title, title, first, middle, name prefix, last,
+        /// generation identifier, suffix, general suffix.
+        /// </summary>
+        public string GetXml_CRS()
+        {
+            StringBuilder strNameFull = new StringBuilder();
+            // The child elements are collected here, apart from the builder, so the check at the
+            // end can tell whether any part was written. The builder already holds the opening
+            // tag.
+            string a=string.Empty;
+            if (NameType != null && NameType != string.Empty)
+                strNameFull.Append("\t<crs:Name nameType='" + NameType + "'>\n");
+            else
+                strNameFull.Append("\t<crs:Name>\n");
+            if (PrecedingTitle != null && PrecedingTitle != string.Empty)
+                a += "\t<crs:PrecedingTitle>" + PrecedingTitle + "</crs:PrecedingTitle>\n";
+            if (Title != null && Title != string.Empty)
+                a += "\t<crs:Title>" + Title + "</crs:Title>\n";
+            if (FName != null && FName != string.Empty)
+            {
+                // The type attribute is written only together with its name. A type whose name is
+                // empty is dropped.
+                if (FNameType != null && FNameType != string.Empty)
+                    a += "\t<crs:FirstName xnlNameType='" + FNameType + "' >" + FName + "</crs:FirstName>\n";
+                else
+                    a += "\t<crs:FirstName>" + FName + "</crs:FirstName>\n";
+            }
+            if (MName != null && MName != string.Empty)
+            {
+                if (MNameType != null && MNameType != string.Empty)
+                    a += "\t<crs:MiddleName xnlNameType='" + MNameType + "' >" + MName + "</crs:MiddleName>\n";
+                else
+                    a += "\t<crs:MiddleName>" + MName + "</crs:MiddleName>\n";
+            }
+            if (NamePrefix != null && NamePrefix != string.Empty)
+                a += "\t<crs:NamePrefix>" + NamePrefix + "</crs:NamePrefix>\n";
+            if (LName != null && LName != string.Empty)
+            {
+                if (LNameType != null && LNameType != string.Empty)
+                    a += "\t<crs:LastName xnlNameType='" + LNameType + "' >" + LName + "</crs:LastName>\n";
+                else
+                    a += "\t<crs:LastName>" + LName + "</crs:LastName>\n";
+            }
+            if (GeneralIden != null && GeneralIden != string.Empty)
+                a += "\t<crs:GenerationIdentifier>" + GeneralIden + "</crs:GenerationIdentifier>\n";
+            if (Suffix != null && Suffix != string.Empty)
+                a += "\t<crs:Suffix>" + Suffix + "</crs:Suffix>\n";
+            if (GeneralSuffix != null && GeneralSuffix != string.Empty)
+                a += "\t<crs:GeneralSuffix>" + GeneralSuffix + "</crs:GeneralSuffix>\n";
+
+            // If no part is present, the opening tag already in the builder is discarded. Example:
+            // NameType set and every part empty gives an empty string, not a bare Name element.
+            if (string.IsNullOrEmpty(a))
+                return string.Empty;
+            else
+            {
+                strNameFull.Append(a);
+                strNameFull.Append("\t</crs:Name>\n");
+                return strNameFull.ToString();
+            }
+        }
+        /// <summary>
+        /// Same parts, order and empty rule as GetXml_CRS, but with the sfa prefix. Keep the two
+        /// methods in step if the element order changes.
+        /// </summary>
+        public string GetXml()
+        {
+            StringBuilder strNameFull = new StringBuilder();
+            string a = string.Empty;
+            if (NameType != null && NameType != string.Empty)
+                strNameFull.Append("\t<sfa:Name nameType='" + NameType + "'>\n");
+            else
+                strNameFull.Append("\t<sfa:Name>\n");
+            if (PrecedingTitle != null && PrecedingTitle != string.Empty)
+                a += "\t<sfa:PrecedingTitle>" + PrecedingTitle + "</sfa:PrecedingTitle>\n";
+            if (Title != null && Title != string.Empty)
+                a += "\t<sfa:Title>" + Title + "</sfa:Title>\n";
+            if (FName != null && FName != string.Empty)
+            {
+                if (FNameType != null && FNameType != string.Empty)
+                    a += "\t<sfa:FirstName xnlNameType='" + FNameType + "' >" + FName + "</sfa:FirstName>\n";
+                else
+                    a += "\t<sfa:FirstName>" + FName + "</sfa:FirstName>\n";
+            }
+            if (MName != null && MName != string.Empty)
+            {
+                if (MNameType != null && MNameType != string.Empty)
+                    a += "\t<sfa:MiddleName xnlNameType='" + MNameType + "' >" + MName + "</sfa:MiddleName>\n";
+                else
+                    a += "\t<sfa:MiddleName>" + MName + "</sfa:MiddleName>\n";
+            }
+            if (NamePrefix != null && NamePrefix != string.Empty)
+                a += "\t<sfa:NamePrefix>" + NamePrefix + "</sfa:NamePrefix>\n";
+            if (LName != null && LName != string.Empty)
+            {
+                if (LNameType != null && LNameType != string.Empty)
+                    a += "\t<sfa:LastName xnlNameType='" + LNameType + "' >" + LName + "</sfa:LastName>\n";
+                else
+                    a += "\t<sfa:LastName>" + LName + "</sfa:LastName>\n";
+            }
+            if (GeneralIden != null && GeneralIden != string.Empty)
+                a += "\t<sfa:GenerationIdentifier>" + GeneralIden + "</sfa:GenerationIdentifier>\n";
+            if (Suffix != null && Suffix != string.Empty)
+                a += "\t<sfa:Suffix>" + Suffix + "</sfa:Suffix>\n";
+            if (GeneralSuffix != null && GeneralSuffix != string.Empty)
+                a += "\t<sfa:GeneralSuffix>" + GeneralSuffix + "</sfa:GeneralSuffix>\n";
+
+            if (string.IsNullOrEmpty(a))
+                return string.Empty;
+            else
+            {
+                strNameFull.Append(a);
+                strNameFull.Append("\t</sfa:Name>\n");
+                return strNameFull.ToString();
+            }
+        }
+        /// <summary>
+        /// Fills the object passed as the second argument, not this instance. A DBNull cell becomes
+        /// an empty string through ToString, so that part is left out of the XML. A column name
+        /// missing from the row makes the indexer throw ArgumentException.
+        /// </summary>
+        public void Setvalue(DataRow DT_AHI, ClsNameFull ObjARAccHolderName)
+        {
+            ObjARAccHolderName.PrecedingTitle = DT_AHI["PrecedingTitle"].ToString();
+            ObjARAccHolderName.Title = DT_AHI["Title"].ToString();
+            ObjARAccHolderName.NameType = DT_AHI["NameType"].ToString();
+            ObjARAccHolderName.FNameType = DT_AHI["FirstNameType"].ToString();
+            ObjARAccHolderName.FName = DT_AHI["FirstName"].ToString();
+            ObjARAccHolderName.MNameType = DT_AHI["MiddleNameType"].ToString();
+            ObjARAccHolderName.MName = DT_AHI["MiddleName"].ToString();
+            ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
+            ObjARAccHolderName.LNameType = DT_AHI["LastNameType"].ToString();
+            ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
+            ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();
+            ObjARAccHolderName.Suffix = DT_AHI["Suffix"].ToString();
+            ObjARAccHolderName.GeneralSuffix = DT_AHI["GeneralSuffix"].ToString();
+        }
+    }
+}
