@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Xml.Linq;
 using System.Configuration;
-using CommonClass.Common;
 using System.IO;
 using MySql.Data.MySqlClient;
-using CommonClass.TheClassMenu;
 
 namespace FATCA_Return
 {
