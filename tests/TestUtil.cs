@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 
 namespace FATCA_Return.Tests
@@ -18,6 +22,32 @@ namespace FATCA_Return.Tests
         public static object Call(object obj, string name, params object[] args)
         {
             return obj.GetType().GetMethod(name, All).Invoke(obj, args);
+        }
+
+        // Runs the action and closes each message box that it shows, as a user's OK would,
+        // returning their captions and texts (Mono's message box keeps its text in msgbox_text).
+        public static List<string> Answering(Action action)
+        {
+            List<string> lstShown = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                {
+                    lstShown.Add(frm.Text + ": " + Field<string>(frm, "msgbox_text"));
+                    frm.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return lstShown;
         }
 
         public static DataTable Query(string sql)
