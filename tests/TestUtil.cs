@@ -6,6 +6,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FATCA_Return.Tests
 {
     // Reaches the designer's private controls and handlers, and reads the database, as a user's
