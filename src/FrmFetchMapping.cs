@@ -422,7 +422,7 @@ namespace FATCA_Return
                         OleDbConnection newCon = new OleDbConnection(conString);
                         using (newCon)
                         {
-                            dtNew.Clear();
+                            dtNew.Reset();
                             OleDbCommand cmd = new OleDbCommand(str, newCon);
                             newCon.Open();
                             OleDbDataAdapter sda = new OleDbDataAdapter(cmd);
@@ -826,17 +826,18 @@ namespace FATCA_Return
                     // order decides which sheet opens the FROM clause and which one is joined.
                     if(I == 1)
                     {
-                        FromStr = " FROM (([" + SName + "$])";
+                        FromStr = " FROM (([" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$])";
                     }
 
                     if (I == 2)
                     {
                         
                         // With sheets "Acct" then "Hold", and "F1" as the second row's
-                        // PRIMARY_COL, this gives " FROM (([Acct$]) INNER JOIN [Hold$]
-                        // ON[Hold$].F1 = [Acct$].F1)". The two brackets opened for the first sheet
-                        // are closed here.
-                        FromStr = FromStr + " INNER JOIN [" + SName + "$] ON" + "[" + SName + "$]." + dr["PRIMARY_COL"].ToString() + " = " + PRIMARY_COL +")" + "";
+                        // PRIMARY_COL, this gives " FROM (([Acct$A2:C9] AS [Acct$]) INNER JOIN
+                        // [Hold$A2:B9] AS [Hold$] ON[Hold$].F1 = [Acct$].F1)": each sheet is read
+                        // over its value range, so the header row is not loaded. The two brackets
+                        // opened for the first sheet are closed here.
+                        FromStr = FromStr + " INNER JOIN [" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$] ON" + "[" + SName + "$]." + dr["PRIMARY_COL"].ToString() + " = " + PRIMARY_COL +")" + "";
                         I = 3;
                     }
 
@@ -879,7 +880,7 @@ namespace FATCA_Return
                     sda.Fill(dtt);
                     string strFileName = ((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[0].ToString() + ".txt";
 
-                    string RepPath = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + "\\ " + ((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[0].ToString() + "_" + DateTime.Now.Date.ToString("yyyy_MM_dd") + ".txt";
+                    string RepPath = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + Path.DirectorySeparatorChar + ((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[0].ToString() + "_" + DateTime.Now.Date.ToString("yyyy_MM_dd") + ".txt";
 
                     // The file name is per table and per day, so an earlier file from the same day
                     // is removed first.
@@ -888,7 +889,7 @@ namespace FATCA_Return
                         File.Delete(RepPath);
                     }
 
-                    using (StreamWriter sw = new StreamWriter(RepPath))
+                    using (StreamWriter sw = new StreamWriter(RepPath) { NewLine = "\r\n" })
                     {
                         foreach (DataRow row in dtt.Rows)
                         {
@@ -900,8 +901,8 @@ namespace FATCA_Return
                                 // splits into two fields.
                                 fileContent.Append((Convert.ToString(row[colIndex])).Trim() + ":;");
                             }
-                            // WriteLine ends each line with Environment.NewLine, "\r\n" on
-                            // Windows, which is what LineTerminator expects.
+                            // WriteLine ends each line with NewLine, set to "\r\n" as
+                            // LineTerminator expects.
                             sw.WriteLine(fileContent.ToString());
                         }
                     }

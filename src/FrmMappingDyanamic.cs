@@ -115,7 +115,7 @@ namespace FATCA_Return
                         string connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + ConfigurationManager.AppSettings["ExcelPath"] + "\\ExcelMapped.xlsx;Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
                         using (OleDbConnection conxls = new OleDbConnection(connectionString))
                         {
-                            dt.Clear();
+                            dt.Reset();
                             OleDbCommand cmdxls = new OleDbCommand(sqlxls, conxls);
                             conxls.Open();
                             OleDbDataAdapter Da = new OleDbDataAdapter(cmdxls);
