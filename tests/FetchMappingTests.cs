@@ -72,26 +72,6 @@ namespace FATCA_Return.Tests
             return frm;
         }
 
-        // Runs a handler and answers the message boxes that it shows; returns their texts.
-        static List<string> Answer(Action act)
-        {
-            List<string> lstText = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        lstText.Add(TestUtil.Field<string>(f, "msgbox_text"));
-                        f.Close();
-                    }
-                };
-                timer.Start();
-                act();
-            }
-            return lstText;
-        }
-
         // A drop of the dragged Field value on the FILED_MAPP cell of the row, as the mouse does it.
         static void Drop(Form frm, int intRow, string strField)
         {
@@ -143,13 +123,13 @@ namespace FATCA_Return.Tests
                 Drop(frm, 0, strSheet1 + "F1");
                 Drop(frm, 1, strSheet1 + "F2");
                 Drop(frm, 2, strSheet2 + "F2");
-                Assert.Equal(new[] { "Mapping Saved Succesfully..!" }, Answer(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty)));
+                Assert.Equal(new[] { "Mapping Saved Succesfully..!" }, TestUtil.Answering(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty)));
                 DataTable dtMap = TestUtil.Query("SELECT COL_NAME, FILED_MAPP, COLUMN_INDEX FROM FETCH_MAPPING_DTL WHERE TBL_ID = " + intTblId + " ORDER BY COLUMN_INDEX");
                 Assert.Equal(new[] { "ACCT_NO " + strSheet1 + "F1 1", "HOLDER " + strSheet1 + "F2 2", "BALANCE " + strSheet2 + "F2 3" }, dtMap.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
 
                 // Fetched twice: the table holds the joined data rows once, without the header row.
-                Answer(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty));
-                Assert.Equal(new[] { "data Fetched Succesfully..!" }, Answer(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty)));
+                TestUtil.Answering(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty));
+                Assert.Equal(new[] { "data Fetched Succesfully..!" }, TestUtil.Answering(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty)));
                 DataTable dtRows = TestUtil.Query("SELECT ACCT_NO, HOLDER, BALANCE FROM " + strTable + " ORDER BY ACCT_NO");
                 Assert.Equal(new[] { "1001 Ann Lee 100.00", "1003 Cy Dorn 300.50" }, dtRows.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
             }
@@ -161,7 +141,7 @@ namespace FATCA_Return.Tests
             using (FrmFetchMapping frm = Open<FrmFetchMapping>(intTblId))
             {
                 TestUtil.Field<TextBox>(frm, "txtColEndInd").Text = "C1";
-                List<string> lstText = Answer(() => TestUtil.Call(frm, "btnSaveSheet_Click", null, EventArgs.Empty));
+                List<string> lstText = TestUtil.Answering(() => TestUtil.Call(frm, "btnSaveSheet_Click", null, EventArgs.Empty));
                 Assert.Equal(new[] { "Please Select Sheet.\nPlease Select Column Start Index.\nPlease Select Value start Index.\nPlease Select Value End Index.\n" }, lstText);
                 Assert.Empty(TestUtil.Query("SELECT * FROM TBL_QUERY_MASTER_TABLE WHERE TBL_ID = " + intTblId).Rows);
             }
@@ -178,7 +158,7 @@ namespace FATCA_Return.Tests
                 DataTable dtExcel = (DataTable)TestUtil.Field<DataGridView>(frm, "dgExcelCol").DataSource;
                 Assert.Equal(new[] { "AcctNo " + strSheet + "F1", "Balance " + strSheet + "F2" }, dtExcel.Rows.Cast<DataRow>().Select(r => r["Name"] + " " + r["Field"]).ToArray());
                 Drop(frm, 2, strSheet + "F2");
-                Assert.Equal(new[] { "Mapping Saved Succesfully..!" }, Answer(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty)));
+                Assert.Equal(new[] { "Mapping Saved Succesfully..!" }, TestUtil.Answering(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty)));
                 Assert.Equal(new[] { "ACCT_NO  1", "HOLDER  2", "BALANCE " + strSheet + "F2 3" },
                     TestUtil.Query("SELECT COL_NAME, FILED_MAPP, COLUMN_INDEX FROM FETCH_MAPPING_DTL WHERE TBL_ID = " + intTblId + " ORDER BY COLUMN_INDEX").Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
 

@@ -27,7 +27,7 @@ namespace FATCA_Return.Tests
         }
 
         // Runs the action and closes each message box that it shows, as a user's OK would,
-        // returning their captions and texts (Mono's message box keeps its text in msgbox_text).
+        // returning their texts (Mono's message box keeps its text in msgbox_text).
         public static List<string> Answering(Action action)
         {
             List<string> lstShown = new List<string>();
@@ -36,7 +36,7 @@ namespace FATCA_Return.Tests
             {
                 foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                 {
-                    lstShown.Add(frm.Text + ": " + Field<string>(frm, "msgbox_text"));
+                    lstShown.Add(Field<string>(frm, "msgbox_text"));
                     frm.Close();
                 }
             };
