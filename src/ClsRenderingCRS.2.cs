@@ -35,7 +35,7 @@ namespace FATCA_Return
                 // The Path setting is joined directly to "1002\\", so it must end with a directory
                 // separator.
                 string filepath = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + "1002\\FATCARenderingTemp.xlsx";
-                IWorkbook workbook = new XSSFWorkbook(filepath);
+                IWorkbook workbook = new XSSFWorkbook(File.OpenRead(filepath));
                 // Sheet names must match the template exactly. NPOI returns null for an unknown
                 // name, and the first CreateRow on that sheet then throws.
                 ISheet WsMH = workbook.GetSheet("Message Header");
@@ -50,8 +50,7 @@ namespace FATCA_Return
                 XDocument xml = XDocument.Load(XMLfile);
 
                 // Counts AccountReport elements at any depth under the root. This count sets the
-                // row ranges for the AccountReport and AR_Payment sheets. For example, 3 reports
-                // give rows 6 to 8.
+                // row range for the AccountReport sheet. For example, 3 reports give rows 6 to 8.
                 int oblitSixth = xml.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
 
                 // Every list has a fixed 100000 rows, which matches the 100000 sheet rows (6 to
@@ -158,8 +157,9 @@ namespace FATCA_Return
                     }
                 }
 
-                // Sized from the AccountReport count, the same as the AccountReport sheet.
-                RangeAddress = "B6:G"+ (5 + oblitSixth);
+                // One row per Payment, counted by RGAccount, over columns B to H (indices 0 to 6).
+                // With no payment the range keeps one row, which stays empty.
+                RangeAddress = "B6:H"+ (5 + Math.Max(RGAccount, 1));
                 cra = CellRangeAddress.ValueOf(RangeAddress);
                 iStartRow = cra.FirstRow;
                 iEndRow = cra.LastRow;
@@ -478,7 +478,7 @@ namespace FATCA_Return
                                                 {
                                                     case "ResCountryCode":
                                                         lstARIND[iConCount, 0] = "1";
-                                                        lstARIND[iConCount, 1] = (RGCnt+1).ToString();
+                                                        lstARIND[iConCount, 1] = RGCnt.ToString();
                                                         lstARIND[iConCount, 2] = RGARCnt.ToString();
                                                         lstARIND[iConCount, 3] = childAHIChildEle.Value;
                                                         iConCount++;
@@ -991,7 +991,7 @@ namespace FATCA_Return
                                                 {
                                                     case "ResCountryCode":
                                                         lstSubOwnerIND[iConCount, 0] = "1";
-                                                        lstSubOwnerIND[iConCount, 1] = (RGCnt+1).ToString();
+                                                        lstSubOwnerIND[iConCount, 1] = RGCnt.ToString();
                                                         lstSubOwnerIND[iConCount, 2] = RGARCnt.ToString();
                                                         lstSubOwnerIND[iConCount, 3] = subOwnerCount.ToString();
                                                         lstSubOwnerIND[iConCount, 4] = childCtrllngPersonChildEle.Value;

@@ -43,7 +43,7 @@ namespace FATCA_Return
                 // dir>Templates\1001\FATCARenderingTemp.xlsx.
                 string StrExcelFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + "1001" + "\\FATCARenderingTemp.xlsx";
                 // The template is only read here. All output goes to StrExcelFileOut.
-                IWorkbook workbook = new XSSFWorkbook(StrExcelFile);
+                IWorkbook workbook = new XSSFWorkbook(File.OpenRead(StrExcelFile));
                 // GetSheet returns null when no tab has this exact name, so every name below must
                 // match the template's tabs character for character, spaces and hyphens included.
                 ISheet WsMH = workbook.GetSheet("Message Header");
@@ -205,14 +205,14 @@ namespace FATCA_Return
                 // CellRangeAddress.ValueOf turns A1 notation into 0-based indices. Example: with
                 // three sponsors, "A6:G8" gives rows 5 to 7 and columns 0 to 6, which are the
                 // seven columns of lstRGSDOC. Rows 1 to 5 of the template are left as they are.
-                string rgcRange = "A6:G" + (5 + i);
+                string rgcRange = "A6:G" + (5 + Math.Max(i, 1));
                 CellRangeAddress rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 int rgcStartRow = rgcRegion.FirstRow;
                 int rgcEndRow = rgcRegion.LastRow;
                 int rgcStartColumn = rgcRegion.FirstColumn;
                 int rgcEndColumn = rgcRegion.LastColumn;
-                // With no Sponsor elements the grid is empty and the range would end above its
-                // start, so the copy is skipped.
+                // With no Sponsor elements the grid is empty, so the range keeps one row (ValueOf
+                // rejects a range that ends above its start) and the copy is skipped.
                 if (lstRGSDOC.Length > 0)
                 {
                     for (int rgc = rgcStartRow, rgc1 = 0; rgc <= rgcEndRow; rgc++, rgc1++)
@@ -263,7 +263,7 @@ namespace FATCA_Return
 
                 // Example: two intermediaries give "A6:F7", which covers the six columns of
                 // lstRGIDOC.
-                rgcRange = "A6:F" + (5 + k);
+                rgcRange = "A6:F" + (5 + Math.Max(k, 1));
                 rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 rgcStartRow = rgcRegion.FirstRow;
                 rgcEndRow = rgcRegion.LastRow;
@@ -315,8 +315,8 @@ namespace FATCA_Return
 
                 // 6 + m − 1 is the same end row as 5 + m, so there is one row per AccountReport.
                 // Example: m = 4 gives "A6:R9", rows 5 to 8 and columns 0 to 17, all 18 columns of
-                // lstAR. With m = 0 the range is A6:R5 and no row is written.
-                string rage = "A6:R" + (6 + m - 1);
+                // lstAR. With m = 0 the range keeps one row, A6:R6, which stays empty.
+                string rage = "A6:R" + (6 + Math.Max(m, 1) - 1);
                 CellRangeAddress cr = CellRangeAddress.ValueOf(rage);
                 int aiftr = cr.FirstRow;
                 int ailtr = cr.LastRow;
@@ -338,8 +338,8 @@ namespace FATCA_Return
                     }
                 }
 
-                //iARCHO
-                rage = "A6:G" + (5 + m);
+                //iARCHO: one row per Payment, counted by iRGARCNT
+                rage = "A6:G" + (5 + Math.Max(iRGARCNT, 1));
                 cr = CellRangeAddress.ValueOf(rage);
                 int chftr = cr.FirstRow;
                 int chltr = cr.LastRow;
@@ -457,7 +457,7 @@ namespace FATCA_Return
 
                 // Columns A to H are the eight nil-report columns, with one row per NilReport
                 // element in the file.
-                string rage2 = "A6:H" + (5 + nilcount);
+                string rage2 = "A6:H" + (5 + Math.Max(nilcount, 1));
                 CellRangeAddress cr2 = CellRangeAddress.ValueOf(rage2);
                 int niltr = cr2.FirstRow;
                 int nilltr = cr2.LastRow;
@@ -484,9 +484,9 @@ namespace FATCA_Return
                 }
 
 
-                // Columns A to G are columns 0 to 6 of lstPR, with one row per PoolReport element
+                // Columns A to J are columns 0 to 9 of lstPR, with one row per PoolReport element
                 // in the file.
-                string rage3 = "A6:G" + (5 + prcount);
+                string rage3 = "A6:J" + (5 + Math.Max(prcount, 1));
                 CellRangeAddress cr3 = CellRangeAddress.ValueOf(rage3);
                 int prftr = cr3.FirstRow;
                 int prltr = cr3.LastRow;
@@ -1210,7 +1210,7 @@ namespace FATCA_Return
                         lstNil[RGCnt, 0] = "1";
                         lstNil[RGCnt, 1] = (RGCnt + 1).ToString();
                         lstNil[RGCnt, 2] = (RGCnt + 1).ToString();
-                        lstNil[0, 7] = node.Value;
+                        lstNil[RGCnt, 7] = node.Value;
                         break;
                     case "DocSpec":
                         foreach (var nodeDocSpec in node.Elements())
@@ -1316,7 +1316,7 @@ namespace FATCA_Return
                                         {
                                             case "ResCountryCode":
                                                 lstARIND[resCntryRow, 0] = "1";
-                                                lstARIND[resCntryRow, 1] = (RGCnt + 1).ToString();
+                                                lstARIND[resCntryRow, 1] = (RGCnt).ToString();
                                                 lstARIND[resCntryRow, 2] = RGARCnt.ToString();
                                                 lstARIND[resCntryRow, 3] = nodeIns.Value;
                                                 resCntryRow += 1;
@@ -1846,7 +1846,7 @@ namespace FATCA_Return
                                         {
                                             case "ResCountryCode":
                                                 lstSubOwnerIND[resCntryRow, 0] = "1";
-                                                lstSubOwnerIND[resCntryRow, 1] = (RGCnt + 1).ToString();
+                                                lstSubOwnerIND[resCntryRow, 1] = (RGCnt).ToString();
                                                 lstSubOwnerIND[resCntryRow, 2] = RGARCnt.ToString();
                                                 lstSubOwnerIND[resCntryRow, 3] = iSubCount.ToString();
                                                 lstSubOwnerIND[resCntryRow, 4] = nodeIns.Value;
