@@ -41,3 +41,216 @@ BEGIN
   VALUES (usr_User_ID, usr_Module_Name, usr_Return_Name, usr_Action, usr_Audit_DateTime, usr_Remark);
 END //
 DELIMITER ;
+
+-- Generation of the returns (FrmGenerateInstance): one table of reporting data per query of
+-- src/Data/<ReturnID>/XML_Query.xml, the key procedures that the generators call through
+-- FrmFetchMapping, and TBL_HISTORY, where each generated file is recorded.
+CREATE TABLE IF NOT EXISTS FATCA_MESSAGE_HEADER (
+  SendingCompanyIN TEXT, TransmittingCountry TEXT, ReceivingCountry TEXT, MessageType TEXT,
+  Warning TEXT, Contact TEXT, MessageRefId TEXT, CorrMessageRefId TEXT, ReportingPeriod TEXT,
+  Timestamp TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_REPORTING_FI (
+  FATCASrNo TEXT, FilerCategory TEXT, DocTypeIndic TEXT, DocRefId TEXT, CorrMessageRefId TEXT,
+  CorrDocRefId TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_REPORTING_FI_DTL (
+  FATCASrNo TEXT, ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT, NameType TEXT,
+  Name TEXT, CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT, Street TEXT,
+  BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT,
+  POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_SPONSOR_GROUP (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, FilerCategory TEXT, DocTypeIndic TEXT, DocRefId TEXT,
+  CorrMessageRefId TEXT, CorrDocRefId TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_SPONSOR (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT,
+  NameType TEXT, Name TEXT, CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT,
+  Street TEXT, BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT,
+  DistrictName TEXT, POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_INTERMEDIARY_GROUP (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, DocTypeIndic TEXT, DocRefId TEXT,
+  CorrMessageRefId TEXT, CorrDocRefId TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_INTERMEDIARY (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT,
+  NameType TEXT, Name TEXT, CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT,
+  Street TEXT, BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT,
+  DistrictName TEXT, POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_NIL_REPORT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, DocTypeIndic TEXT, DocRefId TEXT,
+  CorrMessageRefId TEXT, CorrDocRefId TEXT, NoAccToReport TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_ACCOUNT_REPORT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, DocTypeIndic TEXT,
+  DocRefId TEXT, CorrMessageRefId TEXT, CorrDocRefId TEXT, AccountNumber TEXT,
+  AccountNumberType TEXT, AccountClosed TEXT, AcctHolderType TEXT, AccountBalance TEXT,
+  AccountBalanceCurrCode TEXT, PoolReportReportingFIGIIN TEXT, PoolReportMessageRef TEXT,
+  PoolReportDocRef TEXT, ItemName TEXT, ItemContent TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_AR_PAYMENT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, PaymentType TEXT,
+  PaymentTypeDesc TEXT, PaymentAmount TEXT, PaymentCurrCode TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_AR_INDIVIDUAL (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ResCountryCode TEXT,
+  TIN TEXT, TINIssuingCountry TEXT, PrecedingTitle TEXT, Title TEXT, NameType TEXT,
+  FirstNameType TEXT, FirstName TEXT, MiddleNameType TEXT, MiddleName TEXT, NamePrefix TEXT,
+  LastNameType TEXT, LastName TEXT, GenerationIdentifier TEXT, Suffix TEXT, GeneralSuffix TEXT,
+  CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT, Street TEXT,
+  BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT,
+  POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT, Nationality TEXT, BirthDate TEXT,
+  CityBIR TEXT, CitySubentity TEXT, CountryCodeBIR TEXT, FormerCountryName TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_AR_ORGANISATION (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ResCountryCode TEXT,
+  TIN TEXT, TINIssuingCountry TEXT, NameType TEXT, Name TEXT, CountryCode TEXT,
+  LegalAddressType TEXT, AddressFree TEXT, Street TEXT, BuildingIdentifier TEXT,
+  SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT, POB TEXT, PostCode TEXT,
+  City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_SO_INDIVIDUAL (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ReportingGroupSOSrNo TEXT,
+  ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT, PrecedingTitle TEXT, Title TEXT,
+  NameType TEXT, FirstNameType TEXT, FirstName TEXT, MiddleNameType TEXT, MiddleName TEXT,
+  NamePrefix TEXT, LastNameType TEXT, LastName TEXT, GenerationIdentifier TEXT, Suffix TEXT,
+  GeneralSuffix TEXT, CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT, Street TEXT,
+  BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT,
+  POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT, Nationality TEXT, BirthDate TEXT,
+  CityBIR TEXT, CitySubentity TEXT, CountryCodeBIR TEXT, FormerCountryName TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_SO_ORGANISATION (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ReportingGroupSOSrNo TEXT,
+  ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT, NameType TEXT, Name TEXT,
+  CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT, Street TEXT,
+  BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT,
+  POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS FATCA_POOL_REPORT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, DocTypeIndic TEXT, DocRefId TEXT,
+  CorrMessageRefId TEXT, CorrDocRefId TEXT, AccountCount TEXT, AccountPoolReportType TEXT,
+  PoolBalance TEXT, currCode TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_MESSAGE_HEADER (
+  AeoiId TEXT, FIName TEXT, AttentionNote TEXT, Contact TEXT, MessageRefId TEXT,
+  MessageTypeIndic TEXT, ReturnYear TEXT, Timestamp TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_ACCOUNT_REPORT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, DocTypeIndic TEXT,
+  DocRefId TEXT, CorrFileSerialNumber TEXT, CorrDocRefId TEXT, CorrAccountNumber TEXT,
+  AccountNumber TEXT, AccountNumberType TEXT, UndocumentedAccount TEXT, ClosedAccount TEXT,
+  DormantAccount TEXT, AcctHolderType TEXT, CtrlgPersonType TEXT, AccountBalance TEXT,
+  AccountBalanceCurrCode TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_AR_PAYMENT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, PaymentType TEXT,
+  PaymentAmount TEXT, PaymentCurrCode TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_AR_INDIVIDUAL (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ResCountryCode TEXT,
+  TIN TEXT, TINIssuingCountry TEXT, PrecedingTitle TEXT, Title TEXT, NameType TEXT,
+  FirstName TEXT, MiddleName TEXT, NamePrefix TEXT, LastName TEXT, GenerationIdentifier TEXT,
+  Suffix TEXT, GeneralSuffix TEXT, CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT,
+  Street TEXT, BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT,
+  DistrictName TEXT, POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT, BirthDate TEXT,
+  CityBIR TEXT, CitySubentity TEXT, CountryCodeBIR TEXT, FormerCountryName TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_AR_ORGANISATION (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT, ResCountryCode TEXT,
+  ID_NO TEXT, INIssuingCountry TEXT, INTYPE TEXT, NameType TEXT, Name TEXT, CountryCode TEXT,
+  LegalAddressType TEXT, AddressFree TEXT, Street TEXT, BuildingIdentifier TEXT,
+  SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT, POB TEXT, PostCode TEXT,
+  City TEXT, CountrySubentity TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_POOL_REPORT (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, DocTypeIndic TEXT, DocRefId TEXT,
+  CorrMessageRefId TEXT, CorrDocRefId TEXT, AccountCount TEXT, AccountPoolReportType TEXT,
+  PoolBalance TEXT, currCode TEXT
+);
+CREATE TABLE IF NOT EXISTS CRS_CONTROLLING_PERSON (
+  FATCASrNo TEXT, ReportingGroupSrNo TEXT, ReportingGroupARSrNo TEXT,
+  ReportingGroupCTRLSrNo TEXT, ResCountryCode TEXT, TIN TEXT, TINIssuingCountry TEXT,
+  PrecedingTitle TEXT, Title TEXT, NameType TEXT, FirstName TEXT, MiddleName TEXT,
+  NamePrefix TEXT, LastName TEXT, GenerationIdentifier TEXT, Suffix TEXT, GeneralSuffix TEXT,
+  CountryCode TEXT, LegalAddressType TEXT, AddressFree TEXT, Street TEXT,
+  BuildingIdentifier TEXT, SuiteIdentifier TEXT, FloorIdentifier TEXT, DistrictName TEXT,
+  POB TEXT, PostCode TEXT, City TEXT, CountrySubentity TEXT, BirthDate TEXT, CityBIR TEXT,
+  CitySubentity TEXT, CountryCodeBIR TEXT, FormerCountryName TEXT
+);
+INSERT IGNORE INTO TBL_MASTERTABLES (ID, TABLE_NAME, DESCRIPTION) VALUES
+  (1, 'FATCA_MESSAGE_HEADER', 'FATCA message header'),
+  (2, 'FATCA_REPORTING_FI', 'FATCA reporting FI: filer category and doc spec'),
+  (3, 'FATCA_REPORTING_FI_DTL', 'FATCA reporting FI: country, TIN, name and address'),
+  (4, 'FATCA_SPONSOR_GROUP', 'FATCA reporting group sponsor: filer category and doc spec'),
+  (5, 'FATCA_SPONSOR', 'FATCA reporting group sponsor: country, TIN, name and address'),
+  (6, 'FATCA_INTERMEDIARY_GROUP', 'FATCA reporting group intermediary: doc spec'),
+  (7, 'FATCA_INTERMEDIARY', 'FATCA reporting group intermediary: country, TIN, name and address'),
+  (8, 'FATCA_NIL_REPORT', 'FATCA nil report'),
+  (9, 'FATCA_ACCOUNT_REPORT', 'FATCA account report'),
+  (10, 'FATCA_AR_PAYMENT', 'FATCA account report payment'),
+  (11, 'FATCA_AR_INDIVIDUAL', 'FATCA account holder, individual'),
+  (12, 'FATCA_AR_ORGANISATION', 'FATCA account holder, organisation'),
+  (13, 'FATCA_SO_INDIVIDUAL', 'FATCA substantial owner, individual'),
+  (14, 'FATCA_SO_ORGANISATION', 'FATCA substantial owner, organisation'),
+  (15, 'FATCA_POOL_REPORT', 'FATCA pool report'),
+  (16, 'CRS_MESSAGE_HEADER', 'CRS message header'),
+  (17, 'CRS_ACCOUNT_REPORT', 'CRS account report'),
+  (18, 'CRS_AR_PAYMENT', 'CRS account report payment'),
+  (19, 'CRS_AR_INDIVIDUAL', 'CRS account holder, individual'),
+  (20, 'CRS_AR_ORGANISATION', 'CRS account holder, organisation'),
+  (21, 'CRS_POOL_REPORT', 'CRS pool report'),
+  (22, 'CRS_CONTROLLING_PERSON', 'CRS controlling person');
+
+CREATE TABLE IF NOT EXISTS TBL_HISTORY (
+  ID INT AUTO_INCREMENT PRIMARY KEY,
+  USERID VARCHAR(100) NULL,
+  REPORTING_DATE DATETIME,
+  RETURN_NAME VARCHAR(100),
+  STATUS VARCHAR(20),
+  OUTPUT_FILE VARCHAR(255),
+  File_Path TEXT
+);
+
+DELIMITER //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingSrNo //
+CREATE PROCEDURE Sp_Get_ReportingSrNo ()
+BEGIN
+  SELECT FATCASrNo, ReportingGroupSrNo FROM FATCA_SPONSOR_GROUP
+  UNION SELECT FATCASrNo, ReportingGroupSrNo FROM FATCA_INTERMEDIARY_GROUP
+  UNION SELECT FATCASrNo, ReportingGroupSrNo FROM FATCA_NIL_REPORT
+  UNION SELECT FATCASrNo, ReportingGroupSrNo FROM FATCA_ACCOUNT_REPORT
+  UNION SELECT FATCASrNo, ReportingGroupSrNo FROM FATCA_POOL_REPORT
+  ORDER BY FATCASrNo, ReportingGroupSrNo;
+END //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingARSrNo //
+CREATE PROCEDURE Sp_Get_ReportingARSrNo ()
+BEGIN
+  SELECT DISTINCT FATCASrNo, ReportingGroupSrNo, ReportingGroupARSrNo FROM FATCA_ACCOUNT_REPORT;
+END //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingSOSrNo //
+CREATE PROCEDURE Sp_Get_ReportingSOSrNo ()
+BEGIN
+  SELECT FATCASrNo, ReportingGroupSrNo, ReportingGroupARSrNo, ReportingGroupSOSrNo FROM FATCA_SO_INDIVIDUAL
+  UNION SELECT FATCASrNo, ReportingGroupSrNo, ReportingGroupARSrNo, ReportingGroupSOSrNo FROM FATCA_SO_ORGANISATION;
+END //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingSrNo_CRS //
+CREATE PROCEDURE Sp_Get_ReportingSrNo_CRS ()
+BEGIN
+  SELECT FATCASrNo, ReportingGroupSrNo FROM CRS_ACCOUNT_REPORT
+  UNION SELECT FATCASrNo, ReportingGroupSrNo FROM CRS_POOL_REPORT
+  ORDER BY FATCASrNo, ReportingGroupSrNo;
+END //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingARSrNo_CRS //
+CREATE PROCEDURE Sp_Get_ReportingARSrNo_CRS ()
+BEGIN
+  SELECT DISTINCT FATCASrNo, ReportingGroupSrNo, ReportingGroupARSrNo FROM CRS_ACCOUNT_REPORT;
+END //
+DROP PROCEDURE IF EXISTS Sp_Get_ReportingSR_CTRLP //
+CREATE PROCEDURE Sp_Get_ReportingSR_CTRLP ()
+BEGIN
+  SELECT DISTINCT FATCASrNo, ReportingGroupSrNo, ReportingGroupARSrNo, ReportingGroupCTRLSrNo FROM CRS_CONTROLLING_PERSON;
+END //
+DELIMITER ;

@@ -35,12 +35,12 @@ namespace FATCA_Return
 
                 // Each schema path is plain concatenation of the base directory, the "Path"
                 // setting, the report id and a subfolder, so the "Path" setting must end with a
-                // backslash.
+                // separator.
                 strXSDFilePath = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\FatcaXML_v2.0.xsd";
-                strXSDFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + ObjReport.PropPubStrXSDFile;
-                strXSDFileSecondary = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + ObjReport.PropPubStrXSDFileSecondary;
-                string strXSDFileSecondaryOne = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + ObjReport.PropPubStrXSDFileSecondaryOne;
-                string strXSDFileSecondaryThree = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + ObjReport.PropPubStrXSDFileSecondaryThree;
+                strXSDFile = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + ObjReport.PropPubStrXSDFile;
+                strXSDFileSecondary = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + ObjReport.PropPubStrXSDFileSecondary;
+                string strXSDFileSecondaryOne = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + ObjReport.PropPubStrXSDFileSecondaryOne;
+                string strXSDFileSecondaryThree = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + ObjReport.PropPubStrXSDFileSecondaryThree;
 
                 //retrive Queries from database
                 IEnumerable<ClsQuery> ALLQueries = new ClsQuerries(ReportId).FunPubSelectAll();
@@ -77,8 +77,8 @@ namespace FATCA_Return
 
                 // This ReturnID is a folder path made from the "XmlDataBasePath" setting and the
                 // selected return, not the numeric return id.
-                string ReturnID = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "\\" + FrmGenerateInstance.ReturnID;
-                string strOutFileName = ReturnID + "\\" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
+                string ReturnID = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID;
+                string strOutFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
                 // The output is opened in Append mode below, so any earlier temp file has to go
                 // first or the new XML would be added after its content.
                 if (System.IO.File.Exists(strOutFileName))
@@ -101,11 +101,12 @@ namespace FATCA_Return
                 {
                     FunPubWriteOutputStream(StrBuilderTemp.ToString(), outputFile);
                     FrmFetchMapping objmapping = new FrmFetchMapping();
+                    FunPubWriteOutputStream("<crs:CrsBody>\n", outputFile);
                     // One pass per row of the reporting-group mapping; column 0 holds FATCASrNo
                     // and column 1 holds ReportingGroupSrNo.
                     foreach (DataRow Dr in objmapping.get_RepSrNo_CRS().Rows)
                     {
-                        FunPubWriteOutputStream("<crs:CrsBody>\n <crs:ReportingGroup>\n", outputFile);
+                        FunPubWriteOutputStream(" <crs:ReportingGroup>\n", outputFile);
                         string FatcaSrNo = Dr[0].ToString();
                         string ReportGrpSrNo = Dr[1].ToString();
                         // With no general-information rows no AccountReport is written, and the
@@ -337,10 +338,10 @@ namespace FATCA_Return
                 // that is not well-formed throws here, before schema validation. The file is then
                 // rewritten from the parsed document.
                 XDocument loaded = XDocument.Load(strOutFileName);
-                string parsedText = System.Web.HttpUtility.HtmlEncode(Convert.ToString(loaded));
+                string parsedText = System.Net.WebUtility.HtmlEncode(Convert.ToString(loaded));
 
                 XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc.LoadXml(System.Web.HttpUtility.HtmlDecode(parsedText));
+                xmlDoc.LoadXml(System.Net.WebUtility.HtmlDecode(parsedText));
 
                 if (File.Exists(strOutFileName))
                 {
@@ -362,7 +363,7 @@ namespace FATCA_Return
                 // goes to the database.
                 String myTimestamp = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
 
-                string _OutputFileName = ReturnID + "\\" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
+                string _OutputFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
 
                 BGWorker.ReportProgress(50, "Generating XML File!");
                 BGWorker.ReportProgress(70, "Validating Against Schema Files !");
@@ -383,9 +384,9 @@ namespace FATCA_Return
                     BGWorker.ReportProgress(100, "XML File Generated Successfully !");
                     // File.Copy below does not overwrite and throws if the target exists, so a
                     // same-named file in the output folder is removed first.
-                    if (File.Exists(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml"))
+                    if (File.Exists(OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml"))
                     {
-                        File.Delete(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
+                        File.Delete(OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
                     }
                     XmlDocument xml = new XmlDocument();
                     xml.Load(strOutFileName);
@@ -396,17 +397,17 @@ namespace FATCA_Return
                     File.Move(strOutFileName, _OutputFileName);
                     // The return folder keeps the stored file, and the chosen output folder gets a
                     // copy of it.
-                    File.Copy(_OutputFileName, OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
+                    File.Copy(_OutputFileName, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
 
                     //check and delete the error html
-                    if (File.Exists(ReturnID + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
-                    if (File.Exists(ReturnID + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
                     ClsAddInstanceInfoInDB objClsAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();

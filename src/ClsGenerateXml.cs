@@ -101,13 +101,13 @@ namespace FATCA_Return
                 // Schema paths are plain concatenations of the base directory, the Path setting,
                 // the report id and the Validations folder, so the Path setting must end with a
                 // separator. With ReportId "3" and file name "a.xsd", the result is base + Path +
-                // "3\Validations\a.xsd".
-                string xsdPath = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + xsdFileName;
+                // "3/Validations/a.xsd".
+                string xsdPath = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + xsdFileName;
 
-                string xsdPath1 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + xsdFileName1;
-                string xsdPath2 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + xsdFileName2;
-                string xsdPath3 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + xsdFileName3;
-                string xsdPath4 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "\\Validations\\" + xsdFileName4;
+                string xsdPath1 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + xsdFileName1;
+                string xsdPath2 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + xsdFileName2;
+                string xsdPath3 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + xsdFileName3;
+                string xsdPath4 = AppDomain.CurrentDomain.BaseDirectory.ToString() + System.Configuration.ConfigurationManager.AppSettings["Path"] + ReportId + "/Validations/" + xsdFileName4;
 
                 // Each sheet's query text is looked up by its numeric id in this list. First
                 // throws InvalidOperationException when an id is absent, so every id used below
@@ -193,8 +193,8 @@ namespace FATCA_Return
 
                 // Working folder for this return: the XmlDataBasePath setting plus the return id.
                 // The temporary file and the final dated file both live here.
-                string xmlpath = ConfigurationManager.AppSettings["XmlDataBasePath"] + "\\" + FrmGenerateInstance.ReturnID + "";
-                string outputTemp = xmlpath + "\\" + FrmGenerateInstance.strOuputFileName + "_Temp.xml";
+                string xmlpath = ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID + "";
+                string outputTemp = xmlpath + "/" + FrmGenerateInstance.strOuputFileName + "_Temp.xml";
                 // File.Open with FileMode.Append below would otherwise add to an earlier run's
                 // leftover file, so any old temporary file is removed first and the stream starts
                 // empty.
@@ -790,11 +790,11 @@ namespace FATCA_Return
                 string strTime = string.Empty;
                 // dtCureent is the generation time stored in the database record below.
                 DateTime dtCureent = DateTime.Now;
-                strTime = dtCureent.ToString("yyyyMMddHHmmss");
+                strTime = dtCureent.ToString("dd-MM-yyyy_hh-mm-ss");
                 // Final name: strOuputFileName, then day-month-year, an underscore and
                 // hour-minute-second in 12-hour form (hh), then .xml, placed in the working
                 // folder.
-                string outputXMLPath = xmlpath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml";
+                string outputXMLPath = xmlpath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml";
 
                 BGWorker.ReportProgress(50, "Generating XML File!");
 
@@ -827,9 +827,9 @@ namespace FATCA_Return
 
                     // File.Copy below does not overwrite, so a file of the same name already in
                     // the output folder is removed first.
-                    if (File.Exists(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml"))
+                    if (File.Exists(OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml"))
                     {
-                        File.Delete(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml");
+                        File.Delete(OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml");
                     }
 
                     XmlDocument xmlDoc = new XmlDocument();
@@ -849,26 +849,26 @@ namespace FATCA_Return
                     string csvOutpath = outputXMLPath;
                     // The user's output folder gets a copy; the working-folder file stays as the
                     // one recorded in the database.
-                    File.Copy(csvOutpath, OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml");
+                    File.Copy(csvOutpath, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml");
 
                     // Error reports with the same name and stamp are removed, since a successful
                     // file replaces them.
-                    if (File.Exists(xmlpath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html"))
+                    if (File.Exists(xmlpath + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + strTime + ".html"))
                     {
-                        File.Delete(xmlpath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
+                        File.Delete(xmlpath + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + strTime + ".html");
                     }
 
-                    if (File.Exists(xmlpath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html"))
+                    if (File.Exists(xmlpath + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strTime + ".html"))
                     {
-                        File.Delete(xmlpath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
+                        File.Delete(xmlpath + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strTime + ".html");
                     }
 
                     ClsAddInstanceInfoInDB objAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();
                     // Database entries for these names are removed before the success row is
                     // added, so a rerun with the same name leaves one record. That record stores
                     // the user, dtCureent, the return name and the working path.
-                    objAddInstanceInfoInDB.FunRemoveFileInfo(FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml", "ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html", "SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
-                    objAddInstanceInfoInDB.FunAddFileInfo(FrmLogin.UserId, dtCureent, FrmGenerateInstance.ReturnName, "Success", FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml", outputXMLPath);
+                    objAddInstanceInfoInDB.FunRemoveFileInfo(FrmGenerateInstance.strOuputFileName + strTime + ".xml", "ErrorFile_" + FrmGenerateInstance.strOuputFileName + strTime + ".html", "SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strTime + ".html");
+                    objAddInstanceInfoInDB.FunAddFileInfo(FrmLogin.UserId, dtCureent, FrmGenerateInstance.ReturnName, "Success", FrmGenerateInstance.strOuputFileName + strTime + ".xml", outputXMLPath);
 
                     MessageBox.Show("XML File Generated Successfully !", "Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
 

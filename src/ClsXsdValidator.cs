@@ -123,8 +123,8 @@ namespace FATCA_Return
         {
             // hh is the 12-hour clock, so a run at 14:05:09 gives 02-05-09 in the time part.
             string strDateTime = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
-            string ErrorOutHtmlPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "\\" + FrmGenerateInstance.ReturnID + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html";
-            string ErrorOutCSVPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "\\" + FrmGenerateInstance.ReturnID + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv";
+            string ErrorOutHtmlPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html";
+            string ErrorOutCSVPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv";
 
             try
             {
@@ -139,18 +139,18 @@ namespace FATCA_Return
 
                 // File.Copy without overwrite throws if the target exists, so any existing copy is
                 // deleted first.
-                if (File.Exists(FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html"))
+                if (File.Exists(FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html"))
                 {
-                    File.Delete(FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html");
+                    File.Delete(FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html");
                 }
-                File.Copy(ErrorOutHtmlPath, FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html");
+                File.Copy(ErrorOutHtmlPath, FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html");
 
                 ConvertToCSV(ErrorList, ErrorOutCSVPath);
-                if (File.Exists(FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv"))
+                if (File.Exists(FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv"))
                 {
-                    File.Delete(FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv");
+                    File.Delete(FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv");
                 }
-                File.Copy(ErrorOutCSVPath, FrmGenerateInstance.StrOutputPathText + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv");
+                File.Copy(ErrorOutCSVPath, FrmGenerateInstance.StrOutputPathText + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv");
 
                 ClsAddInstanceInfoInDB clsAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();
                 clsAddInstanceInfoInDB.FunRemoveFileInfo("", "", "SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html");
