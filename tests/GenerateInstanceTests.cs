@@ -20,7 +20,7 @@ namespace FATCA_Return.Tests
     {
         static readonly XNamespace ftc = "urn:oecd:ties:fatca:v2", sfa = "urn:oecd:ties:stffatcatypes:v2", crs = "http://www.ird.gov.hk/AEOI/crs/v2";
         static readonly string[] FatcaTables = { "FATCA_REPORTING_FI", "FATCA_REPORTING_FI_DTL", "FATCA_ACCOUNT_REPORT", "FATCA_AR_PAYMENT", "FATCA_AR_INDIVIDUAL", "FATCA_AR_ORGANISATION", "FATCA_SO_INDIVIDUAL" };
-        static readonly string[] CrsTables = { "CRS_ACCOUNT_REPORT", "CRS_AR_PAYMENT", "CRS_AR_INDIVIDUAL", "CRS_AR_ORGANISATION", "CRS_CONTROLLING_PERSON" };
+        static readonly string[] CrsTables = { "CRS_ACCOUNT_REPORT", "CRS_AR_PAYMENT", "CRS_AR_INDIVIDUAL", "CRS_AR_ORGANISATION", "CRS_CONTROLLING_PERSON", "CRS_POOL_REPORT" };
 
         // The test host gives its folder without the closing separator that the program's own
         // folder has, and that the schema paths of the generators count on.
@@ -40,8 +40,7 @@ namespace FATCA_Return.Tests
                 Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1001", strOut, strMark));
 
                 string strFile = Directory.GetFiles(strOut).Single();
-                XElement xAccounts = XDocument.Load(strFile).Root;
-                XElement[] xReports = xAccounts.Descendants(ftc + "AccountReport").Where(x => x.Element(ftc + "AccountNumber").Value.StartsWith(strMark)).ToArray();
+                XElement[] xReports = XDocument.Load(strFile).Root.Descendants(ftc + "AccountReport").Where(x => x.Element(ftc + "AccountNumber").Value.StartsWith(strMark)).ToArray();
                 Assert.Equal(new[] { strMark + "-ACC1", strMark + "-ACC2" }, xReports.Select(x => x.Element(ftc + "AccountNumber").Value));
                 Assert.Equal(strMark + "-Holder", xReports[0].Element(ftc + "AccountHolder").Element(ftc + "Individual").Element(sfa + "Name").Element(sfa + "LastName").Value);
                 Assert.Equal(strMark + "-Org", xReports[1].Element(ftc + "AccountHolder").Element(ftc + "Organisation").Element(sfa + "Name").Value);
@@ -54,16 +53,16 @@ namespace FATCA_Return.Tests
                 DataRow drHistory = History(strMark).Single();
                 Assert.Equal("Success", drHistory["STATUS"]);
                 Assert.Equal(Path.GetFileName(strFile), drHistory["OUTPUT_FILE"]);
-                Assert.True(File.Exists(drHistory["File_Path"].ToString().Replace('\\', '/')));
+                Assert.True(File.Exists(drHistory["File_Path"].ToString()));
             }
             finally
             {
-                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark);
+                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
             }
         }
 
         [Fact]
-        public void CrsReturnWithTwoReportingGroupsIsGeneratedValidatedAndRecorded()
+        public void CrsReturnWithTwoReportingGroupsAndAPoolReportIsGeneratedValidatedAndRecorded()
         {
             string strMark = Mark(), strOut = OutFolder();
             try
@@ -76,6 +75,7 @@ namespace FATCA_Return.Tests
                 Insert("CRS_CONTROLLING_PERSON", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo ReportingGroupCTRLSrNo ResCountryCode TIN TINIssuingCountry FirstName LastName CountryCode City BirthDate", strMark, "2", "1", "1", "HK", "A1234567", "HK", "Ben", strMark + "-Person", "HK", "Central", "1970-07-07");
                 Insert("CRS_AR_PAYMENT", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo PaymentType PaymentAmount PaymentCurrCode", strMark, "1", "1", "CRS501", "50.00", "HKD");
                 Insert("CRS_AR_PAYMENT", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo PaymentType PaymentAmount PaymentCurrCode", strMark, "2", "1", "CRS502", "900", "HKD");
+                Insert("CRS_POOL_REPORT", "FATCASrNo ReportingGroupSrNo DocTypeIndic DocRefId AccountCount AccountPoolReportType PoolBalance currCode", strMark, "1", "OECD1", strMark + "-PR1", "3", "CRS102", "450", "HKD");
 
                 Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1002", strOut, strMark));
 
@@ -88,6 +88,7 @@ namespace FATCA_Return.Tests
                 Assert.Equal(strMark + "-Person", xReports[1].Element(crs + "ControllingPerson").Descendants(crs + "LastName").Single().Value);
                 Assert.Equal("CRS801", xReports[1].Element(crs + "ControllingPerson").Element(crs + "CtrlgPersonType").Value);
                 Assert.Equal(new[] { "50.00", "900" }, xReports.Select(x => x.Element(crs + "Payment").Element(crs + "PaymentAmnt").Value));
+                Assert.Equal("3", xReports[0].Parent.Element(crs + "PoolReport").Element(crs + "AccountCount").Value);
 
                 DataRow drHistory = History(strMark).Single();
                 Assert.Equal("Success", drHistory["STATUS"]);
@@ -95,7 +96,7 @@ namespace FATCA_Return.Tests
             }
             finally
             {
-                Unload("CRS_MESSAGE_HEADER", CrsTables, strMark);
+                Unload("CRS_MESSAGE_HEADER", CrsTables, strMark, strOut);
             }
         }
 
@@ -117,7 +118,7 @@ namespace FATCA_Return.Tests
             }
             finally
             {
-                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark);
+                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
             }
         }
 
@@ -138,7 +139,7 @@ namespace FATCA_Return.Tests
         }
 
         // Sets the fields and clicks Generate as a user does, then waits for the worker and
-        // closes each message box it shows, returning their texts.
+        // closes each message box that it shows, returning their texts.
         static List<string> Generate(string strReturnId, string strFolder, string strName)
         {
             Directory.CreateDirectory(Path.Combine(ConfigurationManager.AppSettings["XmlDataBasePath"], strReturnId));
@@ -150,10 +151,12 @@ namespace FATCA_Return.Tests
                 TestUtil.Field<ComboBox>(frm, "cbReturn").SelectedValue = int.Parse(strReturnId);
                 TestUtil.Field<TextBox>(frm, "txtOutputPath").Text = strFolder;
                 TestUtil.Field<TextBox>(frm, "txtOutputFileName").Text = strName;
+                // Runs on the worker after the screen's own DoWork handler.
+                ManualResetEvent evtDone = new ManualResetEvent(false);
+                TestUtil.Field<BackgroundWorker>(frm, "bgwGenerate").DoWork += (s, e) => evtDone.Set();
                 TestUtil.Call(frm, "btnGenerate_Click", frm, EventArgs.Empty);
-                BackgroundWorker bgw = TestUtil.Field<BackgroundWorker>(frm, "bgwGenerate");
                 DateTime dtEnd = DateTime.Now.AddMinutes(2);
-                while (bgw.IsBusy && DateTime.Now < dtEnd)
+                while (!evtDone.WaitOne(50) && DateTime.Now < dtEnd)
                 {
                     Application.DoEvents();
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && setSeen.Add(f)).ToList())
@@ -161,7 +164,6 @@ namespace FATCA_Return.Tests
                         lstMessages.Add(TestUtil.Field<string>(f, "msgbox_text"));
                         f.Invoke(new Action(f.Close));
                     }
-                    Thread.Sleep(50);
                 }
             }
             return lstMessages;
@@ -188,9 +190,11 @@ namespace FATCA_Return.Tests
             Execute("INSERT INTO " + strTable + " (" + string.Join(", ", strCols) + ") VALUES (" + string.Join(", ", strCols.Select((c, i) => "@p" + i)) + ")", strValues);
         }
 
-        static void Unload(string strHeaderTable, string[] strTables, string strMark)
+        static void Unload(string strHeaderTable, string[] strTables, string strMark, string strOut)
         {
+            Directory.Delete(strOut, true);
             Execute("DELETE FROM " + strHeaderTable + " WHERE MessageRefId = @p0", strMark);
+            Execute("DELETE FROM TBL_HISTORY WHERE OUTPUT_FILE LIKE CONCAT('%', @p0, '%')", strMark);
             foreach (string strTable in strTables)
             {
                 Execute("DELETE FROM " + strTable + " WHERE FATCASrNo = @p0", strMark);

@@ -63,26 +63,26 @@ namespace FATCA_Return.XML_Classes
         }
 
         /// <summary>
-        /// Same as GetXml, except the DocSpec wrapper uses the crs prefix and the two correction
-        /// references are never written, even when set.
+        /// Same as GetXml, except that it uses the crs prefix and the two correction references
+        /// are never written, even when set.
         /// </summary>
         public String GetXml_CRS()
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<crs:DocSpec>\n");
             if (DocTypeIndic != null && DocTypeIndic != String.Empty)
-                sb.Append("\t<ftc:DocTypeIndic>" + DocTypeIndic + "</ftc:DocTypeIndic>\n");
+                sb.Append("\t<crs:DocTypeIndic>" + DocTypeIndic + "</crs:DocTypeIndic>\n");
             if (DocRefId != null && DocRefId != String.Empty)
-                sb.Append("\t<ftc:DocRefId>" + DocRefId + "</ftc:DocRefId>\n");
+                sb.Append("\t<crs:DocRefId>" + DocRefId + "</crs:DocRefId>\n");
             sb.Append("</crs:DocSpec>\n");
             if (AccountCount != null && AccountCount != String.Empty)
-                sb.Append("\t<ftc:AccountCount>" + AccountCount + "</ftc:AccountCount>\n");
+                sb.Append("\t<crs:AccountCount>" + AccountCount + "</crs:AccountCount>\n");
             if (AccountPoolReportType != null && AccountPoolReportType != String.Empty)
-                sb.Append("\t<ftc:AccountPoolReportType>" + AccountPoolReportType + "</ftc:AccountPoolReportType>\n");
+                sb.Append("\t<crs:AccountPoolReportType>" + AccountPoolReportType + "</crs:AccountPoolReportType>\n");
             if (CurrCode != null && CurrCode != String.Empty)
-                sb.Append("\t<ftc:PoolBalance currCode='" + CurrCode + "'>" + PoolBal + "</ftc:PoolBalance>\n");
+                sb.Append("\t<crs:PoolBalance currCode='" + CurrCode + "'>" + PoolBal + "</crs:PoolBalance>\n");
             else
-                sb.Append("\t<ftc:PoolBalance>" + PoolBal + "</ftc:PoolBalance>\n");
+                sb.Append("\t<crs:PoolBalance>" + PoolBal + "</crs:PoolBalance>\n");
 
             return sb.ToString();
         }
