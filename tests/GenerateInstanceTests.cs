@@ -192,13 +192,13 @@ namespace FATCA_Return.Tests
 
         static void Unload(string strHeaderTable, string[] strTables, string strMark, string strOut)
         {
-            Directory.Delete(strOut, true);
             Execute("DELETE FROM " + strHeaderTable + " WHERE MessageRefId = @p0", strMark);
             Execute("DELETE FROM TBL_HISTORY WHERE OUTPUT_FILE LIKE CONCAT('%', @p0, '%')", strMark);
             foreach (string strTable in strTables)
             {
                 Execute("DELETE FROM " + strTable + " WHERE FATCASrNo = @p0", strMark);
             }
+            Directory.Delete(strOut, true);
         }
 
         static void Execute(string strSql, params string[] strValues)
