@@ -29,7 +29,7 @@ namespace FATCA_Return.Tests
         [Fact]
         public void SavesThenUpdatesANamedQueryInTheFileThatGenerationReads()
         {
-            string strFile = @"./Data\1001\XML_Query.xml", strKept = File.ReadAllText(strFile), strName = "Query " + Guid.NewGuid();
+            string strFile = "Data/1001/XML_Query.xml", strKept = File.ReadAllText(strFile), strName = "Query " + Guid.NewGuid();
             try
             {
                 using (FrmQueryBuilder frm = new FrmQueryBuilder())

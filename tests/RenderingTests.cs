@@ -121,13 +121,9 @@ namespace FATCA_Return.Tests
 
         readonly string strDir = Path.Combine(Path.GetTempPath(), "RenderingTests-" + Guid.NewGuid());
 
-        // The renderers join BaseDirectory and the Path setting as the program does, where
-        // BaseDirectory ends with a separator; under the Mono test host it does not, so one is added.
         static RenderingTests()
         {
-            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppDomain.CurrentDomain);
-            if (!setup.ApplicationBase.EndsWith("/"))
-                setup.ApplicationBase += "/";
+            TestUtil.EndBaseDirectoryWithSeparator();
         }
 
         public RenderingTests()
@@ -147,28 +143,6 @@ namespace FATCA_Return.Tests
             return strPath;
         }
 
-        // Runs the action while a timer closes each message box it raises, and returns their texts
-        // (Mono's message box form keeps its text in msgbox_text).
-        static List<string> Messages(Action action)
-        {
-            List<string> lstText = new List<string>();
-            Type typBox = typeof(Form).Assembly.GetTypes().First(t => t.Name == "MessageBoxForm");
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.GetType() == typBox).ToList())
-                    {
-                        lstText.Add((string)typBox.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm));
-                        frm.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return lstText;
-        }
-
         static IWorkbook Read(string strPath)
         {
             using (FileStream fs = File.OpenRead(strPath))
@@ -185,7 +159,7 @@ namespace FATCA_Return.Tests
         public void IrsReturnRendersIntoWorkbook()
         {
             string strOut = Path.Combine(strDir, "irs.xlsx");
-            Assert.Equal(new[] { "XML rendered successfully" }, Messages(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("irs", IrsReturn), strOut)));
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("irs", IrsReturn), strOut)));
             IWorkbook wb = Read(strOut);
             Assert.Equal("IRS-MSG-0001", Cell(wb, "Message Header", "G4"));
             Assert.Equal("Harbour Trust Bank", Cell(wb, "FATCA - ReportingFI", "F6"));
@@ -201,7 +175,7 @@ namespace FATCA_Return.Tests
         public void CrsReturnRendersIntoWorkbook()
         {
             string strOut = Path.Combine(strDir, "crs.xlsx");
-            Assert.Equal(new[] { "XML rendered successfully" }, Messages(() => new ClsRenderingCRS().XmlToExcelRendering(WriteXml("crs", CrsReturn), strOut)));
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => new ClsRenderingCRS().XmlToExcelRendering(WriteXml("crs", CrsReturn), strOut)));
             IWorkbook wb = Read(strOut);
             Assert.Equal("CRS-MSG-0001", Cell(wb, "Message Header", "F4"));
             Assert.Equal(new[] { "HK-2001", "HK-2002" }, new[] { Cell(wb, "AccountReport", "L6"), Cell(wb, "AccountReport", "L7") });
@@ -214,7 +188,7 @@ namespace FATCA_Return.Tests
         public void IrsReturnWithoutAccountsRenders()
         {
             string strOut = Path.Combine(strDir, "nil.xlsx");
-            Assert.Equal(new[] { "XML rendered successfully" }, Messages(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("nil", IrsNilReturn), strOut)));
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("nil", IrsNilReturn), strOut)));
             IWorkbook wb = Read(strOut);
             Assert.Equal(new[] { "NIL-1", "yes", "NIL-2", "no" }, new[] { Cell(wb, "NilReport", "E6"), Cell(wb, "NilReport", "H6"), Cell(wb, "NilReport", "E7"), Cell(wb, "NilReport", "H7") });
             Assert.Equal(new[] { "3", "12", "FATCA201", "4500.00", "USD" }, new[] { Cell(wb, "PoolReport", "B6"), Cell(wb, "PoolReport", "G6"), Cell(wb, "PoolReport", "H6"), Cell(wb, "PoolReport", "I6"), Cell(wb, "PoolReport", "J6") });
@@ -226,7 +200,7 @@ namespace FATCA_Return.Tests
         {
             string strTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data/1002/FATCARenderingTemp.xlsx");
             byte[] arrBefore = File.ReadAllBytes(strTemplate);
-            Messages(() => new ClsRenderingCRS().XmlToExcelRendering(WriteXml("crs", CrsReturn), Path.Combine(strDir, "crs.xlsx")));
+            TestUtil.Answering(() => new ClsRenderingCRS().XmlToExcelRendering(WriteXml("crs", CrsReturn), Path.Combine(strDir, "crs.xlsx")));
             Assert.Equal(arrBefore, File.ReadAllBytes(strTemplate));
         }
 
@@ -234,7 +208,7 @@ namespace FATCA_Return.Tests
         public void WrongKindOfFileGetsMessage()
         {
             string strOut = Path.Combine(strDir, "wrong.xlsx");
-            Assert.Equal(new[] { "Invalid Xml Input!!" }, Messages(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("wrong", CrsReturn), strOut)));
+            Assert.Equal(new[] { "Invalid Xml Input!!" }, TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("wrong", CrsReturn), strOut)));
             Assert.False(File.Exists(strOut));
         }
 
@@ -245,7 +219,7 @@ namespace FATCA_Return.Tests
             {
                 frm.Show();
                 TestUtil.Field<TextBox>(frm, "txtOutputPath").Text = strDir;
-                Assert.Equal(new[] { "Please Select XML File to Render" }, Messages(() => TestUtil.Call(frm, "bgwRender_DoWork", null, new DoWorkEventArgs(null))));
+                Assert.Equal(new[] { "Please Select XML File to Render" }, TestUtil.Answering(() => TestUtil.Call(frm, "bgwRender_DoWork", null, new DoWorkEventArgs(null))));
             }
         }
     }

@@ -16,6 +16,14 @@ namespace FATCA_Return.Tests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
+        // The test host gives its folder without the closing separator that the program's own
+        // folder has, and that the paths of the generators and renderers count on.
+        public static void EndBaseDirectoryWithSeparator()
+        {
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", All).GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+        }
+
         public static T Field<T>(object obj, string name)
         {
             return (T)obj.GetType().GetField(name, All).GetValue(obj);
