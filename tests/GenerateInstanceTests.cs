@@ -51,6 +51,9 @@ namespace FATCA_Return.Tests
                 Assert.Equal("Success", drHistory["STATUS"]);
                 Assert.Equal(Path.GetFileName(strFile), drHistory["OUTPUT_FILE"]);
                 Assert.True(File.Exists(drHistory["File_Path"].ToString()));
+
+                // The generated return renders through FrmRendering's renderer.
+                Assert.Contains(strMark + "-ACC2", RenderedAccountNumbers(new ClsRenderingIRS().XmlToExcelRendering, strFile, 9));
             }
             finally
             {
@@ -90,6 +93,7 @@ namespace FATCA_Return.Tests
                 DataRow drHistory = History(strMark).Single();
                 Assert.Equal("Success", drHistory["STATUS"]);
                 Assert.Equal(Path.GetFileName(strFile), drHistory["OUTPUT_FILE"]);
+                Assert.Contains(strMark + "-ACC2", RenderedAccountNumbers(new ClsRenderingCRS().XmlToExcelRendering, strFile, 11));
             }
             finally
             {
@@ -164,6 +168,18 @@ namespace FATCA_Return.Tests
                 }
             }
             return lstMessages;
+        }
+
+        // Renders the file as FrmRendering does and reads the AccountReport sheet's account numbers.
+        static IEnumerable<string> RenderedAccountNumbers(Action<string, string> actRender, string strFile, int intCol)
+        {
+            string strXlsx = Path.ChangeExtension(strFile, ".xlsx");
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => actRender(strFile, strXlsx)));
+            using (FileStream fs = File.OpenRead(strXlsx))
+            {
+                NPOI.SS.UserModel.ISheet sheet = new NPOI.XSSF.UserModel.XSSFWorkbook(fs).GetSheet("AccountReport");
+                return Enumerable.Range(5, 20).Select(r => sheet.GetRow(r)?.GetCell(intCol)?.ToString()).ToList();
+            }
         }
 
         static string Mark()
