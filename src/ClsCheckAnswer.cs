@@ -70,6 +70,7 @@ namespace FATCA_Return
             {
                 string Message = "fnUpdatePassword():fnupdatePasswordandQuestion():Please Password Updation process!!";                
                 Logger.WriteLogIntoFile(LogMessages.ExceptionMessage(ex, Message, ""), SystemLogfilepath);
+                throw;
             }
             finally
             {
@@ -99,6 +100,7 @@ namespace FATCA_Return
             {
                 string Message = "ClsCheckAnswer():fnupdatePasswordandQuestion():Please Password Updation process!!";
                 Logger.WriteLogIntoFile(LogMessages.ExceptionMessage(ex, Message, ""), SystemLogfilepath);
+                throw;
             }
         }
 

@@ -206,6 +206,7 @@ namespace FATCA_Return
          
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
@@ -344,7 +345,7 @@ namespace FATCA_Return
 
             catch (Exception ex)
             {
-                return false;
+                throw;
 
             }
             finally
@@ -381,7 +382,7 @@ namespace FATCA_Return
             }
             catch (Exception ex)
             {
-                return false;
+                throw;
             }
             finally
             {
