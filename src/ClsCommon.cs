@@ -76,6 +76,7 @@ namespace FATCA_Return
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message + ex.InnerException, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                throw;
             }
             finally
             {
@@ -175,7 +176,6 @@ namespace FATCA_Return
                         myComm.Parameters.Add(parameterValues[index]);
                     }
 
-                    myComm.ExecuteNonQuery();
                     MySqlDataAdapter myAdapt = new MySqlDataAdapter();
                     myAdapt.SelectCommand = myComm;
                     myAdapt.Fill(dt);

@@ -10,7 +10,7 @@ namespace FATCA_Return
 
         /// <summary>
         /// Returns the RETURNID of the row whose RETURNNAME equals returnName, or the first one if
-        /// several match. If no row matches, ExecuteScalar returns null and ToString throws.
+        /// several match. If no row matches, it returns an empty string.
         /// </summary>
         public string fnGetSelectedReturnId(string returnName)
         {
@@ -23,7 +23,7 @@ namespace FATCA_Return
                     using (var command = new MySql.Data.MySqlClient.MySqlCommand("SELECT RETURNID FROM returndtl WHERE RETURNNAME=@RNAME", connection))
                     {
                         command.Parameters.AddWithValue("@RNAME", returnName);
-                        nReturnID = command.ExecuteScalar().ToString();
+                        nReturnID = Convert.ToString(command.ExecuteScalar());
                     }
                 }
             }

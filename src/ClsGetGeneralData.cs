@@ -19,9 +19,9 @@ namespace FATCA_Return
                     {
                         // The name goes in as a parameter value, not as SQL text.
                         command.Parameters.AddWithValue("@RNAME", returnName);
-                        // With no matching row ExecuteScalar returns null and ToString throws; a
-                        // NULL RETURNID gives an empty string.
-                        returnId = command.ExecuteScalar().ToString();
+                        // With no matching row ExecuteScalar returns null; that and a NULL
+                        // RETURNID give an empty string.
+                        returnId = Convert.ToString(command.ExecuteScalar());
                     }
                 }
             }

@@ -225,21 +225,31 @@ namespace FATCA_Return
         {
             string conString = ConfigurationManager.AppSettings["MySqlConnStr"];
             MySqlConnection con = new MySqlConnection(conString);
-            con.Open();
-            string qryStr = "SELECT * FROM RETURNDTL WHERE ACTIVE = 1 AND ReturnID = @ReturnID ;";
-            MySqlCommand cmdReturn = new MySqlCommand(qryStr, con);
-            // The id is sent as a command parameter rather than being spliced into the SQL text.
-            cmdReturn.Parameters.AddWithValue("@ReturnID", ParamIntId);
             DataTable tableTelratroControl = new DataTable();
-            MySqlDataAdapter daTelratroControl = new MySqlDataAdapter(cmdReturn);
-            daTelratroControl.Fill(tableTelratroControl);
-            con.Close();
+            try
+            {
+                con.Open();
+                string qryStr = "SELECT * FROM RETURNDTL WHERE ACTIVE = 1 AND ReturnID = @ReturnID ;";
+                MySqlCommand cmdReturn = new MySqlCommand(qryStr, con);
+                // The id is sent as a command parameter rather than being spliced into the SQL text.
+                cmdReturn.Parameters.AddWithValue("@ReturnID", ParamIntId);
+                MySqlDataAdapter daTelratroControl = new MySqlDataAdapter(cmdReturn);
+                daTelratroControl.Fill(tableTelratroControl);
+                con.Close();
+            }
+            finally
+            {
+                if (con.State == ConnectionState.Open)
+                {
+                    con.Close();
+                }
+            }
             ClsReturn datasetLogin = new ClsReturn();
             // Only the first row is read; any further rows with the same id are ignored.
             if (tableTelratroControl.Rows.Count > 0)
             {
-                PropPubIntId = ParamIntId;
-                PropPubStrName = tableTelratroControl.Rows[0]["ReturnName"].ToString();
+                datasetLogin.PropPubIntId = ParamIntId;
+                datasetLogin.PropPubStrName = tableTelratroControl.Rows[0]["ReturnName"].ToString();
             }
 
             return datasetLogin;

@@ -57,6 +57,7 @@ namespace FATCA_Return
                 }
                 catch (Exception)
                 {
+                    IsqueryExecuted = false;
                     MessageBox.Show("Please Check Query Syntax", "Validation Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally { }
@@ -192,17 +193,26 @@ namespace FATCA_Return
                     return;
                 }
                 tbQuery.Text = result.ToString().Trim();
-                using (MySqlConnection con = new MySqlConnection(connectionString))
+                try
                 {
-                    con.Open();
-                    using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                    using (MySqlConnection con = new MySqlConnection(connectionString))
                     {
-                        cmd.CommandType = CommandType.Text;
-                        MySqlDataAdapter da = new MySqlDataAdapter(cmd);
-                        System.Data.DataTable dt = new System.Data.DataTable();
-                        da.Fill(dt);
-                        dgvQueryResult.DataSource = dt;
+                        con.Open();
+                        using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                        {
+                            cmd.CommandType = CommandType.Text;
+                            MySqlDataAdapter da = new MySqlDataAdapter(cmd);
+                            System.Data.DataTable dt = new System.Data.DataTable();
+                            da.Fill(dt);
+                            dgvQueryResult.DataSource = dt;
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    ClsLogger objLogErr = new ClsLogger();
+                    objLogErr.fnLogErrorInDB(ex.Message.ToString(), "Query Builder - Selected Query", ex);
+                    MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -280,6 +290,11 @@ namespace FATCA_Return
                     if (pnlAddQueries.Visible == true)
                     {
                         FunPubAddQuery();
+                        // Rebinds the edit list so that it holds the new query. As at load, the flag
+                        // keeps the rebinding from loading a saved query over the editor.
+                        isFormLoadedAgain = false;
+                        FunPubSelectAllActiveForms();
+                        isFormLoadedAgain = true;
                         MessageBox.Show("Query Saved Successfully", "Saved", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
