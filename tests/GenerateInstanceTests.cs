@@ -123,6 +123,74 @@ namespace FATCA_Return.Tests
             }
         }
 
+        [Fact]
+        public void FatcaReturnKeepsAnAmpersandInTheContactAndTheNames()
+        {
+            string strMark = Mark(), strOut = OutFolder();
+            try
+            {
+                LoadFatca(strMark, "1500.50");
+                Execute("UPDATE FATCA_MESSAGE_HEADER SET Contact = 'Smith & Sons' WHERE MessageRefId = @p0", strMark);
+                Execute("UPDATE FATCA_AR_INDIVIDUAL SET LastName = CONCAT(LastName, ' & Co') WHERE FATCASrNo = @p0", strMark);
+                Execute("UPDATE FATCA_AR_ORGANISATION SET Name = CONCAT(Name, ' & Sons') WHERE FATCASrNo = @p0", strMark);
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1001", strOut, strMark));
+
+                XElement xRoot = XDocument.Load(Directory.GetFiles(strOut).Single()).Root;
+                Assert.Equal("Smith & Sons", xRoot.Element(ftc + "MessageSpec").Element(sfa + "Contact").Value);
+                Assert.Contains(strMark + "-Holder & Co", xRoot.Descendants(sfa + "LastName").Select(x => x.Value));
+                Assert.Contains(strMark + "-Org & Sons", xRoot.Descendants(ftc + "Organisation").Select(x => x.Element(sfa + "Name").Value));
+            }
+            finally
+            {
+                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
+            }
+        }
+
+        [Fact]
+        public void CrsReturnKeepsAnAmpersandInTheInstitutionAndHolderNames()
+        {
+            string strMark = Mark(), strOut = OutFolder();
+            try
+            {
+                LoadCrsAccount(strMark, "");
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1002", strOut, strMark));
+
+                XElement xRoot = XDocument.Load(Directory.GetFiles(strOut).Single()).Root;
+                Assert.Equal("Smith & Sons Bank", xRoot.Element(crs + "MessageSpec").Element(crs + "FIName").Value);
+                Assert.Contains(strMark + " & Co", xRoot.Descendants(crs + "LastName").Select(x => x.Value));
+            }
+            finally
+            {
+                Unload("CRS_MESSAGE_HEADER", CrsTables, strMark, strOut);
+            }
+        }
+
+        [Fact]
+        public void CrsAccountWithNoNumberTypeKeepsItsClosedFlag()
+        {
+            string strMark = Mark(), strOut = OutFolder();
+            try
+            {
+                LoadCrsAccount(strMark, "true");
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1002", strOut, strMark));
+
+                XElement xNumber = XDocument.Load(Directory.GetFiles(strOut).Single()).Root.Descendants(crs + "AccountNumber").Single(x => x.Value == strMark + "-ACC1");
+                Assert.Equal("true", (string)xNumber.Attribute("ClosedAccount"));
+            }
+            finally
+            {
+                Unload("CRS_MESSAGE_HEADER", CrsTables, strMark, strOut);
+            }
+        }
+
+        // One account with no account number type and an individual holder.
+        static void LoadCrsAccount(string strMark, string strClosed)
+        {
+            Insert("CRS_MESSAGE_HEADER", "AeoiId FIName MessageRefId MessageTypeIndic ReturnYear Timestamp", "AEOI1234", "Smith & Sons Bank", strMark, "CRS701", "2023", "2024-03-01T10:00:00");
+            Insert("CRS_ACCOUNT_REPORT", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo DocTypeIndic DocRefId AccountNumber ClosedAccount AccountBalance AccountBalanceCurrCode", strMark, "1", "1", "OECD1", strMark + "-AR1", strMark + "-ACC1", strClosed, "2500.00", "HKD");
+            Insert("CRS_AR_INDIVIDUAL", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo ResCountryCode TIN TINIssuingCountry FirstName LastName CountryCode City BirthDate", strMark, "1", "1", "GB", "GB123", "GB", "Amy", strMark + " & Co", "GB", "London", "1975-01-02");
+        }
+
         // Two accounts in one group: an individual holder, and an organisation holder with a
         // substantial owner; an empty balance breaks the schema.
         static void LoadFatca(string strMark, string strBalance)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XMLClasses
@@ -50,7 +51,8 @@ namespace FATCA_Return.XMLClasses
 
         /// <summary>
         /// Builds the element as text in a fixed order, and the order of appends is the element
-        /// order in the output. Values are concatenated exactly as stored.
+        /// order in the output. Names, occupation, birth places and remarks are escaped; the other
+        /// values are concatenated exactly as stored.
         /// </summary>
         public string GetXml()
         {
@@ -70,15 +72,15 @@ namespace FATCA_Return.XMLClasses
             // Optional fields are skipped when null or empty. Gender, IdentificationType and
             // OccupationType are always written, as an empty element when blank.
             if (CustomerID != null && CustomerID != String.Empty) strXml.Append("	<form61b:CustomerID>" + CustomerID + "</form61b:CustomerID>\n");
-            if (FathersName != null && FathersName != String.Empty) strXml.Append("	<form61b:FathersName>" + FathersName + "</form61b:FathersName>\n");
-            if (SpouseName != null && SpouseName != String.Empty) strXml.Append("	<form61b:SpouseName>" + SpouseName + "</form61b:SpouseName>\n");
+            if (FathersName != null && FathersName != String.Empty) strXml.Append("	<form61b:FathersName>" + SecurityElement.Escape(FathersName) + "</form61b:FathersName>\n");
+            if (SpouseName != null && SpouseName != String.Empty) strXml.Append("	<form61b:SpouseName>" + SecurityElement.Escape(SpouseName) + "</form61b:SpouseName>\n");
             strXml.Append("	<form61b:Gender>" + Gender + "</form61b:Gender>\n");
             if (PAN != null && PAN != String.Empty) strXml.Append("	<form61b:PAN>" + PAN + "</form61b:PAN>\n");
             if (AadhaarNum != null && AadhaarNum != String.Empty) strXml.Append("	<form61b:AadhaarNum>" + AadhaarNum + "</form61b:AadhaarNum>\n");
             strXml.Append("	<form61b:IdentificationType>" + IdentificationType + "</form61b:IdentificationType>\n");
             if (IdentificationNum != null && IdentificationNum != String.Empty) strXml.Append("	<form61b:IdentificationNum>" + IdentificationNum + "</form61b:IdentificationNum>\n");
             strXml.Append("	<form61b:OccupationType>" + OccupationType + "</form61b:OccupationType>\n");
-            if (Occupation != null && Occupation != String.Empty) strXml.Append("	<form61b:Occupation>" + Occupation + "</form61b:Occupation>\n");
+            if (Occupation != null && Occupation != String.Empty) strXml.Append("	<form61b:Occupation>" + SecurityElement.Escape(Occupation) + "</form61b:Occupation>\n");
             if (DOB != null && DOB != String.Empty) strXml.Append("	<form61b:DOB>" + DOB + "</form61b:DOB>\n");
             if (Nationalities != null)
             {
@@ -96,15 +98,15 @@ namespace FATCA_Return.XMLClasses
             }
             // BirthInfo is always written, even when it ends up with no children.
             strXml.Append("	<form61b:BirthInfo>\n");
-            if (PlaceOfBirth != null && PlaceOfBirth != String.Empty) strXml.Append("	<form61b:PlaceOfBirth>" + PlaceOfBirth + "</form61b:PlaceOfBirth>\n");
-            if (SubEntityOfBirth != null && SubEntityOfBirth != String.Empty) strXml.Append("	<form61b:SubEntityOfBirth>" + SubEntityOfBirth + "</form61b:SubEntityOfBirth>\n");
+            if (PlaceOfBirth != null && PlaceOfBirth != String.Empty) strXml.Append("	<form61b:PlaceOfBirth>" + SecurityElement.Escape(PlaceOfBirth) + "</form61b:PlaceOfBirth>\n");
+            if (SubEntityOfBirth != null && SubEntityOfBirth != String.Empty) strXml.Append("	<form61b:SubEntityOfBirth>" + SecurityElement.Escape(SubEntityOfBirth) + "</form61b:SubEntityOfBirth>\n");
             // CountryInfo appears only when at least one of its two children has a value, so it is
             // never written empty.
             if ((CountryOfBirth != null && CountryOfBirth != String.Empty) || (FormerCountryName != null && FormerCountryName != String.Empty))
             {
                 strXml.Append("	<form61b:CountryInfo>\n");
                 if (CountryOfBirth != null && CountryOfBirth != String.Empty) strXml.Append("	<form61b:CountryOfBirth>" + CountryOfBirth + "</form61b:CountryOfBirth>\n");
-                if (FormerCountryName != null && FormerCountryName != String.Empty) strXml.Append("	<form61b:FormerCountryName>" + FormerCountryName + "</form61b:FormerCountryName>\n");
+                if (FormerCountryName != null && FormerCountryName != String.Empty) strXml.Append("	<form61b:FormerCountryName>" + SecurityElement.Escape(FormerCountryName) + "</form61b:FormerCountryName>\n");
                 strXml.Append("	</form61b:CountryInfo>\n");
             }
             strXml.Append("	</form61b:BirthInfo>\n");
@@ -163,7 +165,7 @@ namespace FATCA_Return.XMLClasses
                 strXml.Append("	<form61b:MobileNo>" + Oth_MobileNo + "</form61b:MobileNo>\n");
                 strXml.Append("	</form61b:OtherContactNo>\n");
             }
-            if (Remarks != null && Remarks != String.Empty) strXml.Append("	<form61b:Remarks>" + Remarks + "</form61b:Remarks>\n");
+            if (Remarks != null && Remarks != String.Empty) strXml.Append("	<form61b:Remarks>" + SecurityElement.Escape(Remarks) + "</form61b:Remarks>\n");
             strXml.Append("	</form61b:CtrlPersonTypeDtl>\n");
             strXml.Append("</form61b:ControlPersonDtls>\n");
             return strXml.ToString();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XMLClasses
@@ -51,31 +52,31 @@ namespace FATCA_Return.XMLClasses
             StringBuilder strXml = new StringBuilder();
 
             strXml.Append("<form61b:LegalEntityDtls>\n");
-            strXml.Append("\t<form61b:Name>" + Name + "</form61b:Name>\n");
+            strXml.Append("\t<form61b:Name>" + SecurityElement.Escape(Name) + "</form61b:Name>\n");
             if (NameType != null && NameType != String.Empty)
-                strXml.Append("\t<form61b:NameType>" + NameType + "</form61b:NameType>\n");
+                strXml.Append("\t<form61b:NameType>" + SecurityElement.Escape(NameType) + "</form61b:NameType>\n");
             if (CustomerID != null && CustomerID != String.Empty)
-                strXml.Append("\t<form61b:CustomerID>" + CustomerID + "</form61b:CustomerID>\n");
-            strXml.Append("\t<form61b:HolderTypeUS>" + HolderTypeUS + "</form61b:HolderTypeUS>\n");
-            strXml.Append("\t<form61b:HolderTypeOthrs>" + HolderTypeOthrs + "</form61b:HolderTypeOthrs>\n");
-            strXml.Append("\t<form61b:ConstitutionType>" + ConstitutionType + "</form61b:ConstitutionType>\n");
+                strXml.Append("\t<form61b:CustomerID>" + SecurityElement.Escape(CustomerID) + "</form61b:CustomerID>\n");
+            strXml.Append("\t<form61b:HolderTypeUS>" + SecurityElement.Escape(HolderTypeUS) + "</form61b:HolderTypeUS>\n");
+            strXml.Append("\t<form61b:HolderTypeOthrs>" + SecurityElement.Escape(HolderTypeOthrs) + "</form61b:HolderTypeOthrs>\n");
+            strXml.Append("\t<form61b:ConstitutionType>" + SecurityElement.Escape(ConstitutionType) + "</form61b:ConstitutionType>\n");
             if (DateOfIncorp != null && DateOfIncorp != String.Empty)
-                strXml.Append("\t<form61b:DateOfIncorp>" + DateOfIncorp + "</form61b:DateOfIncorp>\n");
+                strXml.Append("\t<form61b:DateOfIncorp>" + SecurityElement.Escape(DateOfIncorp) + "</form61b:DateOfIncorp>\n");
             if (NatureOfBussiness != null && NatureOfBussiness != String.Empty)
-                strXml.Append("\t<form61b:NatureOfBussiness>" + NatureOfBussiness + "</form61b:NatureOfBussiness>\n");
+                strXml.Append("\t<form61b:NatureOfBussiness>" + SecurityElement.Escape(NatureOfBussiness) + "</form61b:NatureOfBussiness>\n");
             if (Code != null && Code != String.Empty)
-                strXml.Append("\t<form61b:Code>" + Code + "</form61b:Code>\n");
+                strXml.Append("\t<form61b:Code>" + SecurityElement.Escape(Code) + "</form61b:Code>\n");
             if (PAN != null && PAN != String.Empty)
-                strXml.Append("\t<form61b:PAN>" + PAN + "</form61b:PAN>\n");
-            strXml.Append("\t<form61b:IdentificationType>" + IdentificationType + "</form61b:IdentificationType>\n");
+                strXml.Append("\t<form61b:PAN>" + SecurityElement.Escape(PAN) + "</form61b:PAN>\n");
+            strXml.Append("\t<form61b:IdentificationType>" + SecurityElement.Escape(IdentificationType) + "</form61b:IdentificationType>\n");
             if (IdentificationNum != null && IdentificationNum != String.Empty)
-                strXml.Append("\t<form61b:IdentificationNum>" + IdentificationNum + "</form61b:IdentificationNum>\n");
+                strXml.Append("\t<form61b:IdentificationNum>" + SecurityElement.Escape(IdentificationNum) + "</form61b:IdentificationNum>\n");
             if (IdentifyCountry != null && IdentifyCountry != String.Empty)
-                strXml.Append("\t<form61b:IdentifyCountry>" + IdentifyCountry + "</form61b:IdentifyCountry>\n");
+                strXml.Append("\t<form61b:IdentifyCountry>" + SecurityElement.Escape(IdentifyCountry) + "</form61b:IdentifyCountry>\n");
             if (IncorpPlace != null && IncorpPlace != String.Empty)
-                strXml.Append("\t<form61b:IncorpPlace>" + IncorpPlace + "</form61b:IncorpPlace>\n");
+                strXml.Append("\t<form61b:IncorpPlace>" + SecurityElement.Escape(IncorpPlace) + "</form61b:IncorpPlace>\n");
             if (IncorpCountry != null && IncorpCountry != String.Empty)
-                strXml.Append("\t<form61b:IncorpCountry>" + IncorpCountry + "</form61b:IncorpCountry>\n");
+                strXml.Append("\t<form61b:IncorpCountry>" + SecurityElement.Escape(IncorpCountry) + "</form61b:IncorpCountry>\n");
             // Child entries are grouped by kind, not by source row. With two rows the output is
             // country, country, TIN, TIN, address, address. A null list is skipped.
             if (CountryOfRess != null)
@@ -107,16 +108,16 @@ namespace FATCA_Return.XMLClasses
             {
                 strXml.Append("\t<form61b:PrimaryContactNo>\n");
                 strXml.Append("\t<form61b:PhoneNo>\n");
-                strXml.Append("\t<form61b:STDcode>" + LED_Pri_StdCode + "</form61b:STDcode>\n");
-                strXml.Append("\t<form61b:PhoneNo>" + LED_Pri_PhoneNo + "</form61b:PhoneNo>\n");
+                strXml.Append("\t<form61b:STDcode>" + SecurityElement.Escape(LED_Pri_StdCode) + "</form61b:STDcode>\n");
+                strXml.Append("\t<form61b:PhoneNo>" + SecurityElement.Escape(LED_Pri_PhoneNo) + "</form61b:PhoneNo>\n");
                 strXml.Append("\t</form61b:PhoneNo>\n");
-                strXml.Append("\t<form61b:MobileNo>" + Pri_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("\t<form61b:MobileNo>" + SecurityElement.Escape(Pri_MobileNo) + "</form61b:MobileNo>\n");
                 strXml.Append("\t</form61b:PrimaryContactNo>\n");
             }
             else if (Pri_MobileNo != null && Pri_MobileNo != String.Empty)
             {
                 strXml.Append("\t<form61b:PrimaryContactNo>\n");
-                strXml.Append("\t<form61b:MobileNo>" + Pri_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("\t<form61b:MobileNo>" + SecurityElement.Escape(Pri_MobileNo) + "</form61b:MobileNo>\n");
                 strXml.Append("\t</form61b:PrimaryContactNo>\n");
             }
 
@@ -128,21 +129,21 @@ namespace FATCA_Return.XMLClasses
             {
                 strXml.Append("\t<form61b:OtherContactNo>\n");
                 strXml.Append("\t<form61b:PhoneNo>\n");
-                strXml.Append("\t<form61b:STDcode>" + LED_Oth_StdCode + "</form61b:STDcode>\n");
-                strXml.Append("\t<form61b:PhoneNo>" + LED_Oth_PhoneNo + "</form61b:PhoneNo>\n");
+                strXml.Append("\t<form61b:STDcode>" + SecurityElement.Escape(LED_Oth_StdCode) + "</form61b:STDcode>\n");
+                strXml.Append("\t<form61b:PhoneNo>" + SecurityElement.Escape(LED_Oth_PhoneNo) + "</form61b:PhoneNo>\n");
                 strXml.Append("\t</form61b:PhoneNo>\n");
-                strXml.Append("\t<form61b:MobileNo>" + Oth_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("\t<form61b:MobileNo>" + SecurityElement.Escape(Oth_MobileNo) + "</form61b:MobileNo>\n");
 
                 strXml.Append("\t</form61b:OtherContactNo>\n");
             }
             else if (Oth_MobileNo != null && Oth_MobileNo != String.Empty)
             {
                 strXml.Append("\t<form61b:OtherContactNo>\n");
-                strXml.Append("\t<form61b:MobileNo>" + Oth_MobileNo + "</form61b:MobileNo>\n");
+                strXml.Append("\t<form61b:MobileNo>" + SecurityElement.Escape(Oth_MobileNo) + "</form61b:MobileNo>\n");
                 strXml.Append("\t</form61b:OtherContactNo>\n");
             }
             if (Remarks != null && Remarks != String.Empty)
-                strXml.Append("\t<form61b:Remarks>" + Remarks + "</form61b:Remarks>\n");
+                strXml.Append("\t<form61b:Remarks>" + SecurityElement.Escape(Remarks) + "</form61b:Remarks>\n");
             strXml.Append("</form61b:LegalEntityDtls>\n");
             return strXml.ToString();
         }

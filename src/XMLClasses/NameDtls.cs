@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XMLClasses
@@ -32,30 +33,30 @@ namespace FATCA_Return.XMLClasses
             {
                 // NameType goes into a single-quoted attribute, not a child element.
                 if (NameType != null && NameType != String.Empty)
-                    strXml.Append("\t<form61b:Name nameType='" + NameType + "'>\n");
+                    strXml.Append("\t<form61b:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
                 else
                     strXml.Append("\t<form61b:Name>\n");
 
                 if (Name != null && Name != String.Empty)
-                    strXml.Append("\t<form61b:Name>" + Name + "</form61b:Name>\n");
+                    strXml.Append("\t<form61b:Name>" + SecurityElement.Escape(Name) + "</form61b:Name>\n");
                 if (PrecedingTitle != null && PrecedingTitle != String.Empty)
-                    strXml.Append("\t<form61b:PrecedingTitle>" + PrecedingTitle + "</form61b:PrecedingTitle>\n");
+                    strXml.Append("\t<form61b:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</form61b:PrecedingTitle>\n");
                 if (Title != null && Title != String.Empty)
-                    strXml.Append("\t<form61b:Title>" + Title + "</form61b:Title>\n");
+                    strXml.Append("\t<form61b:Title>" + SecurityElement.Escape(Title) + "</form61b:Title>\n");
                 if (FirstName != null && FirstName != String.Empty)
-                    strXml.Append("\t<form61b:FirstName>" + FirstName + "</form61b:FirstName>\n");
+                    strXml.Append("\t<form61b:FirstName>" + SecurityElement.Escape(FirstName) + "</form61b:FirstName>\n");
                 if (MiddleName != null && MiddleName != String.Empty)
-                    strXml.Append("\t<form61b:MiddleName>" + MiddleName + "</form61b:MiddleName>\n");
+                    strXml.Append("\t<form61b:MiddleName>" + SecurityElement.Escape(MiddleName) + "</form61b:MiddleName>\n");
                 if (NamePrefix != null && NamePrefix != String.Empty)
-                    strXml.Append("\t<form61b:NamePrefix>" + NamePrefix + "</form61b:NamePrefix>\n");
+                    strXml.Append("\t<form61b:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</form61b:NamePrefix>\n");
                 if (LastName != null && LastName != String.Empty)
-                    strXml.Append("\t<form61b:LastName>" + LastName + "</form61b:LastName>\n");
+                    strXml.Append("\t<form61b:LastName>" + SecurityElement.Escape(LastName) + "</form61b:LastName>\n");
                 if (GenerationIdentifier != null && GenerationIdentifier != String.Empty)
-                    strXml.Append("\t<form61b:GenerationIdentifier>" + GenerationIdentifier + "</form61b:GenerationIdentifier>\n");
+                    strXml.Append("\t<form61b:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</form61b:GenerationIdentifier>\n");
                 if (Suffix != null && Suffix != String.Empty)
-                    strXml.Append("\t<form61b:Suffix>" + Suffix + "</form61b:Suffix>\n");
+                    strXml.Append("\t<form61b:Suffix>" + SecurityElement.Escape(Suffix) + "</form61b:Suffix>\n");
                 if (GeneralSuffix != null && GeneralSuffix != String.Empty)
-                    strXml.Append("\t<form61b:GeneralSuffix>" + GeneralSuffix + "</form61b:GeneralSuffix>\n");
+                    strXml.Append("\t<form61b:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</form61b:GeneralSuffix>\n");
                 return strXml.Append("\t</form61b:Name>\n").ToString();
             }
             else

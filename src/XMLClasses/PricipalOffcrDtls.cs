@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XMLClasses
@@ -32,11 +33,11 @@ namespace FATCA_Return.XMLClasses
             StringBuilder strXml = new StringBuilder();
 
             strXml.Append("<form61b:PricipalOffcrDtls>\n");
-            strXml.Append("\t<form61b:Name>" + Name + "</form61b:Name>\n");
-            strXml.Append("\t<form61b:Designation>" + Designation + "</form61b:Designation>\n");
-            strXml.Append("\t<form61b:Address>" + Address + "</form61b:Address>\n");
-            strXml.Append("\t<form61b:CityOrTown>" + CityOrTown + "</form61b:CityOrTown>\n");
-            strXml.Append("\t<form61b:State>" + State + "</form61b:State>\n");
+            strXml.Append("\t<form61b:Name>" + SecurityElement.Escape(Name) + "</form61b:Name>\n");
+            strXml.Append("\t<form61b:Designation>" + SecurityElement.Escape(Designation) + "</form61b:Designation>\n");
+            strXml.Append("\t<form61b:Address>" + SecurityElement.Escape(Address) + "</form61b:Address>\n");
+            strXml.Append("\t<form61b:CityOrTown>" + SecurityElement.Escape(CityOrTown) + "</form61b:CityOrTown>\n");
+            strXml.Append("\t<form61b:State>" + SecurityElement.Escape(State) + "</form61b:State>\n");
             strXml.Append("\t<form61b:PostalCode>" + PostalCode + "</form61b:PostalCode>\n");
             strXml.Append("\t<form61b:CountryCode>" + CountryCode + "</form61b:CountryCode>\n");
             strXml.Append(ObjPhn.GetXml());

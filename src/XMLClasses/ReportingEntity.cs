@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XMLClasses
@@ -22,7 +23,7 @@ namespace FATCA_Return.XMLClasses
             StringBuilder strXml = new StringBuilder();
 
             strXml.Append("<form61b:ReportingEntity>\n");
-            strXml.Append("\t<form61b:Name>" + Name + "</form61b:Name>\n");
+            strXml.Append("\t<form61b:Name>" + SecurityElement.Escape(Name) + "</form61b:Name>\n");
             strXml.Append("\t<form61b:ITDREIN>" + ITDREIN + "</form61b:ITDREIN>\n");
             strXml.Append("\t<form61b:GIIN>" + GIIN + "</form61b:GIIN>\n");
             if (RegistrationNo != null && RegistrationNo != String.Empty)

@@ -148,11 +148,10 @@ namespace FATCA_Return.XML_Classes
             vstrXML.Append("\t</crs:DocSpec>\n");
             if ((FIAccNumber != null) && (FIAccNumber != string.Empty))
             {
-                // When a number type is present, the three status attributes are always added as
-                // stored, so an empty UndocumentedAccount, ClosedAccount or DormantAccount yields
-                // an empty attribute value. When the type is empty, the element carries no
-                // attributes at all, including the status ones.
-                if ((FIAccNoType != null) && (FIAccNoType != string.Empty))
+                // When a number type or a status is present, the type and the three status
+                // attributes are always added as stored, so an empty one yields an empty attribute
+                // value. When all four are empty, the element carries no attributes at all.
+                if (!string.IsNullOrEmpty(FIAccNoType + UndocumentedAccount + ClosedAccount + DormantAccount))
                     vstrXML.Append("\t<crs:AccountNumber AcctNumberType =\"" + FIAccNoType + "\"  UndocumentedAccount =\"" + UndocumentedAccount + "\" ClosedAccount =\"" + ClosedAccount + "\" DormantAccount =\"" + DormantAccount + "\">" + FIAccNumber + "</crs:AccountNumber>\n");
                 else
                     vstrXML.Append("\t<crs:AccountNumber>" + FIAccNumber + "</crs:AccountNumber>\n");

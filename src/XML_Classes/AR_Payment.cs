@@ -5,6 +5,7 @@
  * so a payment with no data still produces an empty Payment element.
  */
 using System;
+using System.Security;
 using System.Text;
 using System.Data;
 
@@ -50,7 +51,7 @@ namespace FATCA_Return.XML_Classes
             if ((PaymentType != null) && (PaymentType != string.Empty))
                 vstrXML.Append("\t<ftc:Type>" + PaymentType + "</ftc:Type>\n");
             if ((PaymentTypeDesc != null) && (PaymentTypeDesc != string.Empty))
-                vstrXML.Append("\t<ftc:PaymentTypeDesc>" + PaymentTypeDesc + "</ftc:PaymentTypeDesc>\n");
+                vstrXML.Append("\t<ftc:PaymentTypeDesc>" + SecurityElement.Escape(PaymentTypeDesc) + "</ftc:PaymentTypeDesc>\n");
             if ((PaymentAmount != null) && (PaymentAmount != string.Empty))
             {
                 if ((PaymentCurrCode != null) && (PaymentCurrCode != string.Empty))
@@ -73,7 +74,7 @@ namespace FATCA_Return.XML_Classes
             if ((PaymentType != null) && (PaymentType != string.Empty))
                 vstrXML.Append("\t<crs:Type>" + PaymentType + "</crs:Type>\n");
             if ((PaymentTypeDesc != null) && (PaymentTypeDesc != string.Empty))
-                vstrXML.Append("\t<crs:PaymentTypeDesc>" + PaymentTypeDesc + "</crs:PaymentTypeDesc>\n");
+                vstrXML.Append("\t<crs:PaymentTypeDesc>" + SecurityElement.Escape(PaymentTypeDesc) + "</crs:PaymentTypeDesc>\n");
             if ((PaymentAmount != null) && (PaymentAmount != string.Empty))
             {
                 if ((PaymentCurrCode != null) && (PaymentCurrCode != string.Empty))

@@ -9,6 +9,7 @@
  * placed into must declare the prefixes.
  */
 using System.Data;
+using System.Security;
 using System.Text;
 
 namespace FATCA_Return.XML_Classes
@@ -117,23 +118,23 @@ namespace FATCA_Return.XML_Classes
             // SuiteIdentifier, FloorIdentifier, DistrictName, POB, PostCode, City,
             // CountrySubentity. Reordering these checks changes the element order of the output.
             if ((Street != null) && (Street != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:Street>" + Street + "</sfa:Street>\n";
+                strAddressFix = strAddressFix + "\t<sfa:Street>" + SecurityElement.Escape(Street) + "</sfa:Street>\n";
             if ((BuildingIdentifier != null) && (BuildingIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:BuildingIdentifier>" + BuildingIdentifier + "</sfa:BuildingIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<sfa:BuildingIdentifier>" + SecurityElement.Escape(BuildingIdentifier) + "</sfa:BuildingIdentifier>\n";
             if ((SuiteIdentifier != null) && (SuiteIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:SuiteIdentifier>" + SuiteIdentifier + "</sfa:SuiteIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<sfa:SuiteIdentifier>" + SecurityElement.Escape(SuiteIdentifier) + "</sfa:SuiteIdentifier>\n";
             if ((FloorIdentifier != null) && (FloorIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:FloorIdentifier>" + FloorIdentifier + "</sfa:FloorIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<sfa:FloorIdentifier>" + SecurityElement.Escape(FloorIdentifier) + "</sfa:FloorIdentifier>\n";
             if ((DistrictName != null) && (DistrictName != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:DistrictName>" + DistrictName + "</sfa:DistrictName>\n";
+                strAddressFix = strAddressFix + "\t<sfa:DistrictName>" + SecurityElement.Escape(DistrictName) + "</sfa:DistrictName>\n";
             if ((POB != null) && (POB != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:POB>" + POB + "</sfa:POB>\n";
+                strAddressFix = strAddressFix + "\t<sfa:POB>" + SecurityElement.Escape(POB) + "</sfa:POB>\n";
             if ((PostCode != null) && (PostCode != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:PostCode>" + PostCode + "</sfa:PostCode>\n";
+                strAddressFix = strAddressFix + "\t<sfa:PostCode>" + SecurityElement.Escape(PostCode) + "</sfa:PostCode>\n";
             if ((City != null) && (City != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:City>" + City + "</sfa:City>\n";
+                strAddressFix = strAddressFix + "\t<sfa:City>" + SecurityElement.Escape(City) + "</sfa:City>\n";
             if ((CountrySubentity != null) && (CountrySubentity != string.Empty))
-                strAddressFix = strAddressFix + "\t<sfa:CountrySubentity>" + CountrySubentity + "</sfa:CountrySubentity>\n";
+                strAddressFix = strAddressFix + "\t<sfa:CountrySubentity>" + SecurityElement.Escape(CountrySubentity) + "</sfa:CountrySubentity>\n";
             // Example: with only City set, strAddressFix holds one City line, and the output is
             // the Address tag, an AddressFix block containing that City, and the closing tag. With
             // none of the nine parts set, AddressFix is left out entirely.
@@ -142,7 +143,7 @@ namespace FATCA_Return.XML_Classes
             // AddressFree is written after AddressFix, so one address can carry both the
             // structured form and the free-text form.
             if (!string.IsNullOrEmpty(AddressFree))
-                vstrXML.Append("\t<sfa:AddressFree>" + AddressFree + "</sfa:AddressFree>\n");
+                vstrXML.Append("\t<sfa:AddressFree>" + SecurityElement.Escape(AddressFree) + "</sfa:AddressFree>\n");
             vstrXML.Append("\t</sfa:Address>\n");
             return vstrXML.ToString();
         }
@@ -163,29 +164,29 @@ namespace FATCA_Return.XML_Classes
             if ((CountryCode != null) && (CountryCode != string.Empty))
                 vstrXML.Append("\t<cfc:CountryCode>" + CountryCode + "</cfc:CountryCode>\n");
             if ((Street != null) && (Street != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:Street>" + Street + "</cfc:Street>\n";
+                strAddressFix = strAddressFix + "\t<cfc:Street>" + SecurityElement.Escape(Street) + "</cfc:Street>\n";
             if ((BuildingIdentifier != null) && (BuildingIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:BuildingIdentifier>" + BuildingIdentifier + "</cfc:BuildingIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<cfc:BuildingIdentifier>" + SecurityElement.Escape(BuildingIdentifier) + "</cfc:BuildingIdentifier>\n";
             if ((SuiteIdentifier != null) && (SuiteIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:SuiteIdentifier>" + SuiteIdentifier + "</cfc:SuiteIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<cfc:SuiteIdentifier>" + SecurityElement.Escape(SuiteIdentifier) + "</cfc:SuiteIdentifier>\n";
             if ((FloorIdentifier != null) && (FloorIdentifier != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:FloorIdentifier>" + FloorIdentifier + "</cfc:FloorIdentifier>\n";
+                strAddressFix = strAddressFix + "\t<cfc:FloorIdentifier>" + SecurityElement.Escape(FloorIdentifier) + "</cfc:FloorIdentifier>\n";
             if ((DistrictName != null) && (DistrictName != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:DistrictName>" + DistrictName + "</cfc:DistrictName>\n";
+                strAddressFix = strAddressFix + "\t<cfc:DistrictName>" + SecurityElement.Escape(DistrictName) + "</cfc:DistrictName>\n";
             if ((POB != null) && (POB != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:POB>" + POB + "</cfc:POB>\n";
+                strAddressFix = strAddressFix + "\t<cfc:POB>" + SecurityElement.Escape(POB) + "</cfc:POB>\n";
             if ((PostCode != null) && (PostCode != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:PostCode>" + PostCode + "</cfc:PostCode>\n";
+                strAddressFix = strAddressFix + "\t<cfc:PostCode>" + SecurityElement.Escape(PostCode) + "</cfc:PostCode>\n";
             if ((City != null) && (City != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:City>" + City + "</cfc:City>\n";
+                strAddressFix = strAddressFix + "\t<cfc:City>" + SecurityElement.Escape(City) + "</cfc:City>\n";
             if ((CountrySubentity != null) && (CountrySubentity != string.Empty))
-                strAddressFix = strAddressFix + "\t<cfc:CountrySubentity>" + CountrySubentity + "</cfc:CountrySubentity>\n";
+                strAddressFix = strAddressFix + "\t<cfc:CountrySubentity>" + SecurityElement.Escape(CountrySubentity) + "</cfc:CountrySubentity>\n";
             // As in GetXml, the cfc:AddressFix wrapper appears only when at least one structured
             // part was non-empty.
             if (!string.IsNullOrEmpty(strAddressFix))
                 vstrXML.Append("\t<cfc:AddressFix>\n" + strAddressFix + "\t</cfc:AddressFix>\n");
             if (!string.IsNullOrEmpty(AddressFree))
-                vstrXML.Append("\t<cfc:AddressFree>" + AddressFree + "</cfc:AddressFree>\n");
+                vstrXML.Append("\t<cfc:AddressFree>" + SecurityElement.Escape(AddressFree) + "</cfc:AddressFree>\n");
             vstrXML.Append("\t</crs:Address>\n");
             return vstrXML.ToString();
         }

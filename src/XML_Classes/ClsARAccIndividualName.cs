@@ -296,7 +296,7 @@ namespace FATCA_Return.XML_Classes
             ObjARAccHolderName.FName = DT_AHI["FirstName"].ToString();
             ObjARAccHolderName.MNameType = DT_AHI["MiddleNameType"].ToString();
             ObjARAccHolderName.MName = DT_AHI["MiddleName"].ToString();
-            ObjARAccHolderName.NamePrefix = DT_AHI["MiddleName"].ToString();
+            ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
             ObjARAccHolderName.LNameType = DT_AHI["LastNameType"].ToString();
             ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
             ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();

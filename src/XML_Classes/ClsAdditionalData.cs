@@ -2,6 +2,7 @@
  * Holds one name/content pair from a database row and renders it as an ftc:AdditionalData block
  * containing a single AdditionalItem. Setvalue fills the pair, and GetXml reads it.
  */
+using System.Security;
 using System.Text;
 using System.Data;
 
@@ -32,9 +33,9 @@ namespace FATCA_Return.XML_Classes
                 vstrXML.Append("\t<ftc:AdditionalData>\n");
                 vstrXML.Append("\t<ftc:AdditionalItem>\n");
                 if ((ItemName != null) && (ItemName != string.Empty))
-                    vstrXML.Append("\t<ftc:ItemName>" + ItemName + "</ftc:ItemName>\n");
+                    vstrXML.Append("\t<ftc:ItemName>" + SecurityElement.Escape(ItemName) + "</ftc:ItemName>\n");
                 if ((ItemContent != null) && (ItemContent != string.Empty))
-                    vstrXML.Append("\t<ftc:ItemContent>" + ItemContent + "</ftc:ItemContent>\n");
+                    vstrXML.Append("\t<ftc:ItemContent>" + SecurityElement.Escape(ItemContent) + "</ftc:ItemContent>\n");
                 vstrXML.Append("\t</ftc:AdditionalItem>\n");
                 vstrXML.Append("\t</ftc:AdditionalData>\n");
             }

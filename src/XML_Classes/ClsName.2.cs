@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 
@@ -30,9 +31,9 @@ namespace FATCA_Return.XML_Classes
         {
             StringBuilder _pXMLData = new StringBuilder();
             if (NameType != null && NameType != string.Empty)
-                _pXMLData.Append("\t<sfa:Name nameType='" + NameType + "'>" + Name + "</sfa:Name>\n");
+                _pXMLData.Append("\t<sfa:Name nameType='" + SecurityElement.Escape(NameType) + "'>" + SecurityElement.Escape(Name) + "</sfa:Name>\n");
             else
-                _pXMLData.Append("\t<sfa:Name>" + Name + "</sfa:Name>\n");
+                _pXMLData.Append("\t<sfa:Name>" + SecurityElement.Escape(Name) + "</sfa:Name>\n");
 
             return _pXMLData.ToString();
         }
@@ -45,7 +46,7 @@ namespace FATCA_Return.XML_Classes
         {
             StringBuilder _pXMLData = new StringBuilder();
             if (NameType != null && NameType != string.Empty)
-                _pXMLData.Append("\t<crs:Name nameType='" + NameType + "'>" + Name + "</crs:Name>\n");
+                _pXMLData.Append("\t<crs:Name nameType='" + SecurityElement.Escape(NameType) + "'>" + SecurityElement.Escape(Name) + "</crs:Name>\n");
 
             return _pXMLData.ToString();
         }

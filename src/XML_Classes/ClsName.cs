@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Data;
 
@@ -30,9 +31,9 @@ namespace FATCA_Return.XML_Classes
 
             // The sfa form always emits a Name element, even when Name is null or empty.
             if (NameType != null && NameType != string.Empty)
-                strName.Append("\t<sfa:Name nameType='" + NameType + "'>" + Name + "</sfa:Name>\n");
+                strName.Append("\t<sfa:Name nameType='" + SecurityElement.Escape(NameType) + "'>" + SecurityElement.Escape(Name) + "</sfa:Name>\n");
             else
-                strName.Append("\t<sfa:Name>" + Name + "</sfa:Name>\n");
+                strName.Append("\t<sfa:Name>" + SecurityElement.Escape(Name) + "</sfa:Name>\n");
 
             return strName.ToString();
         }
@@ -43,7 +44,7 @@ namespace FATCA_Return.XML_Classes
             // The crs form emits nothing unless NameType is set. When it is set, Name is written
             // inside, even if Name is empty.
             if (NameType != null && NameType != string.Empty)
-                strName.Append("\t<crs:Name nameType='" + NameType + "'>" + Name + "</crs:Name>\n");
+                strName.Append("\t<crs:Name nameType='" + SecurityElement.Escape(NameType) + "'>" + SecurityElement.Escape(Name) + "</crs:Name>\n");
 
             return strName.ToString();
         }

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 
@@ -102,34 +103,34 @@ namespace FATCA_Return.XML_Classes
             string _pXMLData = string.Empty;
             //Name holder Name
             if (NameType != null && NameType != string.Empty)
-                _stForName.Append("\t<crs:Name nameType='" + NameType + "'>\n");
+                _stForName.Append("\t<crs:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 _stForName.Append("\t<crs:Name>\n");
 
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:PrecedingTitle>" + PrecedingTitle + "</crs:PrecedingTitle>\n";
+                _pXMLData = _pXMLData + "\t<crs:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</crs:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:Title>" + Title + "</crs:Title>\n";
+                _pXMLData = _pXMLData + "\t<crs:Title>" + SecurityElement.Escape(Title) + "</crs:Title>\n";
             if (FName != null && FName != string.Empty)
             {
-                _pXMLData = _pXMLData + "\t<crs:FirstName>" + FName + "</crs:FirstName>\n";
+                _pXMLData = _pXMLData + "\t<crs:FirstName>" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
-                _pXMLData = _pXMLData + "\t<crs:MiddleName>" + MName + "</crs:MiddleName>\n";
+                _pXMLData = _pXMLData + "\t<crs:MiddleName>" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:NamePrefix>" + NamePrefix + "</crs:NamePrefix>\n";
+                _pXMLData = _pXMLData + "\t<crs:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</crs:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
-                _pXMLData = _pXMLData + "\t<crs:LastName>" + LName + "</crs:LastName>\n";
+                _pXMLData = _pXMLData + "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
             }
             if (GeneralIden != null && GeneralIden != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:GenerationIdentifier>" + GeneralIden + "</crs:GenerationIdentifier>\n";
+                _pXMLData = _pXMLData + "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</crs:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:Suffix>" + Suffix + "</crs:Suffix>\n";
+                _pXMLData = _pXMLData + "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:GeneralSuffix>" + GeneralSuffix + "</crs:GeneralSuffix>\n";
+                _pXMLData = _pXMLData + "\t<crs:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</crs:GeneralSuffix>\n";
 
             // The opening and closing tags are joined to the children only here, so having no
             // children yields nothing at all.
@@ -154,45 +155,45 @@ namespace FATCA_Return.XML_Classes
             string _pXMLData = string.Empty;
             //Name holder Name
             if (NameType != null && NameType != string.Empty)
-                _stForName.Append("\t<sfa:Name nameType='" + NameType + "'>\n");
+                _stForName.Append("\t<sfa:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 _stForName.Append("\t<sfa:Name>\n");
 
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:PrecedingTitle>" + PrecedingTitle + "</sfa:PrecedingTitle>\n";
+                _pXMLData = _pXMLData + "\t<sfa:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</sfa:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:Title>" + Title + "</sfa:Title>\n";
+                _pXMLData = _pXMLData + "\t<sfa:Title>" + SecurityElement.Escape(Title) + "</sfa:Title>\n";
             if (FName != null && FName != string.Empty)
             {
                 // The type attribute is written only when the name itself is present. A type set
                 // without a name is dropped.
                 if (FNameType != null && FNameType != string.Empty)
-                    _pXMLData = _pXMLData + "\t<sfa:FirstName xnlNameType='" + FNameType + "' >" + FName + "</sfa:FirstName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
                 else
-                    _pXMLData = _pXMLData + "\t<sfa:FirstName>" + FName + "</sfa:FirstName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:FirstName>" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
                 if (MNameType != null && MNameType != string.Empty)
-                    _pXMLData = _pXMLData + "\t<sfa:MiddleName xnlNameType='" + MNameType + "' >" + MName + "</sfa:MiddleName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
                 else
-                    _pXMLData = _pXMLData + "\t<sfa:MiddleName>" + MName + "</sfa:MiddleName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:MiddleName>" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:NamePrefix>" + NamePrefix + "</sfa:NamePrefix>\n";
+                _pXMLData = _pXMLData + "\t<sfa:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</sfa:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
                 if (LNameType != null && LNameType != string.Empty)
-                    _pXMLData = _pXMLData + "\t<sfa:LastName xnlNameType='" + LNameType + "' >" + LName + "</sfa:LastName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
                 else
-                    _pXMLData = _pXMLData + "\t<sfa:LastName>" + LName + "</sfa:LastName>\n";
+                    _pXMLData = _pXMLData + "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
             }
             if (GeneralIden != null && GeneralIden != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:GenerationIdentifier>" + GeneralIden + "</sfa:GenerationIdentifier>\n";
+                _pXMLData = _pXMLData + "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</sfa:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:Suffix>" + Suffix + "</sfa:Suffix>\n";
+                _pXMLData = _pXMLData + "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:GeneralSuffix>" + GeneralSuffix + "</sfa:GeneralSuffix>\n";
+                _pXMLData = _pXMLData + "\t<sfa:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</sfa:GeneralSuffix>\n";
 
             // Same rule as the crs form: a name holding nothing but NameType produces an empty
             // string.

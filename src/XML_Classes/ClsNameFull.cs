@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Data;
 
@@ -115,44 +116,44 @@ namespace FATCA_Return.XML_Classes
             // tag.
             string a=string.Empty;
             if (NameType != null && NameType != string.Empty)
-                strNameFull.Append("\t<crs:Name nameType='" + NameType + "'>\n");
+                strNameFull.Append("\t<crs:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 strNameFull.Append("\t<crs:Name>\n");
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                a += "\t<crs:PrecedingTitle>" + PrecedingTitle + "</crs:PrecedingTitle>\n";
+                a += "\t<crs:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</crs:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                a += "\t<crs:Title>" + Title + "</crs:Title>\n";
+                a += "\t<crs:Title>" + SecurityElement.Escape(Title) + "</crs:Title>\n";
             if (FName != null && FName != string.Empty)
             {
                 // The type attribute is written only together with its name. A type whose name is
                 // empty is dropped.
                 if (FNameType != null && FNameType != string.Empty)
-                    a += "\t<crs:FirstName xnlNameType='" + FNameType + "' >" + FName + "</crs:FirstName>\n";
+                    a += "\t<crs:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
                 else
-                    a += "\t<crs:FirstName>" + FName + "</crs:FirstName>\n";
+                    a += "\t<crs:FirstName>" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
                 if (MNameType != null && MNameType != string.Empty)
-                    a += "\t<crs:MiddleName xnlNameType='" + MNameType + "' >" + MName + "</crs:MiddleName>\n";
+                    a += "\t<crs:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
                 else
-                    a += "\t<crs:MiddleName>" + MName + "</crs:MiddleName>\n";
+                    a += "\t<crs:MiddleName>" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                a += "\t<crs:NamePrefix>" + NamePrefix + "</crs:NamePrefix>\n";
+                a += "\t<crs:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</crs:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
                 if (LNameType != null && LNameType != string.Empty)
-                    a += "\t<crs:LastName xnlNameType='" + LNameType + "' >" + LName + "</crs:LastName>\n";
+                    a += "\t<crs:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
                 else
-                    a += "\t<crs:LastName>" + LName + "</crs:LastName>\n";
+                    a += "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
             }
             if (GeneralIden != null && GeneralIden != string.Empty)
-                a += "\t<crs:GenerationIdentifier>" + GeneralIden + "</crs:GenerationIdentifier>\n";
+                a += "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</crs:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                a += "\t<crs:Suffix>" + Suffix + "</crs:Suffix>\n";
+                a += "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                a += "\t<crs:GeneralSuffix>" + GeneralSuffix + "</crs:GeneralSuffix>\n";
+                a += "\t<crs:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</crs:GeneralSuffix>\n";
 
             // If no part is present, the opening tag already in the builder is discarded. Example:
             // NameType set and every part empty gives an empty string, not a bare Name element.
@@ -174,42 +175,42 @@ namespace FATCA_Return.XML_Classes
             StringBuilder strNameFull = new StringBuilder();
             string a = string.Empty;
             if (NameType != null && NameType != string.Empty)
-                strNameFull.Append("\t<sfa:Name nameType='" + NameType + "'>\n");
+                strNameFull.Append("\t<sfa:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 strNameFull.Append("\t<sfa:Name>\n");
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                a += "\t<sfa:PrecedingTitle>" + PrecedingTitle + "</sfa:PrecedingTitle>\n";
+                a += "\t<sfa:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</sfa:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                a += "\t<sfa:Title>" + Title + "</sfa:Title>\n";
+                a += "\t<sfa:Title>" + SecurityElement.Escape(Title) + "</sfa:Title>\n";
             if (FName != null && FName != string.Empty)
             {
                 if (FNameType != null && FNameType != string.Empty)
-                    a += "\t<sfa:FirstName xnlNameType='" + FNameType + "' >" + FName + "</sfa:FirstName>\n";
+                    a += "\t<sfa:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
                 else
-                    a += "\t<sfa:FirstName>" + FName + "</sfa:FirstName>\n";
+                    a += "\t<sfa:FirstName>" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
                 if (MNameType != null && MNameType != string.Empty)
-                    a += "\t<sfa:MiddleName xnlNameType='" + MNameType + "' >" + MName + "</sfa:MiddleName>\n";
+                    a += "\t<sfa:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
                 else
-                    a += "\t<sfa:MiddleName>" + MName + "</sfa:MiddleName>\n";
+                    a += "\t<sfa:MiddleName>" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                a += "\t<sfa:NamePrefix>" + NamePrefix + "</sfa:NamePrefix>\n";
+                a += "\t<sfa:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</sfa:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
                 if (LNameType != null && LNameType != string.Empty)
-                    a += "\t<sfa:LastName xnlNameType='" + LNameType + "' >" + LName + "</sfa:LastName>\n";
+                    a += "\t<sfa:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
                 else
-                    a += "\t<sfa:LastName>" + LName + "</sfa:LastName>\n";
+                    a += "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
             }
             if (GeneralIden != null && GeneralIden != string.Empty)
-                a += "\t<sfa:GenerationIdentifier>" + GeneralIden + "</sfa:GenerationIdentifier>\n";
+                a += "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</sfa:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                a += "\t<sfa:Suffix>" + Suffix + "</sfa:Suffix>\n";
+                a += "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                a += "\t<sfa:GeneralSuffix>" + GeneralSuffix + "</sfa:GeneralSuffix>\n";
+                a += "\t<sfa:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</sfa:GeneralSuffix>\n";
 
             if (string.IsNullOrEmpty(a))
                 return string.Empty;

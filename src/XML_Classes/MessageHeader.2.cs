@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 
@@ -128,9 +129,9 @@ namespace FATCA_Return.XML_Classes
             _stForMH.Append("<crs:MessageSpec>\n");
 
             if (AeoiId != null && AeoiId != string.Empty) _stForMH.Append("\t<crs:AeoiId>" + AeoiId + "</crs:AeoiId>\n");
-            if (FIName != null && FIName != string.Empty) _stForMH.Append("\t<crs:FIName>" + FIName + "</crs:FIName>\n");
-            if (AttentionNote != null && AttentionNote != string.Empty) _stForMH.Append("\t<crs:AttentionNote>" + AttentionNote + "</crs:AttentionNote>\n");
-            if (Contact != null && Contact != string.Empty) _stForMH.Append("\t<crs:Contact>" + Contact + "</crs:Contact>\n");
+            if (FIName != null && FIName != string.Empty) _stForMH.Append("\t<crs:FIName>" + SecurityElement.Escape(FIName) + "</crs:FIName>\n");
+            if (AttentionNote != null && AttentionNote != string.Empty) _stForMH.Append("\t<crs:AttentionNote>" + SecurityElement.Escape(AttentionNote) + "</crs:AttentionNote>\n");
+            if (Contact != null && Contact != string.Empty) _stForMH.Append("\t<crs:Contact>" + SecurityElement.Escape(Contact) + "</crs:Contact>\n");
             if (MessageRefId != null && MessageRefId != string.Empty) _stForMH.Append("\t<crs:MessageRefId>" + MessageRefId + "</crs:MessageRefId>\n");
             // The property is msgTypeIndic, but the element is MessageTypeIndic, matching the
             // column read in Setvalue_CRS.
@@ -156,8 +157,8 @@ namespace FATCA_Return.XML_Classes
             if (TransmittingCountry != null && TransmittingCountry != string.Empty) _stForMH.Append("\t<sfa:TransmittingCountry>" + TransmittingCountry + "</sfa:TransmittingCountry>\n");
             if (ReceivingCountry != null && ReceivingCountry != string.Empty) _stForMH.Append("\t<sfa:ReceivingCountry>" + ReceivingCountry + "</sfa:ReceivingCountry>\n");
             if (MessageType != null && MessageType != string.Empty) _stForMH.Append("\t<sfa:MessageType>" + MessageType + "</sfa:MessageType>\n");
-            if (Warning != null && Warning != string.Empty) _stForMH.Append("\t<sfa:Warning>" + Warning + "</sfa:Warning>\n");
-            if (Contact != null && Contact != string.Empty) _stForMH.Append("\t<sfa:Contact>" + Contact + "</sfa:Contact>\n");
+            if (Warning != null && Warning != string.Empty) _stForMH.Append("\t<sfa:Warning>" + SecurityElement.Escape(Warning) + "</sfa:Warning>\n");
+            if (Contact != null && Contact != string.Empty) _stForMH.Append("\t<sfa:Contact>" + SecurityElement.Escape(Contact) + "</sfa:Contact>\n");
             if (MessageRefId != null && MessageRefId != string.Empty) _stForMH.Append("\t<sfa:MessageRefId>" + MessageRefId + "</sfa:MessageRefId>\n");
             // CorrMessageRefId is written only in this form. The crs form has no counterpart.
             if (CorrMessageRefId != null && CorrMessageRefId != string.Empty) _stForMH.Append("\t<sfa:CorrMessageRefId>" + CorrMessageRefId + "</sfa:CorrMessageRefId>\n");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Data;
 
@@ -109,9 +110,9 @@ namespace FATCA_Return.XML_Classes
                 if (MessageType != null && MessageType != string.Empty)
                     strMessageHeader.Append("\t<crs:MessageType>" + MessageType + "</crs:MessageType>\n");
                 if (Warning != null && Warning != string.Empty)
-                    strMessageHeader.Append("\t<crs:Warning>" + Warning + "</crs:Warning>\n");
+                    strMessageHeader.Append("\t<crs:Warning>" + SecurityElement.Escape(Warning) + "</crs:Warning>\n");
                 if (Contact != null && Contact != string.Empty)
-                    strMessageHeader.Append("\t<crs:Contact>" + Contact + "</crs:Contact>\n");
+                    strMessageHeader.Append("\t<crs:Contact>" + SecurityElement.Escape(Contact) + "</crs:Contact>\n");
                 if (MessageRefId != null && MessageRefId != string.Empty)
                     strMessageHeader.Append("\t<crs:MessageRefId>" + MessageRefId + "</crs:MessageRefId>\n");
                 if (msgTypeIndic != null && msgTypeIndic != string.Empty)
@@ -145,9 +146,9 @@ namespace FATCA_Return.XML_Classes
             if (MessageType != null && MessageType != string.Empty)
                 strMessageHeader.Append("\t<sfa:MessageType>" + MessageType + "</sfa:MessageType>\n");
             if (Warning != null && Warning != string.Empty)
-                strMessageHeader.Append("\t<sfa:Warning>" + Warning + "</sfa:Warning>\n");
+                strMessageHeader.Append("\t<sfa:Warning>" + SecurityElement.Escape(Warning) + "</sfa:Warning>\n");
             if (Contact != null && Contact != string.Empty)
-                strMessageHeader.Append("\t<sfa:Contact>" + Contact + "</sfa:Contact>\n");
+                strMessageHeader.Append("\t<sfa:Contact>" + SecurityElement.Escape(Contact) + "</sfa:Contact>\n");
             if (MessageRefId != null && MessageRefId != string.Empty)
                 strMessageHeader.Append("\t<sfa:MessageRefId>" + MessageRefId + "</sfa:MessageRefId>\n");
             if (CorrMessageRefId != null && CorrMessageRefId != string.Empty)

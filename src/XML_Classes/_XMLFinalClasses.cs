@@ -367,28 +367,30 @@ namespace FATCA_Return.XML_Classes
             //Account Detail 
             if (FIAccNumber != null && FIAccNumber != string.Empty)
             {
-                // The UndocumentedAccount, ClosedAccount and DormantAccount attributes are written
-                // only inside this branch. When AccountNumberType is empty, the plain element
-                // below is used and all three flags are dropped even if they hold values.
-                if (FIAccNoType != null && FIAccNoType != string.Empty)
+                // The AcctNumberType, UndocumentedAccount, ClosedAccount and DormantAccount
+                // attributes are written only inside this branch, which any one of them selects.
+                // With none of them, the plain element below is used.
+                if (!string.IsNullOrEmpty(FIAccNoType + UndocumentedAccount + ClosedAccount + DormantAccount))
                 {
-                    // The start tag is built in pieces. Each optional flag append begins with the
-                    // quote that closes the previous attribute value, and the final append closes
-                    // the last value and then the tag. For type "T" and ClosedAccount "true" this
-                    // gives AcctNumberType ="T" ClosedAccount ="true">number. Any new attribute
-                    // must follow the same pattern, or the quotes will not pair.
-                    StrBldXml.Append("\t<crs:AccountNumber AcctNumberType =\"" + SecurityElement.Escape(FIAccNoType));
+                    // The start tag is built in pieces. Each optional attribute append carries its
+                    // own closing quote, and the final append closes the tag. For type "T" and
+                    // ClosedAccount "true" this gives AcctNumberType ="T" ClosedAccount ="true">
+                    // number; for ClosedAccount "true" alone, ClosedAccount ="true">number.
+                    StrBldXml.Append("\t<crs:AccountNumber");
+
+                    if (!string.IsNullOrEmpty(FIAccNoType))
+                        StrBldXml.Append(" AcctNumberType =\"" + SecurityElement.Escape(FIAccNoType) + "\"");
 
                     if (!string.IsNullOrEmpty(UndocumentedAccount))
-                        StrBldXml.Append("\"  UndocumentedAccount =\"" + SecurityElement.Escape(UndocumentedAccount));
+                        StrBldXml.Append("  UndocumentedAccount =\"" + SecurityElement.Escape(UndocumentedAccount) + "\"");
 
                     if (!string.IsNullOrEmpty(ClosedAccount))
-                        StrBldXml.Append("\" ClosedAccount =\"" + SecurityElement.Escape(ClosedAccount));
+                        StrBldXml.Append(" ClosedAccount =\"" + SecurityElement.Escape(ClosedAccount) + "\"");
 
                     if (!string.IsNullOrEmpty(DormantAccount))
-                        StrBldXml.Append("\" DormantAccount =\"" + SecurityElement.Escape(DormantAccount));
+                        StrBldXml.Append(" DormantAccount =\"" + SecurityElement.Escape(DormantAccount) + "\"");
 
-                    StrBldXml.Append("\">" + SecurityElement.Escape(FIAccNumber) + "</crs:AccountNumber>\n");
+                    StrBldXml.Append(">" + SecurityElement.Escape(FIAccNumber) + "</crs:AccountNumber>\n");
                 }
                 else
                     StrBldXml.Append("\t<crs:AccountNumber>" + SecurityElement.Escape(FIAccNumber) + "</crs:AccountNumber>\n");
