@@ -74,17 +74,16 @@ namespace FATCA_Return
                 // Counts Individual elements under both account holders and substantial owners.
                 int n = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Individual").Count();
                 int l = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "ReportingGroup").Count();
-                // One row per reporting group, indexed by the group index, while the row count is
-                // the number of Sponsor elements anywhere in the file. A Sponsor in the group with
-                // index g therefore needs at least g + 1 Sponsor elements in the file.
-                string[,] lstRGSDOC = new string[i, 7];
+                // One row per reporting group, indexed by the group index, so a group without a
+                // Sponsor leaves its row empty.
+                string[,] lstRGSDOC = new string[l, 7];
                 // Sections that may repeat without a known bound get fixed 100000-row buffers.
                 // Together these six hold 100000 × 192 = 19.2 million string references before any
                 // value is set, about 154 MB on a 64-bit process.
                 string[,] lstRGS = new string[100000, 22];
-                // As with the sponsor doc grid, the rows are indexed by group index, and their
-                // number is the count of Intermediary elements in the file.
-                string[,] lstRGIDOC = new string[k, 6];
+                // As with the sponsor doc grid, the rows are indexed by group index, one per
+                // reporting group.
+                string[,] lstRGIDOC = new string[l, 6];
                 string[,] lstRGI = new string[100000, 21];
                 string[,] lstAR = new string[100000, 18];
                 string[,] lstARCHO = new string[100000, 7];
@@ -96,9 +95,8 @@ namespace FATCA_Return
                 // appended one after another, and a pool report with one of each field uses one
                 // row.
                 string[,] lstPR = new string[prcount, 10];
-                // Indexed by group index and sized by the number of NilReport elements in the
-                // file.
-                string[,] lstS = new string[nilcount, 8];
+                // Indexed by group index and sized by the number of reporting groups in the file.
+                string[,] lstS = new string[l, 8];
                 string XMLRed = "";
                 int iSendRG = 0;
                 int iRGARC = 0;
@@ -203,16 +201,16 @@ namespace FATCA_Return
            
 
                 // CellRangeAddress.ValueOf turns A1 notation into 0-based indices. Example: with
-                // three sponsors, "A6:G8" gives rows 5 to 7 and columns 0 to 6, which are the
-                // seven columns of lstRGSDOC. Rows 1 to 5 of the template are left as they are.
-                string rgcRange = "A6:G" + (5 + Math.Max(i, 1));
+                // three reporting groups, "A6:G8" gives rows 5 to 7 and columns 0 to 6, which are
+                // the seven columns of lstRGSDOC. Rows 1 to 5 of the template are left as they are.
+                string rgcRange = "A6:G" + (5 + Math.Max(l, 1));
                 CellRangeAddress rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 int rgcStartRow = rgcRegion.FirstRow;
                 int rgcEndRow = rgcRegion.LastRow;
                 int rgcStartColumn = rgcRegion.FirstColumn;
                 int rgcEndColumn = rgcRegion.LastColumn;
-                // With no Sponsor elements the grid is empty, so the range keeps one row (ValueOf
-                // rejects a range that ends above its start) and the copy is skipped.
+                // With no ReportingGroup elements the grid is empty, so the range keeps one row
+                // (ValueOf rejects a range that ends above its start) and the copy is skipped.
                 if (lstRGSDOC.Length > 0)
                 {
                     for (int rgc = rgcStartRow, rgc1 = 0; rgc <= rgcEndRow; rgc++, rgc1++)
@@ -261,15 +259,15 @@ namespace FATCA_Return
                     }
                 }
 
-                // Example: two intermediaries give "A6:F7", which covers the six columns of
+                // Example: two reporting groups give "A6:F7", which covers the six columns of
                 // lstRGIDOC.
-                rgcRange = "A6:F" + (5 + Math.Max(k, 1));
+                rgcRange = "A6:F" + (5 + Math.Max(l, 1));
                 rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 rgcStartRow = rgcRegion.FirstRow;
                 rgcEndRow = rgcRegion.LastRow;
                 rgcStartColumn = rgcRegion.FirstColumn;
                 rgcEndColumn = rgcRegion.LastColumn;
-                // Skipped when the file has no Intermediary elements.
+                // Skipped when the file has no ReportingGroup elements.
                 if (lstRGIDOC.Length > 0)
                 {
                     for (int rgc = rgcStartRow, rgc1 = 0; rgc <= rgcEndRow; rgc++, rgc1++)
@@ -455,9 +453,9 @@ namespace FATCA_Return
                 }
 
 
-                // Columns A to H are the eight nil-report columns, with one row per NilReport
-                // element in the file.
-                string rage2 = "A6:H" + (5 + Math.Max(nilcount, 1));
+                // Columns A to H are the eight nil-report columns, with one row per reporting
+                // group in the file.
+                string rage2 = "A6:H" + (5 + Math.Max(l, 1));
                 CellRangeAddress cr2 = CellRangeAddress.ValueOf(rage2);
                 int niltr = cr2.FirstRow;
                 int nilltr = cr2.LastRow;
@@ -977,11 +975,11 @@ namespace FATCA_Return
         {
             try
             {
-                // The row count is the largest of the ResCountryCode, TIN and Name counts.
-                // ResCountryCode appears twice, which does not change the maximum.
+                // The row count is the largest of the ResCountryCode, TIN, Name and Address
+                // counts.
                 int[] iArray = new int[4] { FunPriGetCountofChildEle(xele, "ResCountryCode"),
                       FunPriGetCountofChildEle(xele, "TIN"),FunPriGetCountofChildEle(xele, "Name")
-                      ,FunPriGetCountofChildEle(xele, "ResCountryCode"),   };
+                      ,FunPriGetCountofChildEle(xele, "Address"),   };
                 int iMax = iArray.Max();
 
                 // One row per entry. When iMax is 0 the grid has no rows, the range becomes A6:R5
@@ -1667,8 +1665,8 @@ namespace FATCA_Return
         {
             int rowNoLastIdx = lstSubOwnerORG.GetLength(0);
             int prow = Enumerable.Range(0, rowNoLastIdx).Count(i => lstSubOwnerORG[i, 0] != null);
-            // The cursors start once per account report and keep advancing across all of its
-            // substantial owners, so the owners' rows follow one another in the grid.
+            // The cursors start at the free row, and each owner moves them all below the rows of
+            // the owners before it, so the owners' rows follow one another in the grid.
             int resCntryRow = prow, TINRow = prow, IssuedByRow = prow, mNameRow = prow, NameTypeRow = prow, AddressRow = prow;
             RGCnt = RGCnt + 1;
             // Restarts at 1 for every account report, so owner numbers in column 3 are local to
@@ -1686,6 +1684,8 @@ namespace FATCA_Return
                             switch (elementName)
                             {
                                 case "Organisation":
+                                    prow = new[] { resCntryRow, TINRow, mNameRow, AddressRow }.Max();
+                                    resCntryRow = TINRow = IssuedByRow = mNameRow = NameTypeRow = AddressRow = prow;
                                     foreach (var nodeIns in nodeOrg.Elements())
                                     {
                                         elementName = nodeIns.Name.LocalName;
@@ -1820,9 +1820,9 @@ namespace FATCA_Return
         {
             int prow, lstarindidx = 0;
             prow = lstarindidx = Enumerable.Range(0, lstSubOwnerIND.GetLength(0)).Count(i => lstSubOwnerIND[i, 0] != null);
-            // Cursors start once per account report and carry on across all of its substantial
-            // owners. Each field kind advances on its own, so the nth occurrence of a kind goes to
-            // the free row plus n − 1.
+            // Each owner starts all cursors below the rows of the owners before it. Each field kind
+            // then advances on its own, so the owner's nth occurrence of a kind goes to its first
+            // row plus n − 1.
             int resCntryRow = prow, TINRow = prow, IssuedByRow = prow, mNameRow = prow, AddressRow = prow, NationalityRow = prow, BirthInfoRow = prow;
             RGCnt = RGCnt + 1;
             // Owner numbering restarts at 1 for each account report.
@@ -1839,6 +1839,8 @@ namespace FATCA_Return
                             switch (elementName)
                             {
                                 case "Individual":
+                                    prow = new[] { resCntryRow, TINRow, mNameRow, AddressRow, NationalityRow, BirthInfoRow }.Max();
+                                    resCntryRow = TINRow = IssuedByRow = mNameRow = AddressRow = NationalityRow = BirthInfoRow = prow;
                                     foreach (var nodeIns in nodeOrg.Elements())
                                     {
                                         elementName = nodeIns.Name.LocalName;

@@ -106,9 +106,8 @@ namespace FATCA_Return
                 var RGScnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Sponsor").Count();
                 var RGIcnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Intermediary").Count();
                 var ARCcnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
-                // PRCcnt and NilRcnt set the exact heights of the pool and nil buffers and of the
-                // ranges they are written to. Each count covers the whole document, not a single
-                // group.
+                // PRCcnt sets the exact height of the pool buffer and of the range it is written
+                // to. The count covers the whole document, not a single group.
                 var PRCcnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "PoolReport").Count();
                 var NilRcnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "NilReport").Count();
                 var Indcnt = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Individual").Count();
@@ -118,11 +117,11 @@ namespace FATCA_Return
                 // throws IndexOutOfRangeException, which aborts the rendering. Each buffer's width
                 // follows its sheet layout, and every parser writes only column indexes below that
                 // width. A cell left null shows as empty once written to Excel.
-                string[,] lstRGSDOC = new string[RGScnt, 7];
+                string[,] lstRGSDOC = new string[RGcnt, 7];
                 // Shared by every Sponsor call in every reporting group. Each call appends after
                 // the last marked row, so sponsor rows follow document order.
                 string[,] lstRGS = new string[100000, 22];
-                string[,] lstRGIDOC = new string[RGIcnt, 6];
+                string[,] lstRGIDOC = new string[RGcnt, 6];
                 // Intermediary detail buffer, filled by the same append rule as the sponsor buffer
                 // but kept separate so each sheet gets its own rows.
                 string[,] lstRGI = new string[100000, 21];
@@ -139,11 +138,11 @@ namespace FATCA_Return
                 string[,] lstARACHO = new string[100000, 22];
                 string[,] lstARSO = new string[100000, 22];
                 string[,] lstARSOI = new string[100000, 38];
-                // The pool and nil buffers are exactly as tall as the number of such elements in
-                // the document. PoolReport appends into its buffer, while NilReport addresses its
-                // row by group index.
+                // The pool buffer is exactly as tall as the number of PoolReport elements, and
+                // PoolReport appends into it. NilReport, SponsorDOC and IntermediaryDOC address
+                // their rows by group index, so their buffers have one row per ReportingGroup.
                 string[,] lstPool = new string[PRCcnt, 10];
-                string[,] lstNil = new string[NilRcnt, 8];
+                string[,] lstNil = new string[RGcnt, 8];
                 string FIGIIN = String.Empty;
 
                 // iRGCount is the zero-based position of the current ReportingGroup and moves on
@@ -281,25 +280,26 @@ namespace FATCA_Return
                 // Each buffered sheet is filled from row 6 by one Value2 assignment, which hands
                 // the whole array to Excel in a single property set instead of one call per cell.
                 // Null entries become empty cells. For buffers sized by a count, the end row is 5
-                // plus that count; for example, three sponsors give A6:G8.
-                WsRGSDOC.get_Range("A6", "G" + (5 + RGScnt).ToString()).Value2 = lstRGSDOC;
+                // plus that count; for example, three reporting groups give A6:G8.
+                WsRGSDOC.get_Range("A6", "G" + (5 + RGcnt).ToString()).Value2 = lstRGSDOC;
                 // The fixed-height buffers go to ranges ending at row 100005. These writes
                 // therefore cover all of rows 6 to 100005, and rows the document did not fill are
                 // written as blanks over the template.
                 WsRGS.get_Range("A6", "S" + (100000 + 5).ToString()).Value2 = lstRGS;
-                WsRGIDOC.get_Range("A6", "F" + (5 + RGIcnt).ToString()).Value2 = lstRGIDOC;
+                WsRGIDOC.get_Range("A6", "F" + (5 + RGcnt).ToString()).Value2 = lstRGIDOC;
                 WsRGI.get_Range("A6", "S" + (100000 + 5).ToString()).Value2 = lstRGI;
                 // The account range is as tall as the number of AccountReport elements, which
                 // matches the one row per account that AccReport fills from row 0 up.
                 WsAR.get_Range("A6", "R" + (5 + ARCcnt).ToString()).Value2 = lstARC;
-                WsARP.get_Range("A6", "G" + (5 + ARCcnt).ToString()).Value2 = lstARP;
+                // One row per Payment, counted by iODACCount; with none, one empty row.
+                WsARP.get_Range("A6", "G" + (5 + Math.Max(iODACCount, 1)).ToString()).Value2 = lstARP;
                 WsARI.get_Range("A6", "AK" + (100000 + 5).ToString()).Value2 = lstARACHI;
                 WsARO.get_Range("A6", "T" + (100000 + 5).ToString()).Value2 = lstARACHO;
                 WsARSOO.get_Range("A6", "U" + (100000 + 5).ToString()).Value2 = lstARSO;
                 WsARSOI.get_Range("A6", "AL" + (100000 + 5).ToString()).Value2 = lstARSOI;
-                // The nil and pool ranges end at 5 plus their element counts, matching their
-                // buffer heights; one nil report gives A6:H6.
-                WsNR.get_Range("A6", "H" + (5 + NilRcnt).ToString()).Value2 = lstNil;
+                // The nil and pool ranges end at 5 plus their group and element counts, matching
+                // their buffer heights; one reporting group gives A6:H6.
+                WsNR.get_Range("A6", "H" + (5 + RGcnt).ToString()).Value2 = lstNil;
                 WsPR.get_Range("A6", "J" + (5 + PRCcnt).ToString()).Value2 = lstPool;
 
                 // Any file already at the output path is deleted first, so SaveAs never finds an
@@ -1075,7 +1075,7 @@ namespace FATCA_Return
                                             // counters.
                                             case "ResCountryCode":
                                                 lstARIND[incntry, 0] = "1";
-                                                lstARIND[incntry, 1] = (RGCnt + 1).ToString();
+                                                lstARIND[incntry, 1] = (RGCnt).ToString();
                                                 lstARIND[incntry, 2] = (RGARCnt).ToString();
                                                 lstARIND[incntry, 3] = xele3.Value;
                                                 incntry++;
@@ -1512,6 +1512,8 @@ namespace FATCA_Return
                             switch (xele2.Name.LocalName)
                             {
                                 case "Organisation":
+                                    lstrowcnt = new[] { inArCnt, inAddTCnt, inNameCnt, inAddFreCnt }.Max();
+                                    inArCnt = inAddTCnt = issByCnt = inNameCnt = innameTcnt = inAddFreCnt = lstrowcnt;
                                     foreach (XElement xele3 in xele2.Elements())
                                     {
                                         switch (xele3.Name.LocalName)
@@ -1631,8 +1633,8 @@ namespace FATCA_Return
 
             int ind = 0;
             int inNameCnt = 0, inBdayCnt = 0, Inaddcn = 0, incntry = 0, ResCountry = 0, TINCnt = 0, NameCnt = 0, AddressFreeCnt = 0, nameTypCnt = 0, issBycnt = 0, addTypCnt = 0;
-            // The marked-row count is the first free row. It is taken once per call, so all owners
-            // of this account append from the same starting point.
+            // The marked-row count is the first free row. Each owner then starts every counter
+            // below the rows of the owners before it.
             int lstrowcnt = Enumerable.Count(Enumerable.Range(0, lstSubOwnerIND.GetLength(0)), i => lstSubOwnerIND[i, 0] != null);
             ind = lstrowcnt;
             NameCnt = lstrowcnt;
@@ -1661,13 +1663,15 @@ namespace FATCA_Return
                             switch (xele2.Name.LocalName)
                             {
                                 case "Individual":
+                                    lstrowcnt = new[] { incntry, TINCnt, NameCnt, Inaddcn, ind, inBdayCnt }.Max();
+                                    incntry = TINCnt = issBycnt = NameCnt = Inaddcn = ind = inBdayCnt = lstrowcnt;
                                     foreach (XElement xele3 in xele2.Elements())
                                     {
                                         switch (xele3.Name.LocalName)
                                         {
                                             case "ResCountryCode":
                                                 lstSubOwnerIND[incntry, 0] = "1";
-                                                lstSubOwnerIND[incntry, 1] = (RGCnt + 1).ToString();
+                                                lstSubOwnerIND[incntry, 1] = (RGCnt).ToString();
                                                 lstSubOwnerIND[incntry, 2] = (RGARCnt).ToString();
                                                 lstSubOwnerIND[incntry, 3] = Suborw.ToString();
                                                 lstSubOwnerIND[incntry, 4] = xele3.Value;

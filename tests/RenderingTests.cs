@@ -119,6 +119,41 @@ namespace FATCA_Return.Tests
   </ftc:FATCA>
 </ftc:FATCA_OECD>";
 
+        // An institution with two addresses; two substantial owners, the first with two TINs; a
+        // sponsor, an intermediary and a nil report only in the second reporting group.
+        const string IrsGroupsReturn = @"<?xml version='1.0' encoding='UTF-8'?>
+<ftc:FATCA_OECD xmlns:ftc='urn:oecd:ties:fatca:v2' xmlns:sfa='urn:oecd:ties:stffatcatypes:v2' version='2.0'>
+  <ftc:MessageSpec><sfa:SendingCompanyIN>A1B2C3.00000.SL.356</sfa:SendingCompanyIN><sfa:MessageRefId>IRS-MSG-0003</sfa:MessageRefId></ftc:MessageSpec>
+  <ftc:FATCA>
+    <ftc:ReportingFI>
+      <sfa:ResCountryCode>IN</sfa:ResCountryCode><sfa:Name>Harbour Trust Bank</sfa:Name>
+      <sfa:Address><sfa:CountryCode>IN</sfa:CountryCode><sfa:AddressFree>12 Marine Drive, Mumbai</sfa:AddressFree></sfa:Address>
+      <sfa:Address><sfa:CountryCode>IN</sfa:CountryCode><sfa:AddressFree>4 Park Street, Kolkata</sfa:AddressFree></sfa:Address>
+    </ftc:ReportingFI>
+    <ftc:ReportingGroup>
+      <ftc:AccountReport>
+        <ftc:DocSpec><ftc:DocTypeIndic>FATCA11</ftc:DocTypeIndic><ftc:DocRefId>AR-1</ftc:DocRefId></ftc:DocSpec>
+        <ftc:AccountNumber>ACC-3001</ftc:AccountNumber>
+        <ftc:SubstantialOwner><ftc:Individual>
+          <sfa:ResCountryCode>US</sfa:ResCountryCode><sfa:TIN issuedBy='US'>111-11-1111</sfa:TIN><sfa:TIN issuedBy='CA'>222-222-222</sfa:TIN>
+          <sfa:Name><sfa:FirstName>Anna</sfa:FirstName><sfa:LastName>Reed</sfa:LastName></sfa:Name>
+        </ftc:Individual></ftc:SubstantialOwner>
+        <ftc:SubstantialOwner><ftc:Individual>
+          <sfa:ResCountryCode>US</sfa:ResCountryCode><sfa:TIN issuedBy='US'>333-33-3333</sfa:TIN>
+          <sfa:Name><sfa:FirstName>Ben</sfa:FirstName><sfa:LastName>Reed</sfa:LastName></sfa:Name>
+        </ftc:Individual></ftc:SubstantialOwner>
+      </ftc:AccountReport>
+    </ftc:ReportingGroup>
+    <ftc:ReportingGroup>
+      <ftc:Sponsor><sfa:ResCountryCode>IN</sfa:ResCountryCode><sfa:Name>Coastal Sponsor Ltd</sfa:Name><ftc:FilerCategory>FATCA607</ftc:FilerCategory>
+        <ftc:DocSpec><ftc:DocTypeIndic>FATCA11</ftc:DocTypeIndic><ftc:DocRefId>SP-1</ftc:DocRefId></ftc:DocSpec></ftc:Sponsor>
+      <ftc:Intermediary><sfa:ResCountryCode>IN</sfa:ResCountryCode><sfa:Name>Bay Intermediary Ltd</sfa:Name>
+        <ftc:DocSpec><ftc:DocTypeIndic>FATCA11</ftc:DocTypeIndic><ftc:DocRefId>IM-1</ftc:DocRefId></ftc:DocSpec></ftc:Intermediary>
+      <ftc:NilReport><ftc:DocSpec><ftc:DocTypeIndic>FATCA11</ftc:DocTypeIndic><ftc:DocRefId>NIL-3</ftc:DocRefId></ftc:DocSpec><ftc:NoAccountToReport>yes</ftc:NoAccountToReport></ftc:NilReport>
+    </ftc:ReportingGroup>
+  </ftc:FATCA>
+</ftc:FATCA_OECD>";
+
         readonly string strDir = Path.Combine(Path.GetTempPath(), "RenderingTests-" + Guid.NewGuid());
 
         static RenderingTests()
@@ -169,6 +204,30 @@ namespace FATCA_Return.Tests
             // The second ResCountryCode has a row of its own, in group 1.
             Assert.Equal(new[] { "John", "Carter", "CA", "1" }, new[] { Cell(wb, "AR_AccountHolder - Individual", "K6"), Cell(wb, "AR_AccountHolder - Individual", "P6"), Cell(wb, "AR_AccountHolder - Individual", "D7"), Cell(wb, "AR_AccountHolder - Individual", "B7") });
             Assert.Equal(new[] { "2", "Lakeside Holdings Inc" }, new[] { Cell(wb, "AR_AccountHolder- Organisation", "C6"), Cell(wb, "AR_AccountHolder- Organisation", "H6") });
+        }
+
+        [Fact]
+        public void IrsSponsorIntermediaryAndNilOfLaterGroupRender()
+        {
+            string strOut = Path.Combine(strDir, "groups.xlsx");
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("groups", IrsGroupsReturn), strOut)));
+            IWorkbook wb = Read(strOut);
+            // Each DocSpec row stands at its group's place: the second group is on row 7.
+            Assert.Equal(new[] { "2", "SP-1", "FATCA607" }, new[] { Cell(wb, "ReportingGroup-DocSpecs-Sponsor", "B7"), Cell(wb, "ReportingGroup-DocSpecs-Sponsor", "D7"), Cell(wb, "ReportingGroup-DocSpecs-Sponsor", "G7") });
+            Assert.Equal(new[] { "2", "IM-1" }, new[] { Cell(wb, "ReportingGroup-DocSpecs-Inter", "B7"), Cell(wb, "ReportingGroup-DocSpecs-Inter", "D7") });
+            Assert.Equal(new[] { "2", "NIL-3", "yes" }, new[] { Cell(wb, "NilReport", "B7"), Cell(wb, "NilReport", "E7"), Cell(wb, "NilReport", "H7") });
+        }
+
+        [Fact]
+        public void IrsInstitutionAddressesAndOwnersKeepTheirRows()
+        {
+            string strOut = Path.Combine(strDir, "groups.xlsx");
+            TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("groups", IrsGroupsReturn), strOut));
+            IWorkbook wb = Read(strOut);
+            Assert.Equal(new[] { "12 Marine Drive, Mumbai", "4 Park Street, Kolkata" }, new[] { Cell(wb, "FATCA - ReportingFI", "I6"), Cell(wb, "FATCA - ReportingFI", "I7") });
+            // The first owner's second TIN keeps its own row; the second owner starts below it.
+            string[] arrOwner = Enumerable.Range(6, 3).SelectMany(r => new[] { Cell(wb, "AR_SubOwner- Individual", "D" + r), Cell(wb, "AR_SubOwner- Individual", "F" + r), Cell(wb, "AR_SubOwner- Individual", "L" + r) }).ToArray();
+            Assert.Equal(new[] { "1", "111-11-1111", "Anna", "1", "222-222-222", null, "2", "333-33-3333", "Ben" }, arrOwner);
         }
 
         [Fact]
