@@ -196,18 +196,19 @@ namespace FATCA_Return
                 // Data starts at row 6 on the account sheet and at row 5 on the other Part B
                 // sheets, below the template headers. Each range is exactly as tall as the rows
                 // filled, so 3 reports give A6:AD8. Rows left unfilled at the end of a buffer fall
-                // outside the range and are not written.
+                // outside the range and are not written. A sheet with no rows is not written, as
+                // its range would take in the header row above.
                 Excel.Range rngAcc = WsPBA.get_Range("A6", "AD" + (5 + iPartBNo));
-                rngAcc.Value2 = lstPartBND;
+                if (iPartBNo > 0) rngAcc.Value2 = lstPartBND;
 
                 Excel.Range rngIDist = WsPBID.get_Range("A5", "AT" + (4 + iIDNo));
-                rngIDist.Value2 = lstPartBID;
+                if (iIDNo > 0) rngIDist.Value2 = lstPartBID;
 
                 Excel.Range rngLedist = WsPBLD.get_Range("A5", "AH" + (4 + iLENo));
-                rngLedist.Value2 = lstPartBLD;
+                if (iLENo > 0) rngLedist.Value2 = lstPartBLD;
 
                 Excel.Range rngCDlist = WsPBCD.get_Range("A5", "AU" + (4 + iCPDNo));
-                rngCDlist.Value2 = lstPartBCD;
+                if (iCPDNo > 0) rngCDlist.Value2 = lstPartBCD;
 
                 // Deleting an existing output file first means SaveAs never finds a file already
                 // at that path.
@@ -1219,6 +1220,7 @@ namespace FATCA_Return
             {
                 if (p.Id == processid)
                     p.Kill();
+                p.Dispose();
             }
         }
     }

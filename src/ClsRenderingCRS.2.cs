@@ -951,9 +951,10 @@ namespace FATCA_Return
         {
 
             var iConCount = 0;
-            // Uses the same free-row scan as the holder methods. All controlling persons of this
-            // account report share the cursors that start here, so their rows follow one another.
-            // For example, two persons each with one Name give rows start and start+1.
+            // Uses the same free-row scan as the holder methods. Each controlling person of this
+            // account report starts its cursors below every row of the persons before it, so their
+            // rows follow one another. For example, two persons each with one Name give rows start
+            // and start+1.
             int RGARSOWCount = (from int num in Enumerable.Range(0, lstSubOwnerIND.GetLength(0))
                                 where lstSubOwnerIND[num, 0] != null
                                 select num).Count();
@@ -977,6 +978,7 @@ namespace FATCA_Return
                 {
                     case "ControllingPerson":
                         {
+                            iConCount = x3 = x4 = x6 = x7 = RGARSOWCount = new[] { iConCount, x3, x4, x7, RGARSOWCount }.Max();
                             foreach (XElement childCtrllngPerson in childARNEle.Elements())
                             {
                                 var RGCtrllngPersonEleNodes = childCtrllngPerson.Name.LocalName;

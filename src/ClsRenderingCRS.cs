@@ -69,9 +69,8 @@ namespace FATCA_Return
                 var iFATCANo = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "FATCA").Count();
                 var iSPONSORNo = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Sponsor").Count();
                 var iINTERMED = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Intermediary").Count();
-                // iAccountReport sets the height of the AccountReport and AR_Payment ranges
-                // written after the walk, rows 6 to 5 + iAccountReport. For example, 3 account
-                // reports give B6:R8.
+                // iAccountReport sets the height of the AccountReport range written after the
+                // walk, rows 6 to 5 + iAccountReport. For example, 3 account reports give B6:R8.
                 var iAccountReport = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
                 var iPoolReport = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "PoolReport").Count();
                 var iNilReport = xmlDoc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "NilReport").Count();
@@ -210,9 +209,11 @@ namespace FATCA_Return
                 // lstSubOwnerIND holds individual account holders, lstSubOwnerORG holds
                 // organisation holders, and lstARAO holds controlling persons. Data starts at row
                 // 6 on these sheets. With 3 reports this range is B6:R8, 3 rows by 17 columns
-                // taken from the top-left of the buffer.
-                WsAR.get_Range("B6", "R" + (5 + iAccountReport)).Value2 = lstARORG;
-                WsARP.get_Range("B6", "G" + (5 + iAccountReport)).Value2 = lstARP;
+                // taken from the top-left of the buffer. The payment range has one row per
+                // Payment, over columns B to H (indices 0 to 6). With no report or payment a range
+                // keeps one row, which stays empty, so the header in row 5 is never written.
+                WsAR.get_Range("B6", "R" + (5 + Math.Max(iAccountReport, 1))).Value2 = lstARORG;
+                WsARP.get_Range("B6", "H" + (5 + Math.Max(iRGSCnt, 1))).Value2 = lstARP;
                 // These three ranges always cover all 100000 buffer rows (rows 6 to 100005),
                 // whatever the file holds. Rows past the data are written with nulls.
                 WsARIND.get_Range("B6", "AL" + 100005).Value2 = lstSubOwnerIND;
@@ -697,7 +698,7 @@ namespace FATCA_Return
                                                     case "ResCountryCode":
                                                         {
                                                             lstARIND[iARIND, 0] = "1";
-                                                            lstARIND[iARIND, 1] = (RGCnt + 1).ToString();
+                                                            lstARIND[iARIND, 1] = RGCnt.ToString();
                                                             lstARIND[iARIND, 2] = RGARCnt.ToString();
                                                             lstARIND[iARIND, 3] = Individualele.Value;
                                                             iARIND++;
@@ -1307,9 +1308,9 @@ namespace FATCA_Return
         /// <summary>
         /// This appends the individual controlling persons of one account report to the buffer it
         /// is given. Column 3 numbers the report's ControllingPerson elements from 1. The start row
-        /// and per-kind indexes work as in AccHolderIND, but the indexes are not reset between
-        /// ControllingPerson elements. The k-th element of a kind, counted across all persons of
-        /// the report, goes to row start + k.
+        /// and per-kind indexes work as in AccHolderIND, and each ControllingPerson element moves
+        /// all indexes to the first row below the rows of the persons before it, so no row mixes
+        /// two persons.
         /// </summary>
         private static void CtrllongPerson(string[,] lstSubOwnerIND, XElement xele, int RGCnt, int RGARCnt, int RGARCntlst)
         {
@@ -1328,7 +1329,7 @@ namespace FATCA_Return
                 {
                     case "ControllingPerson":
                         {
-
+                            iARIND = iTININD = iNameInd = iLegalAddrInd = iBirthInfoInd = iNatInd = iIssByInd = new[] { iARIND, iTININD, iNameInd, iLegalAddrInd, iBirthInfoInd, iNatInd }.Max();
                             foreach (XElement Individualele in AccountReportele.Elements())
                             {
                                 strele = Individualele.Name.LocalName;
@@ -1345,7 +1346,7 @@ namespace FATCA_Return
                                                     case "ResCountryCode":
                                                         {
                                                             lstSubOwnerIND[iARIND, 0] = "1";
-                                                            lstSubOwnerIND[iARIND, 1] = (RGCnt + 1).ToString();
+                                                            lstSubOwnerIND[iARIND, 1] = RGCnt.ToString();
                                                             lstSubOwnerIND[iARIND, 2] = RGARCnt.ToString();
                                                             lstSubOwnerIND[iARIND, 3] = iCntr.ToString();
                                                             lstSubOwnerIND[iARIND, 4] = ResCountryCodeele.Value;
@@ -1666,6 +1667,7 @@ namespace FATCA_Return
                 Process proc = procs[i];
                 if (proc.Id == (int)processID)
                     proc.Kill();
+                proc.Dispose();
             }
         }
         public static int iRGSNo = 0;

@@ -14,7 +14,7 @@ namespace FATCA_Return
 {
     public partial class FrmRendering : Form
     {
-        string folderPath = string.Empty, fileNameWithoutExtension = string.Empty;
+        string folderPath = string.Empty, fileNameWithoutExtension = string.Empty, strXmlFile = string.Empty, strOutputPath = string.Empty;
         /// <summary>
         /// Static, so every open instance of this form shares one value.
         /// </summary>
@@ -34,8 +34,6 @@ namespace FATCA_Return
             {
                 string file = OFDOutPutPath.FileName;
                 string ext = System.IO.Path.GetExtension(file);
-                fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(file);
-                folderPath = System.IO.Path.GetDirectoryName(file);
                 if (ext.ToLower() != ".xml")
                 {
                     MessageBox.Show("Please select valid XML file !", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -43,6 +41,8 @@ namespace FATCA_Return
                 }
                 else
                 {
+                    fileNameWithoutExtension = System.IO.Path.GetFileNameWithoutExtension(file);
+                    folderPath = System.IO.Path.GetDirectoryName(file);
                     txtXMLFile.Text = file;
                     // This makes the output folder default to the XML file's own folder.
                     FBDSelectFolder.SelectedPath = folderPath;
@@ -64,6 +64,9 @@ namespace FATCA_Return
             // "1001" and "1002" produce a workbook. Any other Id still moves the bar to 100 but
             // writes nothing.
             returnName = cbReturn.SelectedValue.ToString();
+            // The worker reads the fields through these, and shows its boxes through Invoke, as
+            // the controls belong to this thread.
+            strXmlFile = txtXMLFile.Text; strOutputPath = txtOutputPath.Text;
             try
             {
                 btnRendering.Enabled = false;
@@ -88,14 +91,14 @@ namespace FATCA_Return
         {
             try
             {
-                if (txtXMLFile.Text.Trim() == "")
+                if (strXmlFile.Trim() == "")
                 {
-                    MessageBox.Show("Please Select XML File to Render", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke(new Action(() => MessageBox.Show("Please Select XML File to Render", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     return;
                 }
-                if (txtOutputPath.Text.Trim() == "")
+                if (strOutputPath.Trim() == "")
                 {
-                    MessageBox.Show("Please Select Output Path to Render", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke(new Action(() => MessageBox.Show("Please Select Output Path to Render", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     return;
                 }
                 // Only 2 and 100 are ever reported, and both fit the bar's 0 to 100 range.
@@ -106,12 +109,12 @@ namespace FATCA_Return
                     ClsRenderingIRS obj = new ClsRenderingIRS();
                     // The workbook takes the XML file's name inside the chosen folder. For
                     // example, C:\in\ret.xml with folder D:\out gives D:\out\ret.xlsx.
-                    obj.XmlToExcelRendering(txtXMLFile.Text, txtOutputPath.Text + "\\" + fileNameWithoutExtension + ".xlsx");
+                    obj.XmlToExcelRendering(strXmlFile, strOutputPath + "\\" + fileNameWithoutExtension + ".xlsx");
                 }
                 else if(returnName == "1002")
                 {
                     ClsRenderingCRS obj = new ClsRenderingCRS();
-                    obj.XmlToExcelRendering(txtXMLFile.Text, txtOutputPath.Text + "\\" + fileNameWithoutExtension + ".xlsx");
+                    obj.XmlToExcelRendering(strXmlFile, strOutputPath + "\\" + fileNameWithoutExtension + ".xlsx");
                 }
                
                 bgwRender.ReportProgress(100);
@@ -123,7 +126,7 @@ namespace FATCA_Return
                 // is swallowed, so RunWorkerCompleted still re-enables the button.
                 bgwRender.ReportProgress(100);
                 ObjLog.fnLogErrorInDB(ex.Message.ToString(), "Rendering - Render Button Clicked", ex);
-                MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Invoke(new Action(() => MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                 return;
             }
         }

@@ -184,6 +184,32 @@ namespace FATCA_Return.Tests
             Assert.Equal("Thames Trading Ltd", Cell(wb, "AR_AccountHolder- Organisation", "J6"));
         }
 
+        // Two controlling persons of one account report, the first with two countries.
+        const string CrsPersonsReturn = @"<?xml version='1.0' encoding='UTF-8'?>
+<crs:AEOI_Report version='2.0' xmlns:crs='http://www.ird.gov.hk/AEOI/crs/v2' xmlns:cfc='http://www.ird.gov.hk/AEOI/aeoitypes/v2'>
+  <crs:CrsBody><crs:ReportingGroup><crs:AccountReport>
+    <crs:AccountNumber>HK-3001</crs:AccountNumber>
+    <crs:AccountHolder><crs:Organisation><cfc:ResCountryCode>HK</cfc:ResCountryCode><cfc:Name>Smith &amp; Sons Ltd</cfc:Name></crs:Organisation><crs:AcctHolderType>CRS101</crs:AcctHolderType></crs:AccountHolder>
+    <crs:ControllingPerson><crs:Individual><cfc:ResCountryCode>SG</cfc:ResCountryCode><cfc:ResCountryCode>MY</cfc:ResCountryCode><cfc:TIN issuedBy='SG'>S1111111A</cfc:TIN>
+      <cfc:Name><cfc:FirstName>Wei</cfc:FirstName><cfc:LastName>Lim</cfc:LastName></cfc:Name></crs:Individual><crs:CtrlgPersonType>CRS801</crs:CtrlgPersonType></crs:ControllingPerson>
+    <crs:ControllingPerson><crs:Individual><cfc:ResCountryCode>HK</cfc:ResCountryCode><cfc:TIN issuedBy='HK'>A1234563</cfc:TIN>
+      <cfc:Name><cfc:FirstName>Ka</cfc:FirstName><cfc:LastName>Chan</cfc:LastName></cfc:Name></crs:Individual><crs:CtrlgPersonType>CRS801</crs:CtrlgPersonType></crs:ControllingPerson>
+  </crs:AccountReport></crs:ReportingGroup></crs:CrsBody>
+</crs:AEOI_Report>";
+
+        [Fact]
+        public void CrsControllingPersonsKeepTheirOwnRows()
+        {
+            string strOut = Path.Combine(strDir, "persons.xlsx");
+            Assert.Equal(new[] { "XML rendered successfully" }, TestUtil.Answering(() => new ClsRenderingCRS().XmlToExcelRendering(WriteXml("persons", CrsPersonsReturn), strOut)));
+            IWorkbook wb = Read(strOut);
+            // Group, person, country, TIN and first name of rows 6 to 8: the second person starts
+            // below the first one's second country, and each row is in group 1.
+            Assert.Equal(new[] { "1", "1", "SG", "S1111111A", "Wei" }, new[] { "C6", "E6", "F6", "G6", "L6" }.Select(c => Cell(wb, "AR_ControllingPerson", c)));
+            Assert.Equal(new[] { "1", "1", "MY", null, null }, new[] { "C7", "E7", "F7", "G7", "L7" }.Select(c => Cell(wb, "AR_ControllingPerson", c)));
+            Assert.Equal(new[] { "1", "2", "HK", "A1234563", "Ka" }, new[] { "C8", "E8", "F8", "G8", "L8" }.Select(c => Cell(wb, "AR_ControllingPerson", c)));
+        }
+
         [Fact]
         public void IrsReturnWithoutAccountsRenders()
         {
@@ -210,6 +236,32 @@ namespace FATCA_Return.Tests
             string strOut = Path.Combine(strDir, "wrong.xlsx");
             Assert.Equal(new[] { "Invalid Xml Input!!" }, TestUtil.Answering(() => new ClsRenderingIRS().XmlToExcelRendering(WriteXml("wrong", CrsReturn), strOut)));
             Assert.False(File.Exists(strOut));
+        }
+
+        [Fact]
+        public void RenderButtonAsksForXmlFileWithCrossThreadChecksOn()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                using (FrmRendering frm = new FrmRendering())
+                {
+                    frm.Show();
+                    TestUtil.Field<TextBox>(frm, "txtOutputPath").Text = strDir;
+                    Button btn = TestUtil.Field<Button>(frm, "btnRendering");
+                    // The worker runs on its own thread; the button comes back on when it ends.
+                    Assert.Equal(new[] { "Please Select XML File to Render" }, TestUtil.Answering(() =>
+                    {
+                        TestUtil.Call(frm, "btnRendering_Click", frm, EventArgs.Empty);
+                        for (DateTime dtEnd = DateTime.Now.AddSeconds(30); !btn.Enabled && DateTime.Now < dtEnd; )
+                            Application.DoEvents();
+                    }));
+                }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
         }
 
         [Fact]
