@@ -2881,9 +2881,11 @@ namespace FATCA_Return
                     // Kill ends the process at once, without letting Excel save or prompt. The
                     // caller has already closed the workbook by this point.
                     pParent.Kill();
-                    return;
+                    break;
                 }
             }
+            foreach (Process pParent in ProList)
+                pParent.Dispose();
         }
     }
 
