@@ -358,10 +358,10 @@ namespace FATCA_Return
                 Dictionary<int, DataTable> dictParentChild = new Dictionary<int, DataTable>();
 
                 DateTime TimeStamp = DateTime.Now;
-                // Day-month-year_hour-minute-second on the 12-hour clock with no AM/PM part. This
-                // string names the files, while TimeStamp, from a separate clock read, is what
-                // goes to the database.
-                String myTimestamp = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
+                // Day-month-year_hour-minute-second on the 24-hour clock. This string names the
+                // files, while TimeStamp, from a separate clock read, is what goes to the
+                // database.
+                String myTimestamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
                 string _OutputFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
 
@@ -373,6 +373,7 @@ namespace FATCA_Return
                 obJClsXsdValidator.AddSchema(strXSDFile);
                 obJClsXsdValidator.AddSchema(strXSDFileSecondary);
                 obJClsXsdValidator.AddSchema(strXSDFileSecondaryOne);
+                obJClsXsdValidator.AddSchema(strXSDFileSecondaryThree);
                 bool RetVal = obJClsXsdValidator.IsValid(strOutFileName);
                 if (!RetVal)
                 {
@@ -455,12 +456,12 @@ namespace FATCA_Return
         }
 
         /// <summary>
-        /// Text is turned into ASCII bytes, so any character above 127 is written as '?'. The bytes
-        /// are added at the stream's current position, which in Append mode is always its end.
+        /// Text is turned into UTF-8 bytes, as the declaration says. The bytes are added at the
+        /// stream's current position, which in Append mode is always its end.
         /// </summary>
         private static void FunPubWriteOutputStream(string dataForWrite, System.IO.FileStream outputStream)
         {
-            using (MemoryStream mStream = new MemoryStream(System.Text.Encoding.ASCII.GetBytes(dataForWrite)))
+            using (MemoryStream mStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(dataForWrite)))
             {
                 mStream.CopyTo(outputStream);
             }

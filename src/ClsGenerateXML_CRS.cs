@@ -196,18 +196,18 @@ namespace FATCA_Return
 
                         DataTable Repsrno = new DataTable();
                         Repsrno = repORgl.get_RepSrNo_CRS();
-                        // When no reporting groups exist, an empty ReportingGroup is still
+                        // When this FI has no reporting groups, an empty ReportingGroup is still
                         // written, so every CrsBody carries at least one.
-                        if (Repsrno.Rows.Count == 0)
+                        if (Repsrno.Select("FATCASrNo = '" + strFATCASrNo + "'").Length == 0)
                         {
                             FunPubWriteOutputStream("<crs:ReportingGroup>\n",outputStream);
                             FunPubWriteOutputStream("</crs:ReportingGroup>\n",outputStream);
                         }
-                        // Every row returned here is iterated for each ReportingFI row, whatever
-                        // its FATCASrNo. The inner selections key on the row's own column 0
-                        // (FATCASrNo) and column 1 (ReportingGroupSrNo), so reordering the columns
-                        // of get_RepSrNo_CRS changes every lookup below.
-                        foreach (DataRow dr in repORgl.get_RepSrNo_CRS().Rows)
+                        // Only the rows with this ReportingFI row's FATCASrNo are iterated. The
+                        // inner selections key on the row's own column 0 (FATCASrNo) and column 1
+                        // (ReportingGroupSrNo), so reordering the columns of get_RepSrNo_CRS
+                        // changes every lookup below.
+                        foreach (DataRow dr in repORgl.get_RepSrNo_CRS().Select("FATCASrNo = '" + strFATCASrNo + "'"))
                         {
                             FunPubWriteOutputStream("<crs:ReportingGroup>\n",outputStream);
                             string clnrow3 = dr[0].ToString();
@@ -575,8 +575,8 @@ namespace FATCA_Return
 
                             FunPubWriteOutputStream("</crs:ReportingGroup>\n", outputStream);
                         }
+                        FunPubWriteOutputStream("</crs:CrsBody>\n", outputStream);
                     }
-                    FunPubWriteOutputStream("</crs:CrsBody>\n", outputStream);
 
                     // If an exception is thrown before this point, disposing the stream leaves a
                     // partial temp file. The next run deletes it at the start.
@@ -593,13 +593,12 @@ namespace FATCA_Return
 
                 string Final_TIME_STAMP = string.Empty;
 
-                // dt is stored with the file record as its generation time.
+                // dt is stored with the file record as its generation time, and its stamp names
+                // every file of this run; HH is the 24-hour clock.
                 DateTime dt = DateTime.Now;
-                Final_TIME_STAMP = dt.ToString("yyyyMMddHHmmss");
+                Final_TIME_STAMP = dt.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                // The timestamp uses the "hh" format, a 12-hour clock, so runs at 2 AM and 2 PM
-                // produce the same hour digits.
-                string strProperXMLFile = strXmlPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml";
+                string strProperXMLFile = strXmlPath + "\\" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml";
 
                 BGWorker.ReportProgress(50, "Generating XML File!");
                 BGWorker.ReportProgress(70, "Validating Against Schema Files !");
@@ -625,9 +624,9 @@ namespace FATCA_Return
                 {
                     BGWorker.ReportProgress(100, "XML File Generated Successfully !");
 
-                    if (File.Exists(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml"))
+                    if (File.Exists(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml"))
                     {
-                        File.Delete(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml");
+                        File.Delete(OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml");
                     }
 
                     // Parsing and saving again rewrites the hand-built text in XmlDocument's own
@@ -644,21 +643,21 @@ namespace FATCA_Return
 
                     // File.Copy without overwrite throws IOException if the target exists; the
                     // check above removes such a file beforehand.
-                    File.Copy(strProperXMLFile, OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml");
-                    if (File.Exists(strXmlPath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html"))
+                    File.Copy(strProperXMLFile, OutputFolderPath + "\\" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml");
+                    if (File.Exists(strXmlPath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html"))
                     {
-                        File.Delete(strXmlPath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
+                        File.Delete(strXmlPath + "\\ErrorFile_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html");
 
                     }
-                    if (File.Exists(strXmlPath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html"))
+                    if (File.Exists(strXmlPath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html"))
                     {
-                        File.Delete(strXmlPath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
+                        File.Delete(strXmlPath + "\\SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html");
                     }
                     ClsAddInstanceInfoInDB objClsAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();
                     // Earlier database entries for these file names are removed before the success
                     // row is added.
-                    objClsAddInstanceInfoInDB.FunRemoveFileInfo(FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml", "ErrorFile_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html", "SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".html");
-                    objClsAddInstanceInfoInDB.FunAddFileInfo(FrmLogin.UserId, dt, FrmGenerateInstance.ReturnName, "Success", FrmGenerateInstance.strOuputFileName + System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss") + ".xml", strProperXMLFile);
+                    objClsAddInstanceInfoInDB.FunRemoveFileInfo(FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml", "ErrorFile_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html", "SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".html");
+                    objClsAddInstanceInfoInDB.FunAddFileInfo(FrmLogin.UserId, dt, FrmGenerateInstance.ReturnName, "Success", FrmGenerateInstance.strOuputFileName + Final_TIME_STAMP + ".xml", strProperXMLFile);
 
                     MessageBox.Show("XML File Generated Successfully !", "Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     // MessageBox.Show blocks until the user closes it, so this audit entry is

@@ -39,7 +39,7 @@ namespace FATCA_Return
         }
         /// <summary>
         /// Builds the return by streaming text fragments in document order to a temp file, then
-        /// reparses it and validates it against four XSD files. On success it moves the file into
+        /// reparses it and validates it against five XSD files. On success it moves the file into
         /// schemasPath, copies it to OutputFolderPath and records it. Errors in the input sheets
         /// are shown in message boxes and end the method without an exception.
         /// </summary>
@@ -191,9 +191,9 @@ namespace FATCA_Return
                         FunPubWriteOutputStream("</ftc:ReportingFI>\n", outputStream);
                         FrmFetchMapping frmFetchMapping = new FrmFetchMapping();
                         // Column 0 of the mapping is FATCASrNo and column 1 is ReportingGroupSrNo,
-                        // both read by position. The rows are not narrowed to the current
-                        // FATCASrNo, so every mapped group is written under each ReportingFI row.
-                        foreach (DataRow dr in frmFetchMapping.get_RepSrNo().Rows)
+                        // both read by position. The rows are narrowed to the current FATCASrNo,
+                        // so each ReportingFI row gets only its own mapped groups.
+                        foreach (DataRow dr in frmFetchMapping.get_RepSrNo().Select("FATCASrNo = '" + FATCASrNo + "'"))
                         {
                             FunPubWriteOutputStream("<ftc:ReportingGroup>\n", outputStream);
                             var FATCApr = dr[0].ToString();
@@ -621,11 +621,9 @@ namespace FATCA_Return
                 new ClsParentMappings().FunPubGetParentMappings(ReportId);
                 
                 Dictionary<int, DataTable> dictionary = new Dictionary<int, DataTable>();
-                // hh is the 12-hour hour with no AM/PM marker. Two runs twelve hours apart on the
-                // same day, at the same minute and second, get the same name, and the deletes
-                // below replace the earlier file. dtime is read separately and can differ from
-                // this stamp.
-                string oupath = System.DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
+                // HH is the 24-hour hour, so two runs twelve hours apart on the same day get
+                // different names. dtime is read separately and can differ from this stamp.
+                string oupath = System.DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
                 DateTime dtime = System.DateTime.Now;
                 string outputFilePath = schemasPath + "\\" + FrmGenerateInstance.strOuputFileName + oupath + ".xml";
                 BGWorker.ReportProgress(50, "Generating XML File!");
@@ -636,6 +634,7 @@ namespace FATCA_Return
              xsdValidator.AddSchema(XSDFilePath1);
                 xsdValidator.AddSchema(XSDFilePath2);
                 xsdValidator.AddSchema(XSDFilePath3);
+                xsdValidator.AddSchema(path1);
                
                 // On a validation failure the temp file stays in schemasPath under its _Temp name,
                 // and nothing is moved, copied or recorded.
@@ -779,10 +778,9 @@ namespace FATCA_Return
         private static void FunPubWriteOutputStream(string dataForWrite, FileStream outputStream)
         {
 
-            // Encoding.ASCII is reached through UTF8Encoding here, so every character above code
-            // 127 is written as '?'. The bytes stay valid under the utf-8 declaration written
-            // first, but non-ASCII name or address text reaches the file as question marks.
-            using (MemoryStream ms = new MemoryStream(UTF8Encoding.ASCII.GetBytes(dataForWrite)))
+            // Encoding.UTF8 matches the utf-8 declaration written first, so non-ASCII name or
+            // address text reaches the file as it is.
+            using (MemoryStream ms = new MemoryStream(UTF8Encoding.UTF8.GetBytes(dataForWrite)))
             {
                 ms.CopyTo(outputStream);
             }

@@ -2,12 +2,12 @@
  * Turns the rows of an Excel reporting workbook into a FATCA_OECD XML return, checks it against
  * schema files and publishes it. FunPubGenerateXml runs one configured query per sheet through
  * ClsCommon. It then appends the document to a temporary file piece by piece: the message header,
- * then a FATCA element for each ReportingFI row, and inside it a ReportingGroup for each mapping
- * row. Each group holds the sponsor, the intermediary, and either nil reports or account and pool
- * reports. Every fragment goes through FunPubWriteOutputStream, so the file grows in the exact
- * order of the calls. After the stream closes, the file is validated, moved, copied to the chosen
- * folder, recorded in the database and audited; NillError reruns the nil-report clash check on its
- * own without writing anything.
+ * then a FATCA element for each ReportingFI row, and inside it a ReportingGroup for each of its
+ * mapping rows. Each group holds the sponsor, the intermediary, and either nil reports or account
+ * and pool reports. Every fragment goes through FunPubWriteOutputStream, so the file grows in the
+ * exact order of the calls. After the stream closes, the file is validated, moved, copied to the
+ * chosen folder, recorded in the database and audited; NillError reruns the nil-report clash check
+ * on its own without writing anything.
  */
 using System;
 using System.Collections.Generic;
@@ -293,10 +293,10 @@ namespace FATCA_Return
                         FrmFetchMapping objMapping = new FrmFetchMapping();
 
 
-                        // Every row of get_RepSrNo opens a ReportingGroup inside the current FATCA
-                        // element. Column 0 (strSrNo), not strFATCASrNo, keys all lookups in the
-                        // group, together with the group number in column 1.
-                        foreach (DataRow DREle in objMapping.get_RepSrNo().Rows)
+                        // Every row of get_RepSrNo with this FI's serial number opens a
+                        // ReportingGroup inside the current FATCA element. Column 0 (strSrNo) keys
+                        // all lookups in the group, together with the group number in column 1.
+                        foreach (DataRow DREle in objMapping.get_RepSrNo().Select("FATCASrNo = '" + strFATCASrNo + @"'"))
                         {
                             FunPubWriteOutputStream("<ftc:ReportingGroup>\n", OutputStreamPooling);
                             string strSrNo = DREle[0].ToString();
@@ -790,9 +790,9 @@ namespace FATCA_Return
                 string strTime = string.Empty;
                 // dtCureent is the generation time stored in the database record below.
                 DateTime dtCureent = DateTime.Now;
-                strTime = dtCureent.ToString("dd-MM-yyyy_hh-mm-ss");
+                strTime = dtCureent.ToString("dd-MM-yyyy_HH-mm-ss");
                 // Final name: strOuputFileName, then day-month-year, an underscore and
-                // hour-minute-second in 12-hour form (hh), then .xml, placed in the working
+                // hour-minute-second in 24-hour form (HH), then .xml, placed in the working
                 // folder.
                 string outputXMLPath = xmlpath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml";
 
@@ -811,6 +811,7 @@ namespace FATCA_Return
                 objValidator.AddSchema(xsdPath1);
                 objValidator.AddSchema(xsdPath2);
                 objValidator.AddSchema(xsdPath3);
+                objValidator.AddSchema(xsdPath4);
 
 
                 // On failure, only the progress and the message are shown. The temporary file

@@ -121,21 +121,23 @@ namespace FATCA_Return
         }
         void writeErrorFile(List<ClsErrorMsg> ErrorList)
         {
-            // hh is the 12-hour clock, so a run at 14:05:09 gives 02-05-09 in the time part.
-            string strDateTime = DateTime.Now.ToString("dd-MM-yyyy_hh-mm-ss");
+            // HH is the 24-hour clock, so a run at 14:05:09 gives 14-05-09 in the time part.
+            string strDateTime = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
             string ErrorOutHtmlPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".html";
             string ErrorOutCSVPath = ConfigurationSettings.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + strDateTime + ".csv";
 
             try
             {
-                var sw = new StreamWriter(ErrorOutHtmlPath);
-                sw.WriteLine("<html><table border=\"1\"><tr><th>Description</th><th>Line number</th><th>Line position</th></tr>");
-                foreach (ClsErrorMsg item in ErrorList)
+                using (var sw = new StreamWriter(ErrorOutHtmlPath))
                 {
-                    sw.WriteLine("<tr><td>"+ item.PropPubStrDescription + "</td><td>"+ item.PropPubIntLineNumber + "</td><td>"+ item.PropPubIntLinePosition + "</td></tr>");
+                    sw.WriteLine("<html><table border=\"1\"><tr><th>Description</th><th>Line number</th><th>Line position</th></tr>");
+                    foreach (ClsErrorMsg item in ErrorList)
+                    {
+                        sw.WriteLine("<tr><td>"+ item.PropPubStrDescription + "</td><td>"+ item.PropPubIntLineNumber + "</td><td>"+ item.PropPubIntLinePosition + "</td></tr>");
+                    }
+                    sw.WriteLine("</table></html>");
+                    sw.Close();
                 }
-                sw.WriteLine("</table></html>");
-                sw.Close();
 
                 // File.Copy without overwrite throws if the target exists, so any existing copy is
                 // deleted first.
@@ -175,22 +177,24 @@ namespace FATCA_Return
         /// </summary>
         public static void ConvertToCSV(List<ClsErrorMsg> ErrorList, string strFilePath)
         {
-            var sw = new StreamWriter(strFilePath, false);
-            string columnSeparator = System.Configuration.ConfigurationManager.AppSettings["ColumnSeparator"];
-
-            sw.Write("Description" + columnSeparator +"Line number" + columnSeparator +"Line position");
-            sw.Write(sw.NewLine);
-            foreach (var obj in ErrorList)
+            using (var sw = new StreamWriter(strFilePath, false))
             {
-                var value = obj.PropPubStrDescription;
-                // Only commas trigger quoting, whatever ColumnSeparator is set to.
-                if (value.Contains(','))
-                    value = string.Format("\"{0}\"", value);
-                
-                sw.Write(value + columnSeparator + obj.PropPubIntLineNumber + columnSeparator + obj.PropPubIntLinePosition);
+                string columnSeparator = System.Configuration.ConfigurationManager.AppSettings["ColumnSeparator"];
+
+                sw.Write("Description" + columnSeparator +"Line number" + columnSeparator +"Line position");
                 sw.Write(sw.NewLine);
+                foreach (var obj in ErrorList)
+                {
+                    var value = obj.PropPubStrDescription;
+                    // Only commas trigger quoting, whatever ColumnSeparator is set to.
+                    if (value.Contains(','))
+                        value = string.Format("\"{0}\"", value);
+                    
+                    sw.Write(value + columnSeparator + obj.PropPubIntLineNumber + columnSeparator + obj.PropPubIntLinePosition);
+                    sw.Write(sw.NewLine);
+                }
+                sw.Close();
             }
-            sw.Close();
         }
     }
    /// <summary>

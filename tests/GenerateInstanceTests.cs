@@ -62,6 +62,31 @@ namespace FATCA_Return.Tests
         }
 
         [Fact]
+        public void EachReportingFiHoldsOnlyItsOwnReportingGroups()
+        {
+            string strMark = Mark(), strOut = OutFolder(), strMark2 = strMark + "B";
+            try
+            {
+                LoadFatca(strMark, "1500.50");
+                Insert("FATCA_REPORTING_FI", "FATCASrNo FilerCategory DocTypeIndic DocRefId", strMark2, "FATCA601", "FATCA1", strMark2 + "-FI");
+                Insert("FATCA_REPORTING_FI_DTL", "FATCASrNo ResCountryCode TIN TINIssuingCountry Name CountryCode Street City", strMark2, "IN", "AAAPL1234D", "IN", "Second Bank Ltd", "IN", "Hill Road", "Pune");
+                Insert("FATCA_ACCOUNT_REPORT", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo DocTypeIndic DocRefId AccountNumber AccountBalance AccountBalanceCurrCode", strMark2, "1", "1", "FATCA1", strMark2 + "-AR1", strMark2 + "-ACC1", "300", "USD");
+                Insert("FATCA_AR_INDIVIDUAL", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo ResCountryCode TIN TINIssuingCountry FirstName LastName CountryCode City", strMark2, "1", "1", "US", "123456780", "US", "Max", strMark2 + "-Holder", "US", "Austin");
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1001", strOut, strMark));
+
+                XElement xRoot = XDocument.Load(Directory.GetFiles(strOut).Single()).Root;
+                Func<string, IEnumerable<string>> accounts = s => xRoot.Elements(ftc + "FATCA").Single(x => x.Descendants(ftc + "DocRefId").First().Value == s + "-FI").Descendants(ftc + "AccountNumber").Select(x => x.Value);
+                Assert.Equal(new[] { strMark + "-ACC1", strMark + "-ACC2" }, accounts(strMark));
+                Assert.Equal(new[] { strMark2 + "-ACC1" }, accounts(strMark2));
+            }
+            finally
+            {
+                Array.ForEach(FatcaTables, t => Execute("DELETE FROM " + t + " WHERE FATCASrNo = @p0", strMark2));
+                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
+            }
+        }
+
+        [Fact]
         public void CrsReturnWithTwoReportingGroupsAndAPoolReportIsGeneratedValidatedAndRecorded()
         {
             string strMark = Mark(), strOut = OutFolder();
@@ -102,6 +127,27 @@ namespace FATCA_Return.Tests
         }
 
         [Fact]
+        public void CrsReturnKeepsAccentedNamesAndAddresses()
+        {
+            string strMark = Mark(), strOut = OutFolder();
+            try
+            {
+                Insert("CRS_MESSAGE_HEADER", "AeoiId FIName MessageRefId MessageTypeIndic ReturnYear Timestamp", "AEOI1234", "Test Bank Ltd", strMark, "CRS701", "2023", "2024-03-01T10:00:00");
+                Insert("CRS_ACCOUNT_REPORT", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo DocTypeIndic DocRefId AccountNumber AccountBalance AccountBalanceCurrCode", strMark, "1", "1", "OECD1", strMark + "-AR1", strMark + "-ACC1", "2500.00", "HKD");
+                Insert("CRS_AR_INDIVIDUAL", "FATCASrNo ReportingGroupSrNo ReportingGroupARSrNo ResCountryCode TIN TINIssuingCountry FirstName LastName CountryCode City BirthDate", strMark, "1", "1", "DE", "DE123", "DE", "José", strMark + "-Müller", "DE", "Köln", "1975-01-02");
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1002", strOut, strMark));
+
+                XElement xIndividual = XDocument.Load(Directory.GetFiles(strOut).Single()).Root.Descendants(crs + "Individual").Single(x => x.Descendants(crs + "LastName").Single().Value.StartsWith(strMark));
+                Assert.Equal(new[] { "José", strMark + "-Müller" }, new[] { "FirstName", "LastName" }.Select(s => xIndividual.Descendants(crs + s).Single().Value));
+                Assert.Equal("Köln", xIndividual.Descendants((XNamespace)"http://www.ird.gov.hk/AEOI/aeoitypes/v2" + "City").Single().Value);
+            }
+            finally
+            {
+                Unload("CRS_MESSAGE_HEADER", CrsTables, strMark, strOut);
+            }
+        }
+
+        [Fact]
         public void DataBreakingTheSchemaGivesTheErrorFilesAndFailedRecords()
         {
             string strMark = Mark(), strOut = OutFolder();
@@ -119,6 +165,24 @@ namespace FATCA_Return.Tests
             }
             finally
             {
+                Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
+            }
+        }
+
+        [Fact]
+        public void TheThirdSecondarySchemaOfTheReportIsChecked()
+        {
+            string strMark = Mark(), strOut = OutFolder(), strReport = AppDomain.CurrentDomain.BaseDirectory + "Data/XML_Report.xml", strSaved = File.ReadAllText(strReport);
+            try
+            {
+                // The return names its types schema in the last secondary slot instead of the first.
+                File.WriteAllText(strReport, strSaved.Replace("XSDFileNameSecondary=\"FatcaReturnTypes.xsd\" XSDFileNameSecondaryOne=\"\" XSDFileNameSecondaryTwo=\"\" XSDFileNameSecondaryThree=\"\"", "XSDFileNameSecondary=\"\" XSDFileNameSecondaryOne=\"\" XSDFileNameSecondaryTwo=\"\" XSDFileNameSecondaryThree=\"FatcaReturnTypes.xsd\""));
+                LoadFatca(strMark, "1500.50");
+                Assert.Equal(new[] { "XML File Generated Successfully !" }, Generate("1001", strOut, strMark));
+            }
+            finally
+            {
+                File.WriteAllText(strReport, strSaved);
                 Unload("FATCA_MESSAGE_HEADER", FatcaTables, strMark, strOut);
             }
         }
