@@ -161,6 +161,8 @@ namespace FATCA_Return
             try
             {
                 FillTableDescLabel();
+                // The columns grid belongs to the table before; Fetch Column fills it again.
+                dgDBCol.DataSource = null;
             }
             catch (Exception ex)
             {
@@ -659,7 +661,8 @@ namespace FATCA_Return
             if ((info.RowIndex != -1 && info.ColumnIndex != -1))
             {
                 valueFromMouseDown = dgExcelCol.Rows[info.RowIndex].Cells[info.ColumnIndex].Value;
-                if (valueFromMouseDown != null)
+                // Column 1 is Field: only its "7F3" style value is dragged into the mapping.
+                if (valueFromMouseDown != null && info.ColumnIndex == 1)
                 {
                     Size dragSize = SystemInformation.DragSize;
                     // This rectangle is the system drag size, centred on the press point.
@@ -667,6 +670,8 @@ namespace FATCA_Return
                     // does not start one.
                     dragBoxFromMouseDown = new Rectangle(new Point(e.X - dragSize.Width / 2, e.Y - dragSize.Height / 2), dragSize);
                 }
+                else
+                    dragBoxFromMouseDown = Rectangle.Empty;
 
             }
             else
@@ -705,34 +710,37 @@ namespace FATCA_Return
             try
             {
                 string ConnStr = ConfigurationManager.AppSettings["MySqlConnStr"];
-                // The delete and the inserts use separate connections and no transaction. An error
-                // during the inserts leaves only the rows inserted before it.
+                // The grid's source is null until Fetch Column runs for the selected table.
+                if (dgDBCol.DataSource == null)
+                {
+                    MessageBox.Show("Please Fetch Column first.");
+                    return;
+                }
+                // The delete and the inserts run in one transaction, so an error during the
+                // inserts keeps the mapping saved before.
                 string strQry = "DELETE FROM FETCH_MAPPING_DTL WHERE TBL_ID = @TBLID;";
                 
                 using (MySqlConnection conn = new MySqlConnection(ConnStr))
                 {
                     conn.Open();
+                    MySqlTransaction trans = conn.BeginTransaction();
                     MySqlCommand cmd = conn.CreateCommand();
                     cmd.CommandText = strQry;
                     cmd.Parameters.AddWithValue("@TBLID", ((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[0]);
                     cmd.ExecuteNonQuery();
-                }
 
-                // The grid's source is the table from SP_GET_MAPPING_DTL, with dropped values
-                // written into it. Each row must carry TBL_ID, COL_NAME, FILED_MAPP and
-                // COLUMN_INDEX, or the indexers below throw.
-                DataTable dt = (DataTable)dgDBCol.DataSource;
-                dt.TableName = "FETCH_MAPPING_DTL";
-                strQry = "INSERT INTO FETCH_MAPPING_DTL (TBL_ID, COL_NAME, FILED_MAPP, COLUMN_INDEX) VALUES(@TBLID, @COLNAME, @FILEDMAPP, @COLUMNINDEX);";
-
+                    // The grid's source is the table from SP_GET_MAPPING_DTL, with dropped values
+                    // written into it. Each row must carry TBL_ID, COL_NAME, FILED_MAPP and
+                    // COLUMN_INDEX, or the indexers below throw.
+                    DataTable dt = (DataTable)dgDBCol.DataSource;
+                    dt.TableName = "FETCH_MAPPING_DTL";
+                    strQry = "INSERT INTO FETCH_MAPPING_DTL (TBL_ID, COL_NAME, FILED_MAPP, COLUMN_INDEX) VALUES(@TBLID, @COLNAME, @FILEDMAPP, @COLUMNINDEX);";
 
 
-                using (MySqlConnection conn = new MySqlConnection(ConnStr))
-                {
-                    conn.Open();
+
                     foreach (DataRow oRow in dt.Rows)
                     {
-                        MySqlCommand cmd = conn.CreateCommand();
+                        cmd = conn.CreateCommand();
                         cmd.CommandText = strQry;
 
                         cmd.Parameters.AddWithValue("@TBLID", oRow["TBL_ID"]);
@@ -741,6 +749,7 @@ namespace FATCA_Return
                         cmd.Parameters.AddWithValue("@COLUMNINDEX",oRow["COLUMN_INDEX"]);
                         cmd.ExecuteNonQuery();
                     }
+                    trans.Commit();
                 }
                 MessageBox.Show("Mapping Saved Succesfully..!");
 
@@ -773,9 +782,6 @@ namespace FATCA_Return
         {
             try
             {
-                // The target table is emptied before the spreadsheet is read, so any failure later
-                // in this method leaves it empty. Column 1 of the selected row is the table name.
-                fn_DeleteDataFormTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
                 MySqlConnection conn;
                 string ConnStr = null;
                 DataTable dt = new DataTable();
@@ -826,18 +832,18 @@ namespace FATCA_Return
                     // order decides which sheet opens the FROM clause and which one is joined.
                     if(I == 1)
                     {
-                        FromStr = " FROM (([" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$])";
+                        FromStr = "([" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$])";
                     }
 
-                    if (I == 2)
+                    if (I >= 2)
                     {
                         
                         // With sheets "Acct" then "Hold", and "F1" as the second row's
                         // PRIMARY_COL, this gives " FROM (([Acct$A2:C9] AS [Acct$]) INNER JOIN
                         // [Hold$A2:B9] AS [Hold$] ON[Hold$].F1 = [Acct$].F1)": each sheet is read
-                        // over its value range, so the header row is not loaded. The two brackets
-                        // opened for the first sheet are closed here.
-                        FromStr = FromStr + " INNER JOIN [" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$] ON" + "[" + SName + "$]." + dr["PRIMARY_COL"].ToString() + " = " + PRIMARY_COL +")" + "";
+                        // over its value range, so the header row is not loaded. Each further sheet
+                        // wraps the joins before it in one more pair of brackets.
+                        FromStr = "(" + FromStr + " INNER JOIN [" + SName + "$" + STRT_IND + ":" + END_IND + "] AS [" + SName + "$] ON" + "[" + SName + "$]." + dr["PRIMARY_COL"].ToString() + " = " + PRIMARY_COL +")" + "";
                         I = 3;
                     }
 
@@ -867,7 +873,7 @@ namespace FATCA_Return
                 // Drops the trailing comma. If no mapping matched any sheet, SelectStr is empty
                 // and Remove throws ArgumentOutOfRangeException.
                 SelectStr = SelectStr.Remove(SelectStr.Length - 1, 1);
-                SelectStr = " SELECT " + SelectStr + " " + FromStr;
+                SelectStr = " SELECT " + SelectStr + " FROM " + FromStr;
                 // HDR=NO keeps the F1, F2, ... column names that the SELECT list above refers to.
                 string conString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + txtExcelFilePath.Text.Trim() + ";Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
                 
@@ -925,6 +931,9 @@ namespace FATCA_Return
                             ConflictOption = MySqlBulkLoaderConflictOption.Replace,
                         };
 
+                        // The target table is emptied only once the spreadsheet is read and its
+                        // file written. Column 1 of the selected row is the table name.
+                        fn_DeleteDataFormTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
                         bulkCopy.Load();
                         reader.Close();
                         reader.Dispose();

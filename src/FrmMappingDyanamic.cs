@@ -196,28 +196,31 @@ namespace FATCA_Return
             {
                 string strConn = ConfigurationManager.AppSettings["MySqlConnStr"];
                 string strQuery;
+                // After a table change the grid's source is null until Fetch Column runs again.
+                if (dgDBCol.DataSource == null)
+                {
+                    MessageBox.Show("Please Fetch Column first.");
+                    return;
+                }
                 // Existing rows for the table are deleted first, so saving again replaces the
-                // mapping instead of adding to it.
+                // mapping instead of adding to it. The delete and the inserts run in one
+                // transaction, so a failed insert keeps the mapping saved before.
                 strQuery = "DELETE FROM FETCH_MAPPING_DTL WHERE TBL_ID = @TBLID;";
                 using (MySqlConnection cnn = new MySqlConnection(strConn))
                 {
                     cnn.Open();
+                    MySqlTransaction trans = cnn.BeginTransaction();
                     MySqlCommand cmd = cnn.CreateCommand();
                     cmd.CommandText = strQuery;
                     cmd.Parameters.AddWithValue("@TBLID", ((DataRowView)cbTable.SelectedItem).Row.ItemArray[0].ToString());
                     cmd.ExecuteNonQuery();
-                }
-                // This is the grid's bound table, including edits made by drops. After a table
-                // change the source is null until Fetch Column runs again.
-                DataTable dtFinal = (DataTable)dgDBCol.DataSource;
-                dtFinal.TableName = "FETCH_MAPPING_DTL";
-                strQuery = "INSERT INTO FETCH_MAPPING_DTL (TBL_ID, COL_NAME, FILED_MAPP, COLUMN_INDEX) VALUES(@TBLID, @COLNAME, @FILEDMAPP, @COLUMNINDEX);";
-                using (MySqlConnection cnn = new MySqlConnection(strConn))
-                {
-                    cnn.Open();
+                    // This is the grid's bound table, including edits made by drops.
+                    DataTable dtFinal = (DataTable)dgDBCol.DataSource;
+                    dtFinal.TableName = "FETCH_MAPPING_DTL";
+                    strQuery = "INSERT INTO FETCH_MAPPING_DTL (TBL_ID, COL_NAME, FILED_MAPP, COLUMN_INDEX) VALUES(@TBLID, @COLNAME, @FILEDMAPP, @COLUMNINDEX);";
                     foreach (DataRow row in dtFinal.Rows)
                     {
-                        MySqlCommand cmd = cnn.CreateCommand();
+                        cmd = cnn.CreateCommand();
                         cmd.CommandText = strQuery;
                         // TBL_ID is taken from each grid row, not from the combo box.
                         cmd.Parameters.AddWithValue("@TBLID", row["TBL_ID"]);
@@ -226,6 +229,7 @@ namespace FATCA_Return
                         cmd.Parameters.AddWithValue("@COLUMNINDEX", row["COLUMN_INDEX"]);
                         cmd.ExecuteNonQuery();
                     }
+                    trans.Commit();
                 }
                 MessageBox.Show("Mapping Saved Succesfully..!");
             }
@@ -281,12 +285,14 @@ namespace FATCA_Return
                     valueFromMouseDown, DragDropEffects.Copy);
                     }
                     // DoDragDrop blocks until the drop ends, so this box is recorded only after a
-                    // completed drag or for a non-Field cell.
-                    dragBoxFromMouseDown = new Rectangle(new Point(e.X - (dragSize.Width / 2),
+                    // completed drag; a Name cell clears it, so MouseMove drags no Name.
+                    dragBoxFromMouseDown = colIndex != 1 ? Rectangle.Empty : new Rectangle(new Point(e.X - (dragSize.Width / 2),
                                    e.Y - (dragSize.Height / 2)), dragSize);
 
 
                 }
+                else
+                    dragBoxFromMouseDown = Rectangle.Empty;
             }
             else
                 dragBoxFromMouseDown = Rectangle.Empty;

@@ -135,6 +135,92 @@ namespace FATCA_Return.Tests
             }
         }
 
+        // A fetch that fails (no mapping saved yet) keeps the table's rows; then one sheet, then three
+        // sheets, each joined to the one before on column A.
+        [Fact]
+        public void FetchIntoDbKeepsRowsOnFailureAndLoadsOneOrThreeSheets()
+        {
+            strFolder = Path.Combine(Path.GetTempPath(), strTable);
+            string strFile = Path.Combine(strFolder, "holders.xlsx");
+            XSSFWorkbook book = new XSSFWorkbook();
+            AddSheet(book, "Accounts", new object[][] { new object[] { "AcctNo", "Holder", "Balance" }, new object[] { "1001", "Ann Lee", 100.0 }, new object[] { "1002", "Bo Chen", 200.0 } });
+            AddSheet(book, "Holders", new object[][] { new object[] { "AcctNo", "Holder" }, new object[] { "1002", "Bo Chen Jr" }, new object[] { "1003", "Cy Dorn" } });
+            AddSheet(book, "Balances", new object[][] { new object[] { "AcctNo", "Balance" }, new object[] { "1002", 250.5 }, new object[] { "1001", 150.0 } });
+            Directory.CreateDirectory(strFolder);
+            using (FileStream stream = File.Create(strFile))
+                book.Write(stream);
+            TestUtil.Query("INSERT INTO " + strTable + " VALUES ('9999', 'Earlier Row', 1);");
+            Func<string, string, string> Sheet = (strName, strEnd) => TestUtil.Query("CALL Sp_SaveSheetDetail (" + intTblId + ", '" + strName + "', 'False', 'A1', '" + strEnd + "1', 'A2', '" + strEnd + "3', 'F1')").Rows[0][0].ToString();
+            Func<string[]> Rows = () => TestUtil.Query("SELECT ACCT_NO, HOLDER, BALANCE FROM " + strTable + " ORDER BY ACCT_NO").Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray();
+            using (FrmFetchMapping frm = Open<FrmFetchMapping>(intTblId))
+            {
+                TestUtil.Field<TextBox>(frm, "txtExcelFilePath").Text = strFile;
+                Assert.Throws<System.Reflection.TargetInvocationException>(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty));
+                Assert.Equal(new[] { "9999 Earlier Row 1.00" }, Rows());
+
+                string strAcct = Sheet("Accounts", "C");
+                TestUtil.Query("INSERT INTO FETCH_MAPPING_DTL VALUES (" + intTblId + ", 'ACCT_NO', '" + strAcct + "F1', 1), (" + intTblId + ", 'HOLDER', '" + strAcct + "F2', 2), (" + intTblId + ", 'BALANCE', '" + strAcct + "F3', 3);");
+                Assert.Equal(new[] { "data Fetched Succesfully..!" }, TestUtil.Answering(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty)));
+                Assert.Equal(new[] { "1001 Ann Lee 100.00", "1002 Bo Chen 200.00" }, Rows());
+
+                string strHold = Sheet("Holders", "B"), strBal = Sheet("Balances", "B");
+                TestUtil.Query("UPDATE FETCH_MAPPING_DTL SET FILED_MAPP = CASE COL_NAME WHEN 'HOLDER' THEN '" + strHold + "F2' WHEN 'BALANCE' THEN '" + strBal + "F2' ELSE FILED_MAPP END WHERE TBL_ID = " + intTblId);
+                Assert.Equal(new[] { "data Fetched Succesfully..!" }, TestUtil.Answering(() => TestUtil.Call(frm, "btnFetchDB_Click", null, EventArgs.Empty)));
+                Assert.Equal(new[] { "1002 Bo Chen Jr 250.50" }, Rows());
+            }
+        }
+
+        // Save Mapping before Fetch Column, and a save whose insert fails on a text too long for
+        // FILED_MAPP, keep the mapping saved before, on both screens.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SaveMappingKeepsTheSavedMapping(bool blnFetchMapping)
+        {
+            string strFile = MakeWorkbook(Path.Combine(Environment.CurrentDirectory, "Excel", "ExcelMapped.xlsx"));
+            string strSheet = TestUtil.Query("CALL Sp_SaveSheetDetail (" + intTblId + ", 'Balances', 'False', 'A1', 'B1', 'A2', 'B4', 'F1')").Rows[0][0].ToString();
+            TestUtil.Query("INSERT INTO FETCH_MAPPING_DTL VALUES (" + intTblId + ", 'BALANCE', '" + strSheet + "F2', 3);");
+            using (Form frm = blnFetchMapping ? (Form)Open<FrmFetchMapping>(intTblId) : Open<FrmMappingDyanamic>(intTblId))
+            {
+                Assert.Equal(new[] { "Please Fetch Column first." }, TestUtil.Answering(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty)));
+                if (blnFetchMapping)
+                    TestUtil.Field<TextBox>(frm, "txtExcelFilePath").Text = strFile;
+                TestUtil.Call(frm, "btnFetchCol_Click", null, EventArgs.Empty);
+                Drop(frm, 0, "Account number as printed on the yearly bank statement");
+                Assert.Throws<System.Reflection.TargetInvocationException>(() => TestUtil.Call(frm, "btnSaveMapping_Click", null, EventArgs.Empty));
+                Assert.Equal(new[] { "BALANCE " + strSheet + "F2 3" }, TestUtil.Query("SELECT COL_NAME, FILED_MAPP, COLUMN_INDEX FROM FETCH_MAPPING_DTL WHERE TBL_ID = " + intTblId).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)).ToArray());
+            }
+        }
+
+        // After a press on a Field cell, a press on the empty new row or on a Name cell and a move with
+        // the button held drag nothing (a drag would be cancelled as soon as it starts).
+        [Fact]
+        public void FetchMappingDragsOnlyAFieldCell()
+        {
+            strFolder = Path.Combine(Path.GetTempPath(), strTable);
+            string strFile = MakeWorkbook(Path.Combine(strFolder, "accounts.xlsx"));
+            TestUtil.Query("CALL Sp_SaveSheetDetail (" + intTblId + ", 'Balances', 'False', 'A1', 'B1', 'A2', 'B4', 'F1')");
+            using (FrmFetchMapping frm = Open<FrmFetchMapping>(intTblId))
+            {
+                TestUtil.Field<TextBox>(frm, "txtExcelFilePath").Text = strFile;
+                TestUtil.Call(frm, "btnFetchCol_Click", null, EventArgs.Empty);
+                DataGridView dg = TestUtil.Field<DataGridView>(frm, "dgExcelCol");
+                int intDrags = 0;
+                dg.QueryContinueDrag += (s, e) => { intDrags++; e.Action = DragAction.Cancel; };
+                Action<int, int, bool> Press = (intCol, intRow, blnMove) =>
+                {
+                    Rectangle rect = dg.GetCellDisplayRectangle(intCol, intRow, false);
+                    TestUtil.Call(frm, "dgExcelCol_MouseDown", dg, new MouseEventArgs(MouseButtons.Left, 1, rect.X + 5, rect.Y + 5, 0));
+                    if (blnMove)
+                        TestUtil.Call(frm, "dgExcelCol_MouseMove", dg, new MouseEventArgs(MouseButtons.Left, 0, rect.X + 45, rect.Y + 45, 0));
+                };
+                Press(1, 0, false);
+                Press(0, dg.Rows.Count - 1, true);
+                Press(0, 0, true);
+                Assert.Equal(0, intDrags);
+            }
+        }
+
         [Fact]
         public void SaveSheetWithEmptyFieldsShowsTheMessages()
         {

@@ -4,8 +4,10 @@
 // as the provider does under HDR=NO and IMEX=1: columns F1, F2, ... counted from the range's first
 // column, every cell as text, the first row as a data row. It understands
 //   Select * FROM [Sheet$A1:C1]      (or [Sheet$] for the sheet's used range)
+//   SELECT [S1$].F3 FROM ([S1$])
 //   SELECT [S1$].F3,[S2$].F2 FROM (([S1$]) INNER JOIN [S2$] ON[S2$].F1 = [S1$].F1)
-// where a joined table may also be a range with a name of its own, as [S1$A2:C9] AS [S1$],
+// and so on, each further sheet joined around the joins before it in one more pair of brackets,
+// where a table may also be a range with a name of its own, as [S1$A2:C9] AS [S1$],
 // and fails on any other statement, as the provider's parser would.
 using System;
 using System.Collections.Generic;
@@ -60,8 +62,11 @@ namespace System.Data.OleDb
         const string Table = @"\[(?<{0}>[^\]]+)\]";
         const string Alias = @"(?:\s+AS\s+\[(?<{0}>[^\]]+)\])?";
         static readonly Regex SelectAll = new Regex(@"^\s*SELECT\s+\*\s+FROM\s+" + string.Format(Table, "t") + @"\s*$", RegexOptions.IgnoreCase);
-        static readonly Regex SelectJoin = new Regex(@"^\s*SELECT\s+(?<cols>.+?)\s+FROM\s+\(\(\s*" + string.Format(Table, "t1") + string.Format(Alias, "a1") + @"\s*\)\s*INNER\s+JOIN\s+"
-            + string.Format(Table, "t2") + string.Format(Alias, "a2") + @"\s*ON\s*" + string.Format(Table, "l") + @"\.(?<lc>F\d+)\s*=\s*" + string.Format(Table, "r") + @"\.(?<rc>F\d+)\s*\)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex SelectFrom = new Regex(@"^\s*SELECT\s+(?<cols>.+?)\s+FROM\s+(?<from>\(.*\))\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        static readonly Regex Single = new Regex(@"^\(\s*" + string.Format(Table, "t") + string.Format(Alias, "a") + @"\s*\)$", RegexOptions.IgnoreCase);
+        // The last sheet joined, around the joins before it (greedy, as a joined sheet holds no join).
+        static readonly Regex Join = new Regex(@"^\((?<left>.+)\s+INNER\s+JOIN\s+" + string.Format(Table, "t") + string.Format(Alias, "a") + @"\s*ON\s*"
+            + string.Format(Table, "l") + @"\.(?<lc>F\d+)\s*=\s*" + string.Format(Table, "r") + @"\.(?<rc>F\d+)\s*\)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         static readonly Regex Column = new Regex(@"^\s*" + string.Format(Table, "t") + @"\.(?<c>F\d+)\s*$", RegexOptions.IgnoreCase);
 
         internal DataTable Query(string statement)
@@ -75,26 +80,13 @@ namespace System.Data.OleDb
             {
                 return Read(m.Groups["t"].Value);
             }
-            m = SelectJoin.Match(statement);
+            m = SelectFrom.Match(statement);
             if (!m.Success)
             {
                 throw new InvalidOperationException("Syntax error in query: " + statement);
             }
             Dictionary<string, DataTable> tables = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
-            string t1 = m.Groups["a1"].Success ? m.Groups["a1"].Value : m.Groups["t1"].Value;
-            string t2 = m.Groups["a2"].Success ? m.Groups["a2"].Value : m.Groups["t2"].Value;
-            tables[t1] = Read(m.Groups["t1"].Value);
-            tables[t2] = Read(m.Groups["t2"].Value);
-            tables[t1].TableName = t1;
-            tables[t2].TableName = t2;
-            DataColumn left = Find(tables, m.Groups["l"].Value, m.Groups["lc"].Value);
-            DataColumn right = Find(tables, m.Groups["r"].Value, m.Groups["rc"].Value);
-            if (left.Table == right.Table)
-            {
-                throw new InvalidOperationException("Join expression not supported: " + statement);
-            }
-            DataColumn key1 = left.Table == tables[t1] ? left : right;
-            DataColumn key2 = left.Table == tables[t1] ? right : left;
+            List<Dictionary<DataTable, DataRow>> rows = From(m.Groups["from"].Value.Trim(), tables, statement);
             List<DataColumn> select = m.Groups["cols"].Value.Split(',').Select(c =>
             {
                 Match mc = Column.Match(c);
@@ -111,16 +103,53 @@ namespace System.Data.OleDb
                 string name = result.Columns.Contains(col.ColumnName) ? col.Table.TableName + "." + col.ColumnName : col.ColumnName;
                 result.Columns.Add(name, typeof(string));
             }
-            foreach (DataRow row1 in tables[t1].Rows)
+            foreach (Dictionary<DataTable, DataRow> row in rows)
             {
-                foreach (DataRow row2 in tables[t2].Rows)
+                result.Rows.Add(select.Select(c => row[c.Table][c]).ToArray());
+            }
+            return result;
+        }
+
+        // The rows of a FROM clause, each with one row of every sheet that the clause names.
+        List<Dictionary<DataTable, DataRow>> From(string from, Dictionary<string, DataTable> tables, string statement)
+        {
+            Match m = Single.Match(from);
+            if (!m.Success)
+            {
+                m = Join.Match(from);
+            }
+            if (!m.Success)
+            {
+                throw new InvalidOperationException("Syntax error in query: " + statement);
+            }
+            string name = m.Groups["a"].Success ? m.Groups["a"].Value : m.Groups["t"].Value;
+            DataTable dt = tables[name] = Read(m.Groups["t"].Value);
+            dt.TableName = name;
+            if (!m.Groups["left"].Success)
+            {
+                return dt.Rows.Cast<DataRow>().Select(r => new Dictionary<DataTable, DataRow> { { dt, r } }).ToList();
+            }
+            List<Dictionary<DataTable, DataRow>> left = From(m.Groups["left"].Value.Trim(), tables, statement);
+            DataColumn l = Find(tables, m.Groups["l"].Value, m.Groups["lc"].Value);
+            DataColumn r = Find(tables, m.Groups["r"].Value, m.Groups["rc"].Value);
+            if ((l.Table == dt) == (r.Table == dt))
+            {
+                throw new InvalidOperationException("Join expression not supported: " + statement);
+            }
+            DataColumn key = l.Table == dt ? l : r;
+            DataColumn other = l.Table == dt ? r : l;
+            List<Dictionary<DataTable, DataRow>> result = new List<Dictionary<DataTable, DataRow>>();
+            foreach (Dictionary<DataTable, DataRow> row1 in left)
+            {
+                foreach (DataRow row2 in dt.Rows)
                 {
+                    DataRow row = row1[other.Table];
                     // Text compares without case, and an empty cell matches nothing.
-                    if (row1.IsNull(key1) || row2.IsNull(key2) || !string.Equals((string)row1[key1], (string)row2[key2], StringComparison.OrdinalIgnoreCase))
+                    if (row.IsNull(other) || row2.IsNull(key) || !string.Equals((string)row[other], (string)row2[key], StringComparison.OrdinalIgnoreCase))
                     {
                         continue;
                     }
-                    result.Rows.Add(select.Select(c => (c.Table == tables[t1] ? row1 : row2)[c]).ToArray());
+                    result.Add(new Dictionary<DataTable, DataRow>(row1) { { dt, row2 } });
                 }
             }
             return result;
