@@ -30,8 +30,8 @@ namespace FATCA_Return
             }
             catch (Exception e)
             {
-                string Address = "ClsQuestionModel():GetQuesttion():Error in get question ID !!";
-                Logger.WriteLogIntoFile(LogMessages.ExceptionMessage(e, Address, ""), SystemLogfilepath);
+                string Message = "ClsQuestionModel():GetQuesttion():Error in get question ID !!";
+                Logger.WriteLogIntoFile(LogMessages.ExceptionMessage(e, Message, ""), SystemLogfilepath);
             }
             finally
             {
