@@ -42,7 +42,7 @@ namespace FATCA_Return
         int _int_Question_Id;
         string _str_Answer;
 
-        public int PropPubStrUserId
+        public int PropPubIntUserId
         {
             get { return _int_User_ID; }
             set { _int_User_ID = value; }
@@ -252,7 +252,7 @@ namespace FATCA_Return
             XDocument xDoc = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_User.xml");
             IEnumerable<ClsUserModel> Query = xDoc.Descendants("Row").Select(Usr => new ClsUserModel
             {
-                PropPubStrUserId = Convert.ToInt32(Usr.Attribute("UserId").Value),
+                PropPubIntUserId = Convert.ToInt32(Usr.Attribute("UserId").Value),
                 PropPubStrName = Usr.Attribute("Name").Value,
                 PropPubStrEmail = Usr.Attribute("EmailId").Value,
                 PropPubIntRoleId = int.Parse(Usr.Attribute("RoleId").Value),
@@ -272,7 +272,7 @@ namespace FATCA_Return
             XDocument xDoc = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_User.xml");
             ClsUserModel objUser = xDoc.Descendants("Row").Where(Usr => Usr.Attribute("UserId").Value == Id).Select(Usr => new ClsUserModel
                                                             {
-                                                                PropPubStrUserId = Convert.ToInt32(Usr.Attribute("UserId").Value),
+                                                                PropPubIntUserId = Convert.ToInt32(Usr.Attribute("UserId").Value),
                                                                 PropPubStrName = Usr.Attribute("Name").Value,
                                                                 PropPubStrEmail = Usr.Attribute("EmailId").Value,
                                                                 PropPubIntRoleId = int.Parse(Usr.Attribute("RoleId").Value),
