@@ -168,7 +168,6 @@ namespace FATCA_Return
         int maxId()
         {
             XDocument xDoc = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + "XML_User.xml");
-            XElement userDetails = new XElement("Document");          
             int iMaxId = xDoc.Descendants("Row").Select(emp => int.Parse(emp.Attribute("UserId").Value)).Max();
             iMaxId = iMaxId + 1;
             return iMaxId;
