@@ -147,14 +147,14 @@ namespace FATCA_Return
                 
                 con.Open();
                 string qryStr = "SELECT * FROM RETURNDTL WHERE ACTIVE = 1;";
-                DataTable tableTelratroControl = new DataTable();
-                MySqlDataAdapter daTelratroControl = new MySqlDataAdapter(qryStr, con);
+                DataTable tableReturns = new DataTable();
+                MySqlDataAdapter daReturns = new MySqlDataAdapter(qryStr, con);
                 // Fill loads every row before the connection closes. The deferred query below
                 // reads only the in-memory table, so it can be enumerated after this method
                 // returns.
-                daTelratroControl.Fill(tableTelratroControl);
+                daReturns.Fill(tableReturns);
                 con.Close();
-                var returnAvailable = from DataRow row in tableTelratroControl.AsEnumerable()
+                var returnAvailable = from DataRow row in tableReturns.AsEnumerable()
                                       select new ClsReturn
                                       {
                                           // A NULL ReturnID arrives as DBNull, and Convert.ToInt32
@@ -193,11 +193,11 @@ namespace FATCA_Return
             {
                 con.Open();
                 string qryStr = "SELECT * FROM RETURNDTL WHERE ACTIVE = 1;";
-                DataTable tableTelratroControl = new DataTable();
-                MySqlDataAdapter daTelratroControl = new MySqlDataAdapter(qryStr, con);
-                daTelratroControl.Fill(tableTelratroControl);
+                DataTable tableReturns = new DataTable();
+                MySqlDataAdapter daReturns = new MySqlDataAdapter(qryStr, con);
+                daReturns.Fill(tableReturns);
                 con.Close();
-                return tableTelratroControl;
+                return tableReturns;
             }
             catch (Exception ex)
             {
@@ -225,7 +225,7 @@ namespace FATCA_Return
         {
             string conString = ConfigurationManager.AppSettings["MySqlConnStr"];
             MySqlConnection con = new MySqlConnection(conString);
-            DataTable tableTelratroControl = new DataTable();
+            DataTable tableReturns = new DataTable();
             try
             {
                 con.Open();
@@ -233,8 +233,8 @@ namespace FATCA_Return
                 MySqlCommand cmdReturn = new MySqlCommand(qryStr, con);
                 // The id is sent as a command parameter rather than being spliced into the SQL text.
                 cmdReturn.Parameters.AddWithValue("@ReturnID", ParamIntId);
-                MySqlDataAdapter daTelratroControl = new MySqlDataAdapter(cmdReturn);
-                daTelratroControl.Fill(tableTelratroControl);
+                MySqlDataAdapter daReturns = new MySqlDataAdapter(cmdReturn);
+                daReturns.Fill(tableReturns);
                 con.Close();
             }
             finally
@@ -244,15 +244,15 @@ namespace FATCA_Return
                     con.Close();
                 }
             }
-            ClsReturn datasetLogin = new ClsReturn();
+            ClsReturn objReturn = new ClsReturn();
             // Only the first row is read; any further rows with the same id are ignored.
-            if (tableTelratroControl.Rows.Count > 0)
+            if (tableReturns.Rows.Count > 0)
             {
-                datasetLogin.PropPubIntId = ParamIntId;
-                datasetLogin.PropPubStrName = tableTelratroControl.Rows[0]["ReturnName"].ToString();
+                objReturn.PropPubIntId = ParamIntId;
+                objReturn.PropPubStrName = tableReturns.Rows[0]["ReturnName"].ToString();
             }
 
-            return datasetLogin;
+            return objReturn;
         }
 
 
