@@ -243,7 +243,7 @@ namespace FATCA_Return
             this.btnSave.TabIndex = 122;
             this.btnSave.Text = "Save";
             this.btnSave.UseVisualStyleBackColor = true;
-            this.btnSave.Click += new System.EventHandler(this.button1_Click);
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // lblStatus
             // 
@@ -345,7 +345,7 @@ namespace FATCA_Return
             treeNode1});
             this.tvDBTables.Size = new System.Drawing.Size(249, 533);
             this.tvDBTables.TabIndex = 116;
-            this.tvDBTables.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.treeView1_ItemDrag);
+            this.tvDBTables.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.tvDBTables_ItemDrag);
             // 
             // lblHeaderText
             // 

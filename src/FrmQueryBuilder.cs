@@ -217,7 +217,7 @@ namespace FATCA_Return
             }
         }
         //TreeView Drag & Drop
-        private void treeView1_ItemDrag(object sender, ItemDragEventArgs e)
+        private void tvDBTables_ItemDrag(object sender, ItemDragEventArgs e)
         {
             TreeNode treeNode = (TreeNode)e.Item;
             // Table and column nodes alike drag their text as a plain string.
@@ -240,7 +240,7 @@ namespace FATCA_Return
         /// Checks run in this order: name (add mode), query text, name (edit mode), then the write.
         /// The two panels are never visible together, so only one of add or update runs.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSave_Click(object sender, EventArgs e)
         {
             try
             {
@@ -331,7 +331,7 @@ namespace FATCA_Return
         {
             XDocument xmdoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             // Single throws when no row, or more than one row, carries this id. The exception
-            // reaches button1_Click, which logs it.
+            // reaches btnSave_Click, which logs it.
             XElement xelement = xmdoc.Descendants("Row").Single(XDoc => XDoc.Attribute("QueryId").Value == cbQueryId.Text.ToString());
             xelement.Attribute("QueryName").Value = cbQueryName.Text.Trim();
             // Writes back the same id, so ids stay stable across edits.

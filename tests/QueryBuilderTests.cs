@@ -39,7 +39,7 @@ namespace FATCA_Return.Tests
                     TestUtil.Field<TextBox>(frm, "tbQuery").Text = "SELECT ReturnID FROM RETURNDTL";
                     TestUtil.Call(frm, "btnExecuteQuery_Click", null, EventArgs.Empty);
                     TestUtil.Field<TextBox>(frm, "txtQueryName").Text = strName;
-                    Assert.Equal("Query Saved Successfully", TestUtil.Answering(() => TestUtil.Call(frm, "button1_Click", null, EventArgs.Empty)).Single());
+                    Assert.Equal("Query Saved Successfully", TestUtil.Answering(() => TestUtil.Call(frm, "btnSave_Click", null, EventArgs.Empty)).Single());
                 }
                 using (FrmQueryBuilder frm = new FrmQueryBuilder())
                 {
@@ -50,7 +50,7 @@ namespace FATCA_Return.Tests
                     Assert.Equal("SELECT ReturnID FROM RETURNDTL", TestUtil.Field<TextBox>(frm, "tbQuery").Text);
                     TestUtil.Field<TextBox>(frm, "tbQuery").Text = "SELECT ReturnName FROM RETURNDTL";
                     TestUtil.Call(frm, "btnExecuteQuery_Click", null, EventArgs.Empty);
-                    Assert.Equal("Query Updated Successfully", TestUtil.Answering(() => TestUtil.Call(frm, "button1_Click", null, EventArgs.Empty)).Single());
+                    Assert.Equal("Query Updated Successfully", TestUtil.Answering(() => TestUtil.Call(frm, "btnSave_Click", null, EventArgs.Empty)).Single());
                 }
                 Assert.Equal("SELECT ReturnName FROM RETURNDTL", new ClsQuerries("1001").FunPubSelectAll().Single(q => q.PropPubStrQueryName == strName).PropPubStrQuery);
             }
@@ -72,7 +72,7 @@ namespace FATCA_Return.Tests
                     TestUtil.Field<TextBox>(frm, "tbQuery").Text = "SELECT ReturnID FROM RETURNDTL";
                     TestUtil.Call(frm, "btnExecuteQuery_Click", null, EventArgs.Empty);
                     TestUtil.Field<TextBox>(frm, "txtQueryName").Text = strName;
-                    TestUtil.Answering(() => TestUtil.Call(frm, "button1_Click", null, EventArgs.Empty));
+                    TestUtil.Answering(() => TestUtil.Call(frm, "btnSave_Click", null, EventArgs.Empty));
                     TestUtil.Call(frm, "lblEditQuery_Click", null, EventArgs.Empty);
                     ComboBox cbQueryName = TestUtil.Field<ComboBox>(frm, "cbQueryName");
                     Assert.NotEqual(-1, cbQueryName.FindStringExact(strName));
