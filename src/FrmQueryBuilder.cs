@@ -77,7 +77,7 @@ namespace FATCA_Return
                     newdoc.Save(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
                 }
                 LoadDataBaseTableData();
-                FunPubSelectAllActiveForms();
+                FunPubSelectAllQueries();
                 // An empty DataSet clears the grid.
                 dgvQueryResult.DataSource = new DataSet();
                 tbQuery.Text = string.Empty;
@@ -85,7 +85,7 @@ namespace FATCA_Return
                 pnlAddQueries.Visible = true;
                 pnlEditQueries.Visible = false;
                 // This flag is set last on purpose. Binding the combo in
-                // FunPubSelectAllActiveForms raises SelectedIndexChanged, and the flag keeps that
+                // FunPubSelectAllQueries raises SelectedIndexChanged, and the flag keeps that
                 // from loading and running a saved query during load. If load throws earlier,
                 // selection never runs queries.
                 isFormLoadedAgain = true;
@@ -134,7 +134,7 @@ namespace FATCA_Return
                 tvDBTables.Nodes.Add(TNtableName);
             }
         }
-        private void FunPubSelectAllActiveForms()
+        private void FunPubSelectAllQueries()
         {
             DataSet dsQuery = new DataSet();
             dsQuery.ReadXml(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
@@ -257,7 +257,7 @@ namespace FATCA_Return
                         {
                             // The Leave check only sets a label, so the duplicate test is repeated
                             // here to block the save.
-                            if (FunPubIsUserAlreadyExists(txtQueryName.Text.Trim()) == true)
+                            if (FunPubIsQueryNameExists(txtQueryName.Text.Trim()) == true)
                             {
                                 MessageBox.Show("Same Query Name already exist", "Validation Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
@@ -293,7 +293,7 @@ namespace FATCA_Return
                         // Rebinds the edit list so that it holds the new query. As at load, the flag
                         // keeps the rebinding from loading a saved query over the editor.
                         isFormLoadedAgain = false;
-                        FunPubSelectAllActiveForms();
+                        FunPubSelectAllQueries();
                         isFormLoadedAgain = true;
                         MessageBox.Show("Query Saved Successfully", "Saved", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -358,7 +358,7 @@ namespace FATCA_Return
             }
             return EmpId;
         }
-        public bool FunPubIsUserAlreadyExists(string StrQueryName)
+        public bool FunPubIsQueryNameExists(string StrQueryName)
         {
             XDocument xmlAdtDoc;
             int existingChangeCount;
@@ -376,7 +376,7 @@ namespace FATCA_Return
         /// </summary>
         private void txtQueryName_Leave(object sender, EventArgs e)
         {
-            if (FunPubIsUserAlreadyExists(txtQueryName.Text.Trim()) == true)
+            if (FunPubIsQueryNameExists(txtQueryName.Text.Trim()) == true)
             {
                 lblStatus.Text = "Same Query Name already exist";
             }
