@@ -318,9 +318,9 @@ namespace FATCA_Return
                 newdoc.Save(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             }
             XDocument xmdoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
-            XElement Userelement = xmdoc.Element("Document");
+            XElement docElement = xmdoc.Element("Document");
             // The attribute names must match those read by the lookups and by the combo bindings.
-            Userelement.Add(new XElement("Row",
+            docElement.Add(new XElement("Row",
             new XAttribute("QueryId", maxId()),
             new XAttribute("QueryName", txtQueryName.Text.Trim()),
             new XAttribute("Query", tbQuery.Text.Trim())
@@ -346,27 +346,26 @@ namespace FATCA_Return
         private int maxId()
         {
             XDocument xmlDoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
-            XElement Userelement = new XElement("Document");
-            int EmpId = xmlDoc.Descendants("Row").Count();
-            if (EmpId == 0)
+            int QueryId = xmlDoc.Descendants("Row").Count();
+            if (QueryId == 0)
                 return 1;
             else
             {
-                EmpId = (from emp in xmlDoc.Descendants("Row")
-                         select int.Parse(emp.Attribute("QueryId").Value)).Max();
-                EmpId = EmpId + 1;
+                QueryId = (from row in xmlDoc.Descendants("Row")
+                           select int.Parse(row.Attribute("QueryId").Value)).Max();
+                QueryId = QueryId + 1;
             }
-            return EmpId;
+            return QueryId;
         }
         public bool FunPubIsQueryNameExists(string StrQueryName)
         {
             XDocument xmlAdtDoc;
-            int existingChangeCount;
+            int sameNameCount;
             xmlAdtDoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             // The comparison is case-insensitive, so "Sales" and "SALES" count as the same name.
             // Lookup by name in FunGetSelectedQueryResult is exact.
-            existingChangeCount = xmlAdtDoc.Descendants("Row").Where(xdocUser => xdocUser.Attribute("QueryName").Value.ToUpper() == StrQueryName.ToString().ToUpper()).Count();
-            if (existingChangeCount > 0)
+            sameNameCount = xmlAdtDoc.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value.ToUpper() == StrQueryName.ToUpper()).Count();
+            if (sameNameCount > 0)
                 return true;
             else
                 return false;
