@@ -158,7 +158,7 @@ namespace FATCA_Return
             if (GetQuery.Count() >= 1)
             {
                 // Takes the first saved Row in document order.
-                result = mydoc.Root.Descendants("Row").Select(vmClient => (string)vmClient.Attribute("Query")).First();
+                result = mydoc.Root.Descendants("Row").Select(xele => (string)xele.Attribute("Query")).First();
             }
             tbQuery.Text = result.ToString().Trim();
             using (MySqlConnection con = new MySqlConnection(connectionString))
@@ -185,7 +185,7 @@ namespace FATCA_Return
                 string result = "";
                 if (GetQuery.Count() >= 1)
                 {
-                    result = mydoc.Root.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value == cbQueryName.Text.Trim()).Select(vmClient => (string)vmClient.Attribute("Query")).First();
+                    result = mydoc.Root.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value == cbQueryName.Text.Trim()).Select(xele => (string)xele.Attribute("Query")).First();
                 }
                 else
                 {
