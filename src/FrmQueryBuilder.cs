@@ -93,7 +93,7 @@ namespace FATCA_Return
             catch (Exception ex)
             {                
                 ClsLogger objLogErr = new ClsLogger();
-                objLogErr.fnLogErrorInDB( ex.Message.ToString(), "Query Builder - Form Load", ex);
+                objLogErr.fnLogErrorInDB( ex.Message, "Query Builder - Form Load", ex);
                 MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally { }
@@ -160,11 +160,11 @@ namespace FATCA_Return
                 // Takes the first saved Row in document order.
                 result = mydoc.Root.Descendants("Row").Select(xele => (string)xele.Attribute("Query")).First();
             }
-            tbQuery.Text = result.ToString().Trim();
+            tbQuery.Text = result.Trim();
             using (MySqlConnection con = new MySqlConnection(connectionString))
             {
                 con.Open();
-                using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                using (MySqlCommand cmd = new MySqlCommand(result.Trim(), con))
                 {
                     cmd.CommandType = CommandType.Text;
                     MySqlDataAdapter da = new MySqlDataAdapter(cmd);
@@ -192,13 +192,13 @@ namespace FATCA_Return
                     // With no match, the editor and grid keep what they showed.
                     return;
                 }
-                tbQuery.Text = result.ToString().Trim();
+                tbQuery.Text = result.Trim();
                 try
                 {
                     using (MySqlConnection con = new MySqlConnection(connectionString))
                     {
                         con.Open();
-                        using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                        using (MySqlCommand cmd = new MySqlCommand(result.Trim(), con))
                         {
                             cmd.CommandType = CommandType.Text;
                             MySqlDataAdapter da = new MySqlDataAdapter(cmd);
@@ -211,7 +211,7 @@ namespace FATCA_Return
                 catch (Exception ex)
                 {
                     ClsLogger objLogErr = new ClsLogger();
-                    objLogErr.fnLogErrorInDB(ex.Message.ToString(), "Query Builder - Selected Query", ex);
+                    objLogErr.fnLogErrorInDB(ex.Message, "Query Builder - Selected Query", ex);
                     MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
@@ -306,7 +306,7 @@ namespace FATCA_Return
             catch (Exception ex)
             {
                 ClsLogger objLogErr = new ClsLogger();
-                objLogErr.fnLogErrorInDB( ex.Message.ToString(), "btnSave-Clicked", ex);
+                objLogErr.fnLogErrorInDB( ex.Message, "btnSave-Clicked", ex);
                 MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -332,7 +332,7 @@ namespace FATCA_Return
             XDocument xmdoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             // Single throws when no row, or more than one row, carries this id. The exception
             // reaches btnSave_Click, which logs it.
-            XElement xelement = xmdoc.Descendants("Row").Single(XDoc => XDoc.Attribute("QueryId").Value == cbQueryId.Text.ToString());
+            XElement xelement = xmdoc.Descendants("Row").Single(XDoc => XDoc.Attribute("QueryId").Value == cbQueryId.Text);
             xelement.Attribute("QueryName").Value = cbQueryName.Text.Trim();
             // Writes back the same id, so ids stay stable across edits.
             xelement.Attribute("QueryId").Value = cbQueryId.Text.Trim();
