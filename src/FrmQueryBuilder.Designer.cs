@@ -30,7 +30,7 @@ namespace FATCA_Return
         {
             System.Windows.Forms.TreeNode treeNode1 = new System.Windows.Forms.TreeNode("TABLES");
             this.GbQueryBuilder = new System.Windows.Forms.GroupBox();
-            this.pnlRendering = new System.Windows.Forms.Panel();
+            this.pnlQueryBuilder = new System.Windows.Forms.Panel();
             this.pnlCreateQuery = new System.Windows.Forms.Panel();
             this.pnlEditQueries = new System.Windows.Forms.Panel();
             this.lblAddQuery = new System.Windows.Forms.Label();
@@ -54,7 +54,7 @@ namespace FATCA_Return
             this.tvDBTables = new System.Windows.Forms.TreeView();
             this.lblHeaderText = new System.Windows.Forms.Label();
             this.GbQueryBuilder.SuspendLayout();
-            this.pnlRendering.SuspendLayout();
+            this.pnlQueryBuilder.SuspendLayout();
             this.pnlCreateQuery.SuspendLayout();
             this.pnlEditQueries.SuspendLayout();
             this.pnlAddQueries.SuspendLayout();
@@ -65,7 +65,7 @@ namespace FATCA_Return
             // GbQueryBuilder
             // 
             this.GbQueryBuilder.BackColor = System.Drawing.Color.Transparent;
-            this.GbQueryBuilder.Controls.Add(this.pnlRendering);
+            this.GbQueryBuilder.Controls.Add(this.pnlQueryBuilder);
             this.GbQueryBuilder.Dock = System.Windows.Forms.DockStyle.Fill;
             this.GbQueryBuilder.Font = new System.Drawing.Font("Verdana", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.GbQueryBuilder.ForeColor = System.Drawing.Color.MidnightBlue;
@@ -76,17 +76,17 @@ namespace FATCA_Return
             this.GbQueryBuilder.TabStop = false;
             this.GbQueryBuilder.Text = "Query Builder";
             // 
-            // pnlRendering
+            // pnlQueryBuilder
             // 
-            this.pnlRendering.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.pnlQueryBuilder.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.pnlRendering.Controls.Add(this.pnlCreateQuery);
-            this.pnlRendering.Controls.Add(this.panel1);
-            this.pnlRendering.Location = new System.Drawing.Point(5, 32);
-            this.pnlRendering.Name = "pnlRendering";
-            this.pnlRendering.Size = new System.Drawing.Size(988, 602);
-            this.pnlRendering.TabIndex = 8;
+            this.pnlQueryBuilder.Controls.Add(this.pnlCreateQuery);
+            this.pnlQueryBuilder.Controls.Add(this.panel1);
+            this.pnlQueryBuilder.Location = new System.Drawing.Point(5, 32);
+            this.pnlQueryBuilder.Name = "pnlQueryBuilder";
+            this.pnlQueryBuilder.Size = new System.Drawing.Size(988, 602);
+            this.pnlQueryBuilder.TabIndex = 8;
             // 
             // pnlCreateQuery
             // 
@@ -374,7 +374,7 @@ namespace FATCA_Return
             this.Load += new System.EventHandler(this.FrmQueryBuilder_Load);
             this.Resize += new System.EventHandler(this.FrmQueryBuilder_Resize);
             this.GbQueryBuilder.ResumeLayout(false);
-            this.pnlRendering.ResumeLayout(false);
+            this.pnlQueryBuilder.ResumeLayout(false);
             this.pnlCreateQuery.ResumeLayout(false);
             this.pnlCreateQuery.PerformLayout();
             this.pnlEditQueries.ResumeLayout(false);
@@ -391,7 +391,7 @@ namespace FATCA_Return
         #endregion
 
         private System.Windows.Forms.GroupBox GbQueryBuilder;
-        private System.Windows.Forms.Panel pnlRendering;
+        private System.Windows.Forms.Panel pnlQueryBuilder;
         private System.Windows.Forms.TextBox tbQuery;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Label lblQueryId;
