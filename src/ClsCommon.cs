@@ -89,7 +89,6 @@ namespace FATCA_Return
         //Methods to insert the data into the database
         public void fn_InsertDetails(string StoredProcedureName, MySqlParameter[] parameterValues)
         {
-            var dt = new DataTable();
             var connectionString = System.Configuration.ConfigurationManager.AppSettings["MySqlConnStr"];
             var conn = new MySqlConnection(connectionString);
             try
@@ -125,7 +124,6 @@ namespace FATCA_Return
         public int fn_InsertDetailsGetResult(string StoredProcedureName, MySqlParameter[] parameterValues)
         {
             int i;
-            var dt = new DataTable();
             var connectionString = System.Configuration.ConfigurationManager.AppSettings["MySqlConnStr"];
             var conn = new MySqlConnection(connectionString);
             try
