@@ -77,7 +77,7 @@ namespace FATCA_Return
                     newdoc.Save(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
                 }
                 LoadDataBaseTableData();
-                FunPubSelectAllActiveForms();
+                FunPubSelectAllQueries();
                 // An empty DataSet clears the grid.
                 dgvQueryResult.DataSource = new DataSet();
                 tbQuery.Text = string.Empty;
@@ -85,7 +85,7 @@ namespace FATCA_Return
                 pnlAddQueries.Visible = true;
                 pnlEditQueries.Visible = false;
                 // This flag is set last on purpose. Binding the combo in
-                // FunPubSelectAllActiveForms raises SelectedIndexChanged, and the flag keeps that
+                // FunPubSelectAllQueries raises SelectedIndexChanged, and the flag keeps that
                 // from loading and running a saved query during load. If load throws earlier,
                 // selection never runs queries.
                 isFormLoadedAgain = true;
@@ -93,7 +93,7 @@ namespace FATCA_Return
             catch (Exception ex)
             {                
                 ClsLogger objLogErr = new ClsLogger();
-                objLogErr.fnLogErrorInDB( ex.Message.ToString(), "Query Builder - Form Load", ex);
+                objLogErr.fnLogErrorInDB( ex.Message, "Query Builder - Form Load", ex);
                 MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally { }
@@ -134,7 +134,7 @@ namespace FATCA_Return
                 tvDBTables.Nodes.Add(TNtableName);
             }
         }
-        private void FunPubSelectAllActiveForms()
+        private void FunPubSelectAllQueries()
         {
             DataSet dsQuery = new DataSet();
             dsQuery.ReadXml(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
@@ -158,13 +158,13 @@ namespace FATCA_Return
             if (GetQuery.Count() >= 1)
             {
                 // Takes the first saved Row in document order.
-                result = mydoc.Root.Descendants("Row").Select(vmClient => (string)vmClient.Attribute("Query")).First();
+                result = mydoc.Root.Descendants("Row").Select(xele => (string)xele.Attribute("Query")).First();
             }
-            tbQuery.Text = result.ToString().Trim();
+            tbQuery.Text = result.Trim();
             using (MySqlConnection con = new MySqlConnection(connectionString))
             {
                 con.Open();
-                using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                using (MySqlCommand cmd = new MySqlCommand(result.Trim(), con))
                 {
                     cmd.CommandType = CommandType.Text;
                     MySqlDataAdapter da = new MySqlDataAdapter(cmd);
@@ -185,20 +185,20 @@ namespace FATCA_Return
                 string result = "";
                 if (GetQuery.Count() >= 1)
                 {
-                    result = mydoc.Root.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value == cbQueryName.Text.Trim()).Select(vmClient => (string)vmClient.Attribute("Query")).First();
+                    result = mydoc.Root.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value == cbQueryName.Text.Trim()).Select(xele => (string)xele.Attribute("Query")).First();
                 }
                 else
                 {
                     // With no match, the editor and grid keep what they showed.
                     return;
                 }
-                tbQuery.Text = result.ToString().Trim();
+                tbQuery.Text = result.Trim();
                 try
                 {
                     using (MySqlConnection con = new MySqlConnection(connectionString))
                     {
                         con.Open();
-                        using (MySqlCommand cmd = new MySqlCommand(result.ToString().Trim(), con))
+                        using (MySqlCommand cmd = new MySqlCommand(result.Trim(), con))
                         {
                             cmd.CommandType = CommandType.Text;
                             MySqlDataAdapter da = new MySqlDataAdapter(cmd);
@@ -211,13 +211,13 @@ namespace FATCA_Return
                 catch (Exception ex)
                 {
                     ClsLogger objLogErr = new ClsLogger();
-                    objLogErr.fnLogErrorInDB(ex.Message.ToString(), "Query Builder - Selected Query", ex);
+                    objLogErr.fnLogErrorInDB(ex.Message, "Query Builder - Selected Query", ex);
                     MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
         //TreeView Drag & Drop
-        private void treeView1_ItemDrag(object sender, ItemDragEventArgs e)
+        private void tvDBTables_ItemDrag(object sender, ItemDragEventArgs e)
         {
             TreeNode treeNode = (TreeNode)e.Item;
             // Table and column nodes alike drag their text as a plain string.
@@ -240,7 +240,7 @@ namespace FATCA_Return
         /// Checks run in this order: name (add mode), query text, name (edit mode), then the write.
         /// The two panels are never visible together, so only one of add or update runs.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSave_Click(object sender, EventArgs e)
         {
             try
             {
@@ -257,7 +257,7 @@ namespace FATCA_Return
                         {
                             // The Leave check only sets a label, so the duplicate test is repeated
                             // here to block the save.
-                            if (FunPubIsUserAlreadyExists(txtQueryName.Text.Trim()) == true)
+                            if (FunPubIsQueryNameExists(txtQueryName.Text.Trim()) == true)
                             {
                                 MessageBox.Show("Same Query Name already exist", "Validation Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 return;
@@ -293,7 +293,7 @@ namespace FATCA_Return
                         // Rebinds the edit list so that it holds the new query. As at load, the flag
                         // keeps the rebinding from loading a saved query over the editor.
                         isFormLoadedAgain = false;
-                        FunPubSelectAllActiveForms();
+                        FunPubSelectAllQueries();
                         isFormLoadedAgain = true;
                         MessageBox.Show("Query Saved Successfully", "Saved", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -306,7 +306,7 @@ namespace FATCA_Return
             catch (Exception ex)
             {
                 ClsLogger objLogErr = new ClsLogger();
-                objLogErr.fnLogErrorInDB( ex.Message.ToString(), "btnSave-Clicked", ex);
+                objLogErr.fnLogErrorInDB( ex.Message, "btnSave-Clicked", ex);
                 MessageBox.Show("Kindly Check The Error Log !", "System Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -318,9 +318,9 @@ namespace FATCA_Return
                 newdoc.Save(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             }
             XDocument xmdoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
-            XElement Userelement = xmdoc.Element("Document");
+            XElement docElement = xmdoc.Element("Document");
             // The attribute names must match those read by the lookups and by the combo bindings.
-            Userelement.Add(new XElement("Row",
+            docElement.Add(new XElement("Row",
             new XAttribute("QueryId", maxId()),
             new XAttribute("QueryName", txtQueryName.Text.Trim()),
             new XAttribute("Query", tbQuery.Text.Trim())
@@ -331,8 +331,8 @@ namespace FATCA_Return
         {
             XDocument xmdoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             // Single throws when no row, or more than one row, carries this id. The exception
-            // reaches button1_Click, which logs it.
-            XElement xelement = xmdoc.Descendants("Row").Single(XDoc => XDoc.Attribute("QueryId").Value == cbQueryId.Text.ToString());
+            // reaches btnSave_Click, which logs it.
+            XElement xelement = xmdoc.Descendants("Row").Single(XDoc => XDoc.Attribute("QueryId").Value == cbQueryId.Text);
             xelement.Attribute("QueryName").Value = cbQueryName.Text.Trim();
             // Writes back the same id, so ids stay stable across edits.
             xelement.Attribute("QueryId").Value = cbQueryId.Text.Trim();
@@ -346,27 +346,26 @@ namespace FATCA_Return
         private int maxId()
         {
             XDocument xmlDoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
-            XElement Userelement = new XElement("Document");
-            int EmpId = xmlDoc.Descendants("Row").Count();
-            if (EmpId == 0)
+            int QueryId = xmlDoc.Descendants("Row").Count();
+            if (QueryId == 0)
                 return 1;
             else
             {
-                EmpId = (from emp in xmlDoc.Descendants("Row")
-                         select int.Parse(emp.Attribute("QueryId").Value)).Max();
-                EmpId = EmpId + 1;
+                QueryId = (from row in xmlDoc.Descendants("Row")
+                           select int.Parse(row.Attribute("QueryId").Value)).Max();
+                QueryId = QueryId + 1;
             }
-            return EmpId;
+            return QueryId;
         }
-        public bool FunPubIsUserAlreadyExists(string StrQueryName)
+        public bool FunPubIsQueryNameExists(string StrQueryName)
         {
             XDocument xmlAdtDoc;
-            int existingChangeCount;
+            int sameNameCount;
             xmlAdtDoc = XDocument.Load(ConfigurationSettings.AppSettings["XmlQueryPath"] + "XML_Query.xml");
             // The comparison is case-insensitive, so "Sales" and "SALES" count as the same name.
             // Lookup by name in FunGetSelectedQueryResult is exact.
-            existingChangeCount = xmlAdtDoc.Descendants("Row").Where(xdocUser => xdocUser.Attribute("QueryName").Value.ToUpper() == StrQueryName.ToString().ToUpper()).Count();
-            if (existingChangeCount > 0)
+            sameNameCount = xmlAdtDoc.Descendants("Row").Where(xele => xele.Attribute("QueryName").Value.ToUpper() == StrQueryName.ToUpper()).Count();
+            if (sameNameCount > 0)
                 return true;
             else
                 return false;
@@ -376,7 +375,7 @@ namespace FATCA_Return
         /// </summary>
         private void txtQueryName_Leave(object sender, EventArgs e)
         {
-            if (FunPubIsUserAlreadyExists(txtQueryName.Text.Trim()) == true)
+            if (FunPubIsQueryNameExists(txtQueryName.Text.Trim()) == true)
             {
                 lblStatus.Text = "Same Query Name already exist";
             }
