@@ -20,7 +20,7 @@ namespace FATCA_Return
             this.label1 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.btnGenerateInstance = new System.Windows.Forms.Button();
+            this.btnBrowseExcel = new System.Windows.Forms.Button();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.lblTableDesc = new System.Windows.Forms.Label();
             this.cbTable = new System.Windows.Forms.ComboBox();
@@ -101,7 +101,7 @@ namespace FATCA_Return
             // groupBox1
             // 
             this.groupBox1.BackColor = System.Drawing.Color.Transparent;
-            this.groupBox1.Controls.Add(this.btnGenerateInstance);
+            this.groupBox1.Controls.Add(this.btnBrowseExcel);
             this.groupBox1.Controls.Add(this.label3);
             this.groupBox1.Controls.Add(this.label1);
             this.groupBox1.Controls.Add(this.txtExcelFilePath);
@@ -114,25 +114,25 @@ namespace FATCA_Return
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Browse Excel";
             // 
-            // btnGenerateInstance
+            // btnBrowseExcel
             // 
-            this.btnGenerateInstance.BackColor = System.Drawing.SystemColors.Control;
-            this.btnGenerateInstance.BackgroundImage = global::FATCA_Return.Properties.Resources.btn_bg;
-            this.btnGenerateInstance.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.btnGenerateInstance.FlatAppearance.BorderColor = System.Drawing.Color.White;
-            this.btnGenerateInstance.FlatAppearance.BorderSize = 2;
-            this.btnGenerateInstance.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(255)))));
-            this.btnGenerateInstance.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.btnGenerateInstance.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.btnGenerateInstance.ForeColor = System.Drawing.SystemColors.ButtonHighlight;
-            this.btnGenerateInstance.Location = new System.Drawing.Point(413, 34);
-            this.btnGenerateInstance.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.btnGenerateInstance.Name = "btnGenerateInstance";
-            this.btnGenerateInstance.Size = new System.Drawing.Size(108, 28);
-            this.btnGenerateInstance.TabIndex = 99;
-            this.btnGenerateInstance.Text = "Browse Excel";
-            this.btnGenerateInstance.UseVisualStyleBackColor = false;
-            this.btnGenerateInstance.Click += new System.EventHandler(this.btnGenerateInstance_Click);
+            this.btnBrowseExcel.BackColor = System.Drawing.SystemColors.Control;
+            this.btnBrowseExcel.BackgroundImage = global::FATCA_Return.Properties.Resources.btn_bg;
+            this.btnBrowseExcel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
+            this.btnBrowseExcel.FlatAppearance.BorderColor = System.Drawing.Color.White;
+            this.btnBrowseExcel.FlatAppearance.BorderSize = 2;
+            this.btnBrowseExcel.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(128)))), ((int)(((byte)(128)))), ((int)(((byte)(255)))));
+            this.btnBrowseExcel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnBrowseExcel.Font = new System.Drawing.Font("Verdana", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnBrowseExcel.ForeColor = System.Drawing.SystemColors.ButtonHighlight;
+            this.btnBrowseExcel.Location = new System.Drawing.Point(413, 34);
+            this.btnBrowseExcel.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
+            this.btnBrowseExcel.Name = "btnBrowseExcel";
+            this.btnBrowseExcel.Size = new System.Drawing.Size(108, 28);
+            this.btnBrowseExcel.TabIndex = 99;
+            this.btnBrowseExcel.Text = "Browse Excel";
+            this.btnBrowseExcel.UseVisualStyleBackColor = false;
+            this.btnBrowseExcel.Click += new System.EventHandler(this.btnBrowseExcel_Click);
             // 
             // groupBox2
             // 
@@ -546,7 +546,7 @@ namespace FATCA_Return
         private System.Windows.Forms.Label lblTableDesc;
         private System.Windows.Forms.ComboBox cbTable;
         private System.Windows.Forms.Label label10;
-        private System.Windows.Forms.Button btnGenerateInstance;
+        private System.Windows.Forms.Button btnBrowseExcel;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.Button btnNext;
         private System.Windows.Forms.GroupBox groupBox3;

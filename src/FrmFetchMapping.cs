@@ -170,7 +170,7 @@ namespace FATCA_Return
             }
         }
 
-        private void btnGenerateInstance_Click(object sender, EventArgs e)
+        private void btnBrowseExcel_Click(object sender, EventArgs e)
         {
             try
             {
