@@ -177,9 +177,9 @@ namespace FATCA_Return
                 DA.Fill(dtbl);
                 conSQLTBLMasterTables.Close();
             }
-            catch (Exception maxId)
+            catch (Exception ex)
             {
-                throw maxId;
+                throw ex;
             }
             return dtbl;
         }
