@@ -474,7 +474,7 @@ namespace FATCA_Return
             }
         }
 
-        public DataTable getTableColumn(string StrTableName)
+        public DataTable getTableColumn(string StrTableID)
         {
 
             DataTable dtt = new DataTable();

@@ -159,7 +159,7 @@ namespace FATCA_Return
             }
         }
 
-        public DataTable getTableColumn(string StrTableName)
+        public DataTable getTableColumn(string StrTableID)
         {
 
             DataTable dtbl = new DataTable();
