@@ -933,7 +933,7 @@ namespace FATCA_Return
 
                         // The target table is emptied only once the spreadsheet is read and its
                         // file written. Column 1 of the selected row is the table name.
-                        fn_DeleteDataFormTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
+                        fn_DeleteDataFromTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
                         bulkCopy.Load();
                         reader.Close();
                         reader.Dispose();
@@ -960,7 +960,7 @@ namespace FATCA_Return
             }
         }
 
-        private void fn_DeleteDataFormTable(string StrTableName)
+        private void fn_DeleteDataFromTable(string StrTableName)
         {
             try
             {
