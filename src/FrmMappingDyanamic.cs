@@ -125,14 +125,14 @@ namespace FATCA_Return
                         {
                             // With HDR=NO, row 0 holds the header text shown under Name, so each
                             // range must return at least one row.
-                            string str1 = dt.Rows[0][column.ColumnName].ToString();
-                            string str2 = column.ColumnName;
+                            string strColHeader = dt.Rows[0][column.ColumnName].ToString();
+                            string strColName = column.ColumnName;
                             DataRow toinsert = dtB.NewRow();
-                            toinsert["Name"] = str1;
+                            toinsert["Name"] = strColHeader;
                             // Field joins the sheet ID with the provider column name. For example,
                             // SHEET_ID "2" and column "F3" give "2F3". This is the value dragged
                             // onto the database grid.
-                            toinsert["Field"] = (strSheetID + str2);
+                            toinsert["Field"] = (strSheetID + strColName);
                             dtB.Rows.Add(toinsert);
                         }
                     }
