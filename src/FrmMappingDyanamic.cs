@@ -275,8 +275,7 @@ namespace FATCA_Return
                 {
                     Size dragSize = SystemInformation.DragSize;
 
-                    DataGridView.HitTestInfo info = dgExcelCol.HitTest(e.X, e.Y);
-                    int colIndex = info.ColumnIndex;
+                    int colIndex = hitTestInfo.ColumnIndex;
                     // Column 1 is Field, since Name was added first. Only Field cells start a
                     // drag, so only the "2F3" style value is dropped.
                     if (colIndex == 1)
