@@ -204,8 +204,8 @@ namespace FATCA_Return
                 string strFile = txtExcelFilePath.Text.Trim();
                 string strFileExtension = Path.GetExtension(strFile);
 
-                Excel.Application excelPackage = new Excel.ApplicationClass();
-                Excel.Workbook objWorkBook = excelPackage.Workbooks.Open(strFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                Excel.Application excelApp = new Excel.ApplicationClass();
+                Excel.Workbook objWorkBook = excelApp.Workbooks.Open(strFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 string[] sheetnames = new string[objWorkBook.Worksheets.Count];
                 int i = 0;
 
@@ -216,7 +216,7 @@ namespace FATCA_Return
                     i++;
                 }
 
-                excelPackage.Workbooks.Close();
+                excelApp.Workbooks.Close();
 
                 chkListSheet.Items.Clear();
                 CheckedListBox.ObjectCollection items = chkListSheet.Items;
