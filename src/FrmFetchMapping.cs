@@ -856,9 +856,9 @@ namespace FATCA_Return
                         // "7F3". Splitting on 'F' gives "7" and "3", so only mappings whose id
                         // equals this SHEET_ID add "[Sheet$].F3,". A value without an 'F' throws
                         // at index 1.
-                        if (oRow["FILED_MAPP"].ToString().Split('F')[0].ToString() == SID)
+                        if (oRow["FILED_MAPP"].ToString().Split('F')[0] == SID)
                         {
-                            string st = "[" + SName + "$]." + "F" + oRow["FILED_MAPP"].ToString().Split('F')[1].ToString() + ",";
+                            string st = "[" + SName + "$]." + "F" + oRow["FILED_MAPP"].ToString().Split('F')[1] + ",";
                             SelectStr = SelectStr + st;
                          }
                     }
