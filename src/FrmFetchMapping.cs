@@ -170,7 +170,7 @@ namespace FATCA_Return
             }
         }
 
-        private void btnGenerateInstance_Click(object sender, EventArgs e)
+        private void btnBrowseExcel_Click(object sender, EventArgs e)
         {
             try
             {
@@ -204,8 +204,8 @@ namespace FATCA_Return
                 string strFile = txtExcelFilePath.Text.Trim();
                 string strFileExtension = Path.GetExtension(strFile);
 
-                Excel.Application excelPackage = new Excel.ApplicationClass();
-                Excel.Workbook objWorkBook = excelPackage.Workbooks.Open(strFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                Excel.Application excelApp = new Excel.ApplicationClass();
+                Excel.Workbook objWorkBook = excelApp.Workbooks.Open(strFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 string[] sheetnames = new string[objWorkBook.Worksheets.Count];
                 int i = 0;
 
@@ -216,7 +216,7 @@ namespace FATCA_Return
                     i++;
                 }
 
-                excelPackage.Workbooks.Close();
+                excelApp.Workbooks.Close();
 
                 chkListSheet.Items.Clear();
                 CheckedListBox.ObjectCollection items = chkListSheet.Items;
@@ -474,7 +474,7 @@ namespace FATCA_Return
             }
         }
 
-        public DataTable getTableColumn(string StrTableName)
+        public DataTable getTableColumn(string StrTableID)
         {
 
             DataTable dtt = new DataTable();
@@ -856,9 +856,9 @@ namespace FATCA_Return
                         // "7F3". Splitting on 'F' gives "7" and "3", so only mappings whose id
                         // equals this SHEET_ID add "[Sheet$].F3,". A value without an 'F' throws
                         // at index 1.
-                        if (oRow["FILED_MAPP"].ToString().Split('F')[0].ToString() == SID)
+                        if (oRow["FILED_MAPP"].ToString().Split('F')[0] == SID)
                         {
-                            string st = "[" + SName + "$]." + "F" + oRow["FILED_MAPP"].ToString().Split('F')[1].ToString() + ",";
+                            string st = "[" + SName + "$]." + "F" + oRow["FILED_MAPP"].ToString().Split('F')[1] + ",";
                             SelectStr = SelectStr + st;
                          }
                     }
@@ -933,7 +933,7 @@ namespace FATCA_Return
 
                         // The target table is emptied only once the spreadsheet is read and its
                         // file written. Column 1 of the selected row is the table name.
-                        fn_DeleteDataFormTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
+                        fn_DeleteDataFromTable(((System.Data.DataRowView)(cbTable.SelectedItem)).Row.ItemArray[1].ToString());
                         bulkCopy.Load();
                         reader.Close();
                         reader.Dispose();
@@ -960,7 +960,7 @@ namespace FATCA_Return
             }
         }
 
-        private void fn_DeleteDataFormTable(string StrTableName)
+        private void fn_DeleteDataFromTable(string StrTableName)
         {
             try
             {

@@ -125,14 +125,14 @@ namespace FATCA_Return
                         {
                             // With HDR=NO, row 0 holds the header text shown under Name, so each
                             // range must return at least one row.
-                            string str1 = dt.Rows[0][column.ColumnName].ToString();
-                            string str2 = column.ColumnName;
+                            string strColHeader = dt.Rows[0][column.ColumnName].ToString();
+                            string strColName = column.ColumnName;
                             DataRow toinsert = dtB.NewRow();
-                            toinsert["Name"] = str1;
+                            toinsert["Name"] = strColHeader;
                             // Field joins the sheet ID with the provider column name. For example,
                             // SHEET_ID "2" and column "F3" give "2F3". This is the value dragged
                             // onto the database grid.
-                            toinsert["Field"] = (strSheetID + str2);
+                            toinsert["Field"] = (strSheetID + strColName);
                             dtB.Rows.Add(toinsert);
                         }
                     }
@@ -159,7 +159,7 @@ namespace FATCA_Return
             }
         }
 
-        public DataTable getTableColumn(string StrTableName)
+        public DataTable getTableColumn(string StrTableID)
         {
 
             DataTable dtbl = new DataTable();
@@ -177,9 +177,9 @@ namespace FATCA_Return
                 DA.Fill(dtbl);
                 conSQLTBLMasterTables.Close();
             }
-            catch (Exception maxId)
+            catch (Exception ex)
             {
-                throw maxId;
+                throw ex;
             }
             return dtbl;
         }
@@ -275,8 +275,7 @@ namespace FATCA_Return
                 {
                     Size dragSize = SystemInformation.DragSize;
 
-                    DataGridView.HitTestInfo info = dgExcelCol.HitTest(e.X, e.Y);
-                    int colIndex = info.ColumnIndex;
+                    int colIndex = hitTestInfo.ColumnIndex;
                     // Column 1 is Field, since Name was added first. Only Field cells start a
                     // drag, so only the "2F3" style value is dropped.
                     if (colIndex == 1)
