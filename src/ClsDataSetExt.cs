@@ -58,10 +58,10 @@ namespace FATCA_Return
                     // Rows apply in ascending Order so each Insert lands at its final index. An
                     // Order past the list length throws. E.g. columns A,B,C with C at Order 0
                     // gives C,A,B.
-                    foreach (XElement s in XDoc.Descendants((XName)"Row").Where(b => b.Attribute((XName)"TblName").Value == Dt.TableName).OrderBy(c => int.Parse(c.Attribute((XName)"Order").Value)))
+                    foreach (XElement s in XDoc.Descendants("Row").Where(b => b.Attribute("TblName").Value == Dt.TableName).OrderBy(c => int.Parse(c.Attribute("Order").Value)))
                     {
-                        LstStr.Remove(s.Attribute((XName)"Clmn").Value);
-                        LstStr.Insert(int.Parse(s.Attribute((XName)"Order").Value), s.Attribute((XName)"Clmn").Value);
+                        LstStr.Remove(s.Attribute("Clmn").Value);
+                        LstStr.Insert(int.Parse(s.Attribute("Order").Value), s.Attribute("Clmn").Value);
                     }
                 }
 
