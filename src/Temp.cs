@@ -22,17 +22,17 @@ namespace FATCA_Return
         public void checkvalidation()
         {
 
-            // The bank code picks the subfolder that holds this bank's schema files.
-            string strBankCode = "1002";
+            // The return id picks the subfolder that holds this return's schema files.
+            string strReturnId = "1002";
 
             bool blnCheckXSD;
-            // Each path joins the base directory, the "Path" setting and the bank code with no
+            // Each path joins the base directory, the "Path" setting and the return id with no
             // separator, so the setting must end with a backslash. A missing setting adds nothing.
-            string strXSD1 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strBankCode + @"\Form61B_Modified.xsd";
-            string strXSD2 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strBankCode + @"\Form61B.xsd";
-            string strXSD_Others3 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strBankCode + @"\IsoTypes_v2.1.xsd";
-            string strXSD_Others4 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strBankCode + @"\EnumTypes.xsd";
-            string strXSD_Others5 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strBankCode + @"\Common.xsd";
+            string strXSD1 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strReturnId + @"\Form61B_Modified.xsd";
+            string strXSD2 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strReturnId + @"\Form61B.xsd";
+            string strXSD_Others3 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strReturnId + @"\IsoTypes_v2.1.xsd";
+            string strXSD_Others4 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strReturnId + @"\EnumTypes.xsd";
+            string strXSD_Others5 = AppDomain.CurrentDomain.BaseDirectory.ToString() + ConfigurationManager.AppSettings["Path"] + strReturnId + @"\Common.xsd";
 
             ClsXsdValidator validator = new ClsXsdValidator();
 
