@@ -17,7 +17,7 @@ namespace FATCA_Return.Tests
     public class FetchMappingTests : IDisposable
     {
         readonly int intTblId = new Random().Next(100000000, 2000000000);
-        readonly string strTable = "t5_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+        readonly string strTable = "test_" + Guid.NewGuid().ToString("N").Substring(0, 12);
         string strFolder;
 
         public FetchMappingTests()

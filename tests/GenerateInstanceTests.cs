@@ -316,7 +316,7 @@ namespace FATCA_Return.Tests
 
         static string Mark()
         {
-            return "T4" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            return "Test" + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
 
         static string OutFolder()
