@@ -204,7 +204,7 @@ namespace FATCA_Return.XMLClasses
             CPD_Oth_StdCode = DT["CPD_Oth_StdCode"].ToString();
             CPD_Oth_PhoneNo = DT["CPD_Oth_PhoneNo"].ToString();
 
-            List<NameDtls> MyObj = new List<NameDtls>();
+            List<NameDtls> names = new List<NameDtls>();
             List<NationalityDtls> nat = new List<NationalityDtls>();
             List<CountryOfResDtls> ctrOfRes = new List<CountryOfResDtls>();
             List<TINDtls> tin = new List<TINDtls>();
@@ -215,15 +215,15 @@ namespace FATCA_Return.XMLClasses
             {
                 NameDtls ObjName = new NameDtls();
                 ObjName.SetvalueCP(dr);
-                MyObj.Add(ObjName);
+                names.Add(ObjName);
 
                 NationalityDtls ObjNtionality = new NationalityDtls();
                 ObjNtionality.SetvalueCP(dr);
                 nat.Add(ObjNtionality);
 
-                CountryOfResDtls obj3 = new CountryOfResDtls();
-                obj3.SetvalueCP(dr);
-                ctrOfRes.Add(obj3);
+                CountryOfResDtls ObjCtrOfRes = new CountryOfResDtls();
+                ObjCtrOfRes.SetvalueCP(dr);
+                ctrOfRes.Add(ObjCtrOfRes);
 
                 TINDtls ObjTIN = new TINDtls();
                 ObjTIN.SetvalueCP(dr);
@@ -236,7 +236,7 @@ namespace FATCA_Return.XMLClasses
 
             // With no rows the list properties keep their previous values, which are null on a new
             // object. In that case GetXml writes none of those elements.
-            if (MyObj.Count > 0) Names = MyObj;
+            if (names.Count > 0) Names = names;
             if (nat.Count > 0) Nationalities = nat;
             if (ctrOfRes.Count > 0) CountryOfRess = ctrOfRes;
             if (tin.Count > 0) TINs = tin;

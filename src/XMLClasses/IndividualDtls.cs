@@ -199,7 +199,7 @@ namespace FATCA_Return.XMLClasses
             Oth_StdCode = DT["Oth_StdCode"].ToString();
             Oth_PhoneNo = DT["Oth_PhoneNo"].ToString();
 
-            List<NameDtls> MyObj = new List<NameDtls>();
+            List<NameDtls> names = new List<NameDtls>();
             List<NationalityDtls> nat = new List<NationalityDtls>();
             List<CountryOfResDtls> ctrOfRes = new List<CountryOfResDtls>();
             List<TINDtls> tin = new List<TINDtls>();
@@ -210,15 +210,15 @@ namespace FATCA_Return.XMLClasses
             {
                 NameDtls ObjName = new NameDtls();
                 ObjName.SetvalueID(dr);
-                MyObj.Add(ObjName);
+                names.Add(ObjName);
 
                 NationalityDtls ObjNtionality = new NationalityDtls();
                 ObjNtionality.SetvalueID(dr);
                 nat.Add(ObjNtionality);
 
-                CountryOfResDtls obj3 = new CountryOfResDtls();
-                obj3.SetvalueID(dr);
-                ctrOfRes.Add(obj3);
+                CountryOfResDtls ObjCtrOfRes = new CountryOfResDtls();
+                ObjCtrOfRes.SetvalueID(dr);
+                ctrOfRes.Add(ObjCtrOfRes);
 
                 TINDtls ObjTIN = new TINDtls();
                 ObjTIN.SetvalueID(dr);
@@ -231,7 +231,7 @@ namespace FATCA_Return.XMLClasses
 
             // With no rows the list properties keep their previous values, which are null on a new
             // object. In that case GetXml writes none of those elements.
-            if (MyObj.Count > 0) Names = MyObj;
+            if (names.Count > 0) Names = names;
             if (nat.Count > 0) Nationalities = nat;
             if (ctrOfRes.Count > 0) CountryOfRess = ctrOfRes;
             if (tin.Count > 0) TINs = tin;
