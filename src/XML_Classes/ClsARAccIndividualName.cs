@@ -18,7 +18,7 @@ namespace FATCA_Return.XML_Classes
         private string _NamePrefix;
         private string _LNameType;
         private string _LName;
-        private string _GeneralIden;
+        private string _GenerationIdentifier;
         private string _Suffix;
         private string _GeneralSuffix;
         public string NameType
@@ -125,16 +125,16 @@ namespace FATCA_Return.XML_Classes
             }
         }
 
-        public string GeneralIden
+        public string GenerationIdentifier
         {
             get
             {
-                return _GeneralIden;
+                return _GenerationIdentifier;
             }
 
             set
             {
-                _GeneralIden = value;
+                _GenerationIdentifier = value;
             }
         }
 
@@ -220,8 +220,8 @@ namespace FATCA_Return.XML_Classes
             }
             // GenerationIdentifier, Suffix and GeneralSuffix close the element in that order, and
             // each is omitted when empty.
-            if (this.GeneralIden != null && this.GeneralIden != string.Empty)
-                sbNAME.Append("\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(this.GeneralIden) + "</sfa:GenerationIdentifier>\n");
+            if (this.GenerationIdentifier != null && this.GenerationIdentifier != string.Empty)
+                sbNAME.Append("\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(this.GenerationIdentifier) + "</sfa:GenerationIdentifier>\n");
             if (this.Suffix != null && this.Suffix != string.Empty)
                 sbNAME.Append("\t<sfa:Suffix>" + SecurityElement.Escape(this.Suffix) + "</sfa:Suffix>\n");
             if (this.GeneralSuffix != null && this.GeneralSuffix != string.Empty)
@@ -275,8 +275,8 @@ namespace FATCA_Return.XML_Classes
                     sbNAME.Append("\t<crs:LastName>" + SecurityElement.Escape(this.LName) + "</crs:LastName>\n");
                 }
             }
-            if (this.GeneralIden != null && this.GeneralIden != string.Empty)
-                sbNAME.Append("\t<crs:GenerationIdentifier>" + SecurityElement.Escape(this.GeneralIden) + "</crs:GenerationIdentifier>\n");
+            if (this.GenerationIdentifier != null && this.GenerationIdentifier != string.Empty)
+                sbNAME.Append("\t<crs:GenerationIdentifier>" + SecurityElement.Escape(this.GenerationIdentifier) + "</crs:GenerationIdentifier>\n");
             if (this.Suffix != null && this.Suffix != string.Empty)
                 sbNAME.Append("\t<crs:Suffix>" + SecurityElement.Escape(this.Suffix) + "</crs:Suffix>\n");
             if (this.GeneralSuffix != null && this.GeneralSuffix != string.Empty)
@@ -299,7 +299,7 @@ namespace FATCA_Return.XML_Classes
             ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
             ObjARAccHolderName.LNameType = DT_AHI["LastNameType"].ToString();
             ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
-            ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();
+            ObjARAccHolderName.GenerationIdentifier = DT_AHI["GenerationIdentifier"].ToString();
             ObjARAccHolderName.Suffix = DT_AHI["Suffix"].ToString();
             ObjARAccHolderName.GeneralSuffix = DT_AHI["GeneralSuffix"].ToString();
         }

@@ -73,11 +73,11 @@ namespace FATCA_Return.XML_Classes
             get { return _LName; }
             set { _LName = value; }
         }
-        private string _GeneralIden;
-        public string GeneralIden
+        private string _GenerationIdentifier;
+        public string GenerationIdentifier
         {
-            get { return _GeneralIden; }
-            set { _GeneralIden = value; }
+            get { return _GenerationIdentifier; }
+            set { _GenerationIdentifier = value; }
         }
         private string _Suffix;
         public string Suffix
@@ -125,8 +125,8 @@ namespace FATCA_Return.XML_Classes
             {
                 _pXMLData = _pXMLData + "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
             }
-            if (GeneralIden != null && GeneralIden != string.Empty)
-                _pXMLData = _pXMLData + "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</crs:GenerationIdentifier>\n";
+            if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
+                _pXMLData = _pXMLData + "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</crs:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
                 _pXMLData = _pXMLData + "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
@@ -188,8 +188,8 @@ namespace FATCA_Return.XML_Classes
                 else
                     _pXMLData = _pXMLData + "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
             }
-            if (GeneralIden != null && GeneralIden != string.Empty)
-                _pXMLData = _pXMLData + "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</sfa:GenerationIdentifier>\n";
+            if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
+                _pXMLData = _pXMLData + "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</sfa:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
                 _pXMLData = _pXMLData + "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
@@ -223,7 +223,7 @@ namespace FATCA_Return.XML_Classes
             ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
             ObjARAccHolderName.LNameType = DT_AHI["LastNameType"].ToString();
             ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
-            ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();
+            ObjARAccHolderName.GenerationIdentifier = DT_AHI["GenerationIdentifier"].ToString();
             ObjARAccHolderName.Suffix = DT_AHI["Suffix"].ToString();
             ObjARAccHolderName.GeneralSuffix = DT_AHI["GeneralSuffix"].ToString();
         }
@@ -240,7 +240,7 @@ namespace FATCA_Return.XML_Classes
             ObjARAccHolderName.MName = DT_AHI["MiddleName"].ToString();
             ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
             ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
-            ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();
+            ObjARAccHolderName.GenerationIdentifier = DT_AHI["GenerationIdentifier"].ToString();
             ObjARAccHolderName.Suffix = DT_AHI["Suffix"].ToString();
             ObjARAccHolderName.GeneralSuffix = DT_AHI["GeneralSuffix"].ToString();
         }

@@ -81,12 +81,12 @@ namespace FATCA_Return.XML_Classes
             get { return lName; }
             set { lName = value; }
         }
-        private string generalIden;
+        private string generationIdentifier;
 
-        public string GeneralIden
+        public string GenerationIdentifier
         {
-            get { return generalIden; }
-            set { generalIden = value; }
+            get { return generationIdentifier; }
+            set { generationIdentifier = value; }
         }
         private string suffix;
 
@@ -148,8 +148,8 @@ namespace FATCA_Return.XML_Classes
                 else
                     a += "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
             }
-            if (GeneralIden != null && GeneralIden != string.Empty)
-                a += "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</crs:GenerationIdentifier>\n";
+            if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
+                a += "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</crs:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
                 a += "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
@@ -205,8 +205,8 @@ namespace FATCA_Return.XML_Classes
                 else
                     a += "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
             }
-            if (GeneralIden != null && GeneralIden != string.Empty)
-                a += "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GeneralIden) + "</sfa:GenerationIdentifier>\n";
+            if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
+                a += "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</sfa:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
                 a += "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
@@ -238,7 +238,7 @@ namespace FATCA_Return.XML_Classes
             ObjARAccHolderName.NamePrefix = DT_AHI["NamePrefix"].ToString();
             ObjARAccHolderName.LNameType = DT_AHI["LastNameType"].ToString();
             ObjARAccHolderName.LName = DT_AHI["LastName"].ToString();
-            ObjARAccHolderName.GeneralIden = DT_AHI["GenerationIdentifier"].ToString();
+            ObjARAccHolderName.GenerationIdentifier = DT_AHI["GenerationIdentifier"].ToString();
             ObjARAccHolderName.Suffix = DT_AHI["Suffix"].ToString();
             ObjARAccHolderName.GeneralSuffix = DT_AHI["GeneralSuffix"].ToString();
         }
