@@ -196,20 +196,20 @@ namespace FATCA_Return.XML_Classes
         /// twelve columns or the DataRow indexer throws. A DBNull value becomes an empty string
         /// through ToString and is then skipped by the renderers.
         /// </summary>
-        public void Setvalue(DataRow DT_MH, Address ObjReportingFIDetails)
+        public void Setvalue(DataRow DT_MH, Address ObjAddress)
         {
-            ObjReportingFIDetails.CountryCode = DT_MH["CountryCode"].ToString();
-            ObjReportingFIDetails.LegalAddressType = DT_MH["LegalAddressType"].ToString();
-            ObjReportingFIDetails.AddressFree = DT_MH["AddressFree"].ToString();
-            ObjReportingFIDetails.Street = DT_MH["Street"].ToString();
-            ObjReportingFIDetails.BuildingIdentifier = DT_MH["BuildingIdentifier"].ToString();
-            ObjReportingFIDetails.SuiteIdentifier = DT_MH["SuiteIdentifier"].ToString();
-            ObjReportingFIDetails.FloorIdentifier = DT_MH["FloorIdentifier"].ToString();
-            ObjReportingFIDetails.DistrictName = DT_MH["DistrictName"].ToString();
-            ObjReportingFIDetails.POB = DT_MH["POB"].ToString();
-            ObjReportingFIDetails.PostCode = DT_MH["PostCode"].ToString();
-            ObjReportingFIDetails.City = DT_MH["City"].ToString();
-            ObjReportingFIDetails.CountrySubentity = DT_MH["CountrySubentity"].ToString();
+            ObjAddress.CountryCode = DT_MH["CountryCode"].ToString();
+            ObjAddress.LegalAddressType = DT_MH["LegalAddressType"].ToString();
+            ObjAddress.AddressFree = DT_MH["AddressFree"].ToString();
+            ObjAddress.Street = DT_MH["Street"].ToString();
+            ObjAddress.BuildingIdentifier = DT_MH["BuildingIdentifier"].ToString();
+            ObjAddress.SuiteIdentifier = DT_MH["SuiteIdentifier"].ToString();
+            ObjAddress.FloorIdentifier = DT_MH["FloorIdentifier"].ToString();
+            ObjAddress.DistrictName = DT_MH["DistrictName"].ToString();
+            ObjAddress.POB = DT_MH["POB"].ToString();
+            ObjAddress.PostCode = DT_MH["PostCode"].ToString();
+            ObjAddress.City = DT_MH["City"].ToString();
+            ObjAddress.CountrySubentity = DT_MH["CountrySubentity"].ToString();
         }
     }
 }
