@@ -114,54 +114,54 @@ namespace FATCA_Return.XML_Classes
             // The child elements are collected here, apart from the builder, so the check at the
             // end can tell whether any part was written. The builder already holds the opening
             // tag.
-            string a=string.Empty;
+            string strNameParts=string.Empty;
             if (NameType != null && NameType != string.Empty)
                 strNameFull.Append("\t<crs:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 strNameFull.Append("\t<crs:Name>\n");
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                a += "\t<crs:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</crs:PrecedingTitle>\n";
+                strNameParts += "\t<crs:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</crs:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                a += "\t<crs:Title>" + SecurityElement.Escape(Title) + "</crs:Title>\n";
+                strNameParts += "\t<crs:Title>" + SecurityElement.Escape(Title) + "</crs:Title>\n";
             if (FName != null && FName != string.Empty)
             {
                 // The type attribute is written only together with its name. A type whose name is
                 // empty is dropped.
                 if (FNameType != null && FNameType != string.Empty)
-                    a += "\t<crs:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
+                    strNameParts += "\t<crs:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
                 else
-                    a += "\t<crs:FirstName>" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
+                    strNameParts += "\t<crs:FirstName>" + SecurityElement.Escape(FName) + "</crs:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
                 if (MNameType != null && MNameType != string.Empty)
-                    a += "\t<crs:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
+                    strNameParts += "\t<crs:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
                 else
-                    a += "\t<crs:MiddleName>" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
+                    strNameParts += "\t<crs:MiddleName>" + SecurityElement.Escape(MName) + "</crs:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                a += "\t<crs:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</crs:NamePrefix>\n";
+                strNameParts += "\t<crs:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</crs:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
                 if (LNameType != null && LNameType != string.Empty)
-                    a += "\t<crs:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
+                    strNameParts += "\t<crs:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
                 else
-                    a += "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
+                    strNameParts += "\t<crs:LastName>" + SecurityElement.Escape(LName) + "</crs:LastName>\n";
             }
             if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
-                a += "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</crs:GenerationIdentifier>\n";
+                strNameParts += "\t<crs:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</crs:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                a += "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
+                strNameParts += "\t<crs:Suffix>" + SecurityElement.Escape(Suffix) + "</crs:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                a += "\t<crs:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</crs:GeneralSuffix>\n";
+                strNameParts += "\t<crs:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</crs:GeneralSuffix>\n";
 
             // If no part is present, the opening tag already in the builder is discarded. Example:
             // NameType set and every part empty gives an empty string, not a bare Name element.
-            if (string.IsNullOrEmpty(a))
+            if (string.IsNullOrEmpty(strNameParts))
                 return string.Empty;
             else
             {
-                strNameFull.Append(a);
+                strNameFull.Append(strNameParts);
                 strNameFull.Append("\t</crs:Name>\n");
                 return strNameFull.ToString();
             }
@@ -173,50 +173,50 @@ namespace FATCA_Return.XML_Classes
         public string GetXml()
         {
             StringBuilder strNameFull = new StringBuilder();
-            string a = string.Empty;
+            string strNameParts = string.Empty;
             if (NameType != null && NameType != string.Empty)
                 strNameFull.Append("\t<sfa:Name nameType='" + SecurityElement.Escape(NameType) + "'>\n");
             else
                 strNameFull.Append("\t<sfa:Name>\n");
             if (PrecedingTitle != null && PrecedingTitle != string.Empty)
-                a += "\t<sfa:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</sfa:PrecedingTitle>\n";
+                strNameParts += "\t<sfa:PrecedingTitle>" + SecurityElement.Escape(PrecedingTitle) + "</sfa:PrecedingTitle>\n";
             if (Title != null && Title != string.Empty)
-                a += "\t<sfa:Title>" + SecurityElement.Escape(Title) + "</sfa:Title>\n";
+                strNameParts += "\t<sfa:Title>" + SecurityElement.Escape(Title) + "</sfa:Title>\n";
             if (FName != null && FName != string.Empty)
             {
                 if (FNameType != null && FNameType != string.Empty)
-                    a += "\t<sfa:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
+                    strNameParts += "\t<sfa:FirstName xnlNameType='" + SecurityElement.Escape(FNameType) + "' >" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
                 else
-                    a += "\t<sfa:FirstName>" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
+                    strNameParts += "\t<sfa:FirstName>" + SecurityElement.Escape(FName) + "</sfa:FirstName>\n";
             }
             if (MName != null && MName != string.Empty)
             {
                 if (MNameType != null && MNameType != string.Empty)
-                    a += "\t<sfa:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
+                    strNameParts += "\t<sfa:MiddleName xnlNameType='" + SecurityElement.Escape(MNameType) + "' >" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
                 else
-                    a += "\t<sfa:MiddleName>" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
+                    strNameParts += "\t<sfa:MiddleName>" + SecurityElement.Escape(MName) + "</sfa:MiddleName>\n";
             }
             if (NamePrefix != null && NamePrefix != string.Empty)
-                a += "\t<sfa:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</sfa:NamePrefix>\n";
+                strNameParts += "\t<sfa:NamePrefix>" + SecurityElement.Escape(NamePrefix) + "</sfa:NamePrefix>\n";
             if (LName != null && LName != string.Empty)
             {
                 if (LNameType != null && LNameType != string.Empty)
-                    a += "\t<sfa:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
+                    strNameParts += "\t<sfa:LastName xnlNameType='" + SecurityElement.Escape(LNameType) + "' >" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
                 else
-                    a += "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
+                    strNameParts += "\t<sfa:LastName>" + SecurityElement.Escape(LName) + "</sfa:LastName>\n";
             }
             if (GenerationIdentifier != null && GenerationIdentifier != string.Empty)
-                a += "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</sfa:GenerationIdentifier>\n";
+                strNameParts += "\t<sfa:GenerationIdentifier>" + SecurityElement.Escape(GenerationIdentifier) + "</sfa:GenerationIdentifier>\n";
             if (Suffix != null && Suffix != string.Empty)
-                a += "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
+                strNameParts += "\t<sfa:Suffix>" + SecurityElement.Escape(Suffix) + "</sfa:Suffix>\n";
             if (GeneralSuffix != null && GeneralSuffix != string.Empty)
-                a += "\t<sfa:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</sfa:GeneralSuffix>\n";
+                strNameParts += "\t<sfa:GeneralSuffix>" + SecurityElement.Escape(GeneralSuffix) + "</sfa:GeneralSuffix>\n";
 
-            if (string.IsNullOrEmpty(a))
+            if (string.IsNullOrEmpty(strNameParts))
                 return string.Empty;
             else
             {
-                strNameFull.Append(a);
+                strNameFull.Append(strNameParts);
                 strNameFull.Append("\t</sfa:Name>\n");
                 return strNameFull.ToString();
             }
