@@ -890,9 +890,8 @@ namespace FATCA_Return
 
         /// <summary>
         /// Tells whether the nil sheet clashes with reportable data, mirroring the check inside
-        /// FunPubGenerateXml without writing anything. Despite their local names, queries 18, 19,
-        /// 5, 6, 16, 17 and 7 are the same ones that load the account, payment, holder, sub-owner
-        /// and pool tables there.
+        /// FunPubGenerateXml without writing anything. Queries 18, 19, 5, 6, 16, 17 and 7 are the
+        /// same ones that load the account, payment, holder, sub-owner and pool tables there.
         /// </summary>
         public bool NillError(string InputFilePath, string ReportId)
         {
@@ -907,27 +906,27 @@ namespace FATCA_Return
             string strQueryNillReport = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 15).PropPubStrQuery;
             DataTable DTNillReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryNillReport);
 
-            string strQueryAccBalSum = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
-            DataTable DTAccBalSum = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryAccBalSum);
+            string strQueryAccReport = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
+            DataTable DTAccReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryAccReport);
 
-            string strQueryCurrencyCount = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 19).PropPubStrQuery;
-            DataTable DTCurrencyCount = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryCurrencyCount);
+            string strQueryARPayment = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 19).PropPubStrQuery;
+            DataTable DTARPayment = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryARPayment);
 
-            string strQueryNameOG = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
-            DataTable DTNameOG = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryNameOG);
+            string strQueryARIndividual = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
+            DataTable DTARIndividual = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryARIndividual);
 
-            string strQueryResCountryCode = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
-            DataTable DTResCountryCode = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryResCountryCode);
+            string strQueryAROrganisation = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
+            DataTable DTAROrganisation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryAROrganisation);
 
 
-            string strQueryTINIssuingCountry = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 16).PropPubStrQuery;
-            DataTable DTTINIssuingCountry = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryTINIssuingCountry);
+            string strQuerySOIndividual = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 16).PropPubStrQuery;
+            DataTable DTSOIndividual = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQuerySOIndividual);
 
-            string strQueryRepAddress = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 17).PropPubStrQuery;
-            DataTable DTRepFIAddress = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryRepAddress);
+            string strQuerySOOrganisation = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 17).PropPubStrQuery;
+            DataTable DTSOOrganisation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQuerySOOrganisation);
 
-            string strQueryFilerCategory = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
-            DataTable DTFilerCatery = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryFilerCategory);
+            string strQueryPoolReport = ObjClsQueryStr.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
+            DataTable DTPoolReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, strQueryPoolReport);
 
 
 
@@ -938,7 +937,7 @@ namespace FATCA_Return
 
             // True only when the nil query has rows and at least one other query does too; an
             // empty nil sheet always gives false, whatever the rest contains.
-            if (DTNillReport.Rows.Count > 0 && (DTAccBalSum.Rows.Count > 0 || DTCurrencyCount.Rows.Count > 0 || DTNameOG.Rows.Count > 0 || DTResCountryCode.Rows.Count > 0 || DTTINIssuingCountry.Rows.Count > 0 || DTRepFIAddress.Rows.Count > 0 || DTFilerCatery.Rows.Count > 0))
+            if (DTNillReport.Rows.Count > 0 && (DTAccReport.Rows.Count > 0 || DTARPayment.Rows.Count > 0 || DTARIndividual.Rows.Count > 0 || DTAROrganisation.Rows.Count > 0 || DTSOIndividual.Rows.Count > 0 || DTSOOrganisation.Rows.Count > 0 || DTPoolReport.Rows.Count > 0))
             {
 
                 return (true);
