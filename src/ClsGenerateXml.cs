@@ -501,9 +501,9 @@ namespace FATCA_Return
                                             // nationality and birth info after the address.
                                             foreach (DataRow DR1 in DRARIndividual)
                                             {
-                                                ClsNameFull objClsNameOG = new ClsNameFull();
-                                                objClsNameOG.Setvalue(DR1, objClsNameOG);
-                                                FunPubWriteOutputStream(objClsNameOG.GetXml(), OutputStreamPooling);
+                                                ClsNameFull objClsNameFull = new ClsNameFull();
+                                                objClsNameFull.Setvalue(DR1, objClsNameFull);
+                                                FunPubWriteOutputStream(objClsNameFull.GetXml(), OutputStreamPooling);
                                             }
 
                                             foreach (DataRow DR1 in DRARIndividual)
