@@ -716,18 +716,14 @@ namespace FATCA_Return
 
                                         #endregion
                                         #region Account Number
-                                        // The account row itself is reused under this name for the
-                                        // reference and the additional data.
-                                        DataRow DRAccNumber = DRrgAr;
-
                                         ClsAccCARRef objClsAccCARRef = new ClsAccCARRef();
-                                        objClsAccCARRef.Setvalue(DRAccNumber, objClsAccCARRef);
+                                        objClsAccCARRef.Setvalue(DRrgAr, objClsAccCARRef);
                                         FunPubWriteOutputStream(objClsAccCARRef.GetXml(), OutputStreamPooling);
                                         #endregion
 
 
                                         ClsAdditionalData objClsAddData = new ClsAdditionalData();
-                                        objClsAddData.Setvalue(DRAccNumber, objClsAddData);
+                                        objClsAddData.Setvalue(DRrgAr, objClsAddData);
                                         FunPubWriteOutputStream(objClsAddData.GetXml(), OutputStreamPooling);
 
                                         #endregion
@@ -847,10 +843,9 @@ namespace FATCA_Return
                     // After the move the temporary file is gone, so the next run starts with
                     // nothing to delete.
                     File.Move(outputTemp, outputXMLPath);
-                    string csvOutpath = outputXMLPath;
                     // The user's output folder gets a copy; the working-folder file stays as the
                     // one recorded in the database.
-                    File.Copy(csvOutpath, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml");
+                    File.Copy(outputXMLPath, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + strTime + ".xml");
 
                     // Error reports with the same name and stamp are removed, since a successful
                     // file replaces them.
