@@ -67,13 +67,13 @@ namespace FATCA_Return
                 string AccountHolderQ = ALLQueries.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
                 DataTable AccHolder = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccountHolderQ);
 
-                //Controling Person
-                string ControllingPersonQ = ALLQueries.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
-                DataTable ControllingPerson = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, ControllingPersonQ);
-
                 //PoolReport
-                string PoolReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 78).PropPubStrQuery;
+                string PoolReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
                 DataTable PoolReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, PoolReportQ);
+
+                //Controling Person
+                string ControllingPersonQ = ALLQueries.First(a => a.PropPubIntQueryId == 78).PropPubStrQuery;
+                DataTable ControllingPerson = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, ControllingPersonQ);
 
                 // This ReturnID is a folder path made from the "XmlDataBasePath" setting and the
                 // selected return, not the numeric return id.
@@ -229,8 +229,8 @@ namespace FATCA_Return
                                         // controlling person number.
                                         var RepCtrlNOVal = RepCtrlNO[3].ToString();
                                         // Controlling-person rows are read from the table filled
-                                        // by query 78, which is held in the variable PoolReport.
-                                        DataRow[] foundRowsControllingPerson = PoolReport.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "' And ReportingGroupCTRLSrNo = '" + RepCtrlNOVal + "'");
+                                        // by query 78.
+                                        DataRow[] foundRowsControllingPerson = ControllingPerson.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "' And ReportingGroupCTRLSrNo = '" + RepCtrlNOVal + "'");
                                         if (foundRowsControllingPerson.Count() > 0)
                                         {
                                             FunPubWriteOutputStream("	<crs:ControllingPerson>\n", outputFile);
@@ -312,12 +312,11 @@ namespace FATCA_Return
                         }
 
                         //  pool report
-                        DataTable Pool = ControllingPerson;
                         // Pool reports are matched on the group keys alone, so every one of them
                         // follows all of the group's account reports. They come from the table
                         // filled by query 7.
                         string strReportSrNoCondPool = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'";
-                        foreach (DataRow drPoolReport in Pool.Select(strReportSrNoCondPool))
+                        foreach (DataRow drPoolReport in PoolReport.Select(strReportSrNoCondPool))
                         {
 
                             FunPubWriteOutputStream("	<crs:PoolReport>\n", outputFile);
