@@ -59,13 +59,13 @@ namespace FATCA_Return
                 string PaymentQ = ALLQueries.First(a => a.PropPubIntQueryId == 19).PropPubStrQuery;
                 DataTable Payment = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, PaymentQ);
 
-                //AccountReport
-                string AccountReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
-                DataTable AccountReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccountReportQ);
+                //Account Holder - Individual
+                string AccHolderIndividualQ = ALLQueries.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
+                DataTable AccHolderIndividual = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccHolderIndividualQ);
 
-                //Account Holder
-                string AccountHolderQ = ALLQueries.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
-                DataTable AccHolder = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccountHolderQ);
+                //Account Holder - Organisation
+                string AccHolderOrganisationQ = ALLQueries.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
+                DataTable AccHolderOrganisation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccHolderOrganisationQ);
 
                 //PoolReport
                 string PoolReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
@@ -136,8 +136,8 @@ namespace FATCA_Return
                                     // Individual data comes from the query 5 table and
                                     // organisation data from the query 6 table; when both match,
                                     // both elements are written inside one AccountHolder.
-                                    DataRow[] foundRows = AccountReport.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
-                                    DataRow[] ARAccRows = AccHolder.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
+                                    DataRow[] foundRows = AccHolderIndividual.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
+                                    DataRow[] ARAccRows = AccHolderOrganisation.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
                                     if (foundRows.Count() > 0)
                                     {
                                         FunPubWriteOutputStream("	<crs:Individual>\n", outputFile);
