@@ -46,14 +46,14 @@ namespace FATCA_Return
                 IEnumerable<ClsQuery> ALLQueries = new ClsQuerries(ReportId).FunPubSelectAll();
 
                 //Message Header
-                string QueryId = ALLQueries.First(a => a.PropPubIntQueryId == 1).PropPubStrQuery;
-                DataTable DTHeader = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, QueryId);
+                string HeaderQ = ALLQueries.First(a => a.PropPubIntQueryId == 1).PropPubStrQuery;
+                DataTable DTHeader = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, HeaderQ);
                 FATCA_Return.XML_Classes.MessageHeader Header = new FATCA_Return.XML_Classes.MessageHeader();
                 Header.Setvalue_CRS(DTHeader, Header);
 
                 // GeneralInformation
-                string Payment2Q = ALLQueries.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
-                DataTable GeneralInformation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, Payment2Q);
+                string GeneralInformationQ = ALLQueries.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
+                DataTable GeneralInformation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, GeneralInformationQ);
 
                 //AccountBalances
                 string PaymentQ = ALLQueries.First(a => a.PropPubIntQueryId == 19).PropPubStrQuery;
