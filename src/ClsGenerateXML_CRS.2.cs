@@ -121,16 +121,15 @@ namespace FATCA_Return
                             foreach (DataRow ReportARSrNo in RepARSrNo.Select(strReportSrNoCondA))
                             {
                                 var ReportARSrNoVal = ReportARSrNo[2].ToString();
-                                DataTable AccountPaymentDtl = GeneralInformation;
-                                string strConditionPay2 = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
+                                string strConditionGeneralInformation = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                 // Each general-information row becomes one AccountReport, and its
                                 // balance, holder type and controlling-person type are all read
                                 // from this same row.
-                                foreach (DataRow drPayment in AccountPaymentDtl.Select(strConditionPay2))
+                                foreach (DataRow drGeneralInformation in GeneralInformation.Select(strConditionGeneralInformation))
                                 {
                                     FunPubWriteOutputStream("<crs:AccountReport>\n", outputFile);
                                     AR_AccountHolder ARAccHolder = new XML_Classes.AR_AccountHolder();
-                                    ARAccHolder.Setvalue_CRS(drPayment, ARAccHolder);
+                                    ARAccHolder.Setvalue_CRS(drGeneralInformation, ARAccHolder);
                                     FunPubWriteOutputStream(ARAccHolder.GetXml_CRS(), outputFile);
                                     FunPubWriteOutputStream("	<crs:AccountHolder>\n", outputFile);
                                     // Individual data comes from the query 5 table and
@@ -217,7 +216,7 @@ namespace FATCA_Return
                                         // The holder type is written only for organisation
                                         // holders, after the Organisation element closes.
                                         ClsARAccHolderType ARAccHolderType = new ClsARAccHolderType();
-                                        ARAccHolderType.Setvalue(drPayment, ARAccHolderType);
+                                        ARAccHolderType.Setvalue(drGeneralInformation, ARAccHolderType);
                                         FunPubWriteOutputStream(ARAccHolderType.GetXml_CRS_Organisational(), outputFile);
                                     }
                                     FunPubWriteOutputStream("	</crs:AccountHolder>\n", outputFile);
@@ -281,7 +280,7 @@ namespace FATCA_Return
                                             {
                                                 DataRow currentRow = (DataRow)item;
                                                 ClsARAccHolderType ARAccHolderType = new ClsARAccHolderType();
-                                                ARAccHolderType.Setvalue_CRS(drPayment, ARAccHolderType);
+                                                ARAccHolderType.Setvalue_CRS(drGeneralInformation, ARAccHolderType);
                                                 FunPubWriteOutputStream(ARAccHolderType.GetXml_CRS(), outputFile);
                                                 break;
                                             }
@@ -290,18 +289,17 @@ namespace FATCA_Return
                                     }
                                     string strReportSrNoCondAcc = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'" + "  And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                     ClsAccBal AccBalances = new ClsAccBal();
-                                    AccBalances.Setvalue(drPayment, AccBalances);
+                                    AccBalances.Setvalue(drGeneralInformation, AccBalances);
                                     FunPubWriteOutputStream(AccBalances.GetXml_CRS(), outputFile);
 
-                                    DataTable PaymentDtl = Payment;
                                     string strConditionPay = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'" + "  And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                     // An account may have zero or several payments; each matching
                                     // query 19 row is written as its own payment element after the
                                     // balance.
-                                    foreach (DataRow drPayment2 in PaymentDtl.Select(strConditionPay))
+                                    foreach (DataRow drPayment in Payment.Select(strConditionPay))
                                     {
                                         AR_Payment ARPayment = new AR_Payment();
-                                        ARPayment.Setvalue_CRS(drPayment2, ARPayment);
+                                        ARPayment.Setvalue_CRS(drPayment, ARPayment);
                                         FunPubWriteOutputStream(ARPayment.GetXml_CRS(), outputFile);
                                     }
 
