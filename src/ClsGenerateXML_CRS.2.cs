@@ -144,37 +144,32 @@ namespace FATCA_Return
                                         // before the next kind starts, so the output groups all
                                         // residence codes, then all TINs, then names, addresses
                                         // and birth details in that sequence.
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                             ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                             FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                             TINIssuingCountry.Setvalue(currentRow, TINIssuingCountry);
                                             FunPubWriteOutputStream(TINIssuingCountry.GetXml_Individual_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsNameFull NameFull = new ClsNameFull();
                                             NameFull.Setvalue_CRS(currentRow, NameFull);
                                             FunPubWriteOutputStream(NameFull.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             Address Address = new Address();
                                             Address.Setvalue(currentRow, Address);
                                             FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsBirthInfo BirthInfo = new ClsBirthInfo();
                                             BirthInfo.Setvalue(currentRow, BirthInfo);
                                             FunPubWriteOutputStream(BirthInfo.GetXml_CRS(), outputFile);
@@ -184,30 +179,26 @@ namespace FATCA_Return
                                     if (ARAccRows.Count() > 0)
                                     {
                                         FunPubWriteOutputStream("	<crs:Organisation>\n", outputFile);
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                             ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                             FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                             TINIssuingCountry.Setvalue_Organisation_CRS(currentRow, TINIssuingCountry);
                                             FunPubWriteOutputStream(TINIssuingCountry.GetXml_Organisation_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsName Name = new ClsName();
                                             Name.Setvalue(currentRow, Name);
                                             FunPubWriteOutputStream(Name.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             Address Address = new Address();
                                             Address.Setvalue(currentRow, Address);
                                             FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
@@ -235,38 +226,33 @@ namespace FATCA_Return
                                             FunPubWriteOutputStream("	<crs:ControllingPerson>\n", outputFile);
 
                                             FunPubWriteOutputStream("	<crs:Individual>\n", outputFile);
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                                 ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                                 FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                                 TINIssuingCountry.Setvalue(currentRow, TINIssuingCountry);
                                                 FunPubWriteOutputStream(TINIssuingCountry.GetXml_ControllingPerson(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsNameFull NameFull = new ClsNameFull();
                                                 NameFull.Setvalue_CRS(currentRow, NameFull);
                                                 FunPubWriteOutputStream(NameFull.GetXml_CRS(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 Address Address = new Address();
                                                 Address.Setvalue(currentRow, Address);
                                                 FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
                                             }
 
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsBirthInfo BirthInfo = new ClsBirthInfo();
                                                 BirthInfo.Setvalue(currentRow, BirthInfo);
                                                 FunPubWriteOutputStream(BirthInfo.GetXml_CRS(), outputFile);
@@ -276,9 +262,8 @@ namespace FATCA_Return
                                             // controlling-person type is written exactly once per
                                             // ControllingPerson, taken from the account's
                                             // general-information row.
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsARAccHolderType ARAccHolderType = new ClsARAccHolderType();
                                                 ARAccHolderType.Setvalue_CRS(drGeneralInformation, ARAccHolderType);
                                                 FunPubWriteOutputStream(ARAccHolderType.GetXml_CRS(), outputFile);
@@ -439,7 +424,7 @@ namespace FATCA_Return
             string one = string.Empty;
             foreach (char c in arrNewChar)
             {
-                int i = (int)c;
+                int i = c;
                 if ((i >= 32 && i <= 126) || (i > 256 && i < 8226))
                 {
                     encodedString += c;
