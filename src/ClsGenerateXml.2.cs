@@ -442,9 +442,9 @@ namespace FATCA_Return
 
 
                                         string seleSo = "FATCASrNo = '" + FATCApr + "' And ReportingGroupSrNo = '" + ReportingRepSrNo + "'  And ReportingGroupARSrNo = '" + ARSr + "'";
-                                        DataRow[] drGetARSrrrr = getARSo.Select(seleSo);
+                                        DataRow[] drGetARSo = getARSo.Select(seleSo);
 
-                                        foreach (DataRow dr3 in drGetARSrrrr)
+                                        foreach (DataRow dr3 in drGetARSo)
                                         {
 
                                             var ARSo = dr3[3].ToString();
