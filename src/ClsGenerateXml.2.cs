@@ -449,13 +449,11 @@ namespace FATCA_Return
 
                                             var ARSo = dr3[3].ToString();
 
-                                            DataTable AROrg = dtAR_SubOwnerIndividual;
-                                            var AROrgc = "FATCASrNo = '" + FATCApr + "' And ReportingGroupSrNo = '" + ReportingRepSrNo + "' And ReportingGroupARSrNo = '" + ARSr + "' And ReportingGroupSOSrNo = '" + ARSo + "'";
-                                            DataRow[] dtAR_SubOwnerInd = AROrg.Select(AROrgc);
-
-                                            DataTable ARInd = dtAR_SubOwnerOrganisation;
                                             var ARIndc = "FATCASrNo = '" + FATCApr + "' And ReportingGroupSrNo = '" + ReportingRepSrNo + "' And ReportingGroupARSrNo = '" + ARSr + "' And ReportingGroupSOSrNo = '" + ARSo + "'";
-                                            DataRow[] dtAR_SubOwnerOrg = ARInd.Select(ARIndc);
+                                            DataRow[] dtAR_SubOwnerInd = dtAR_SubOwnerIndividual.Select(ARIndc);
+
+                                            var AROrgc = "FATCASrNo = '" + FATCApr + "' And ReportingGroupSrNo = '" + ReportingRepSrNo + "' And ReportingGroupARSrNo = '" + ARSr + "' And ReportingGroupSOSrNo = '" + ARSo + "'";
+                                            DataRow[] dtAR_SubOwnerOrg = dtAR_SubOwnerOrganisation.Select(AROrgc);
 
                                             // As with holders, individual rows win over
                                             // organisation rows for the same owner number. When
