@@ -9,7 +9,7 @@ namespace FATCA_Return
         private string connectionString = System.Configuration.ConfigurationManager.AppSettings["MySqlConnStr"];
 
         //Insertion of Successfull file Starts
-        public void FunAddFileInfo(string UserId, DateTime dateTime, string Return_id, string Status, string File_Name, string CompleteFilePath)
+        public void FunAddFileInfo(string UserId, DateTime dateTime, string Return_Name, string Status, string File_Name, string CompleteFilePath)
         {
             try
             {
@@ -20,7 +20,7 @@ namespace FATCA_Return
                     {
                         cmd.Parameters.AddWithValue("@USERID", UserId);
                         cmd.Parameters.AddWithValue("@REPORTING_DATE", dateTime);
-                        cmd.Parameters.AddWithValue("@RETURN_NAME", Return_id);
+                        cmd.Parameters.AddWithValue("@RETURN_NAME", Return_Name);
                         cmd.Parameters.AddWithValue("@STATUS", Status);
                         cmd.Parameters.AddWithValue("@OUTPUT_FILE", File_Name);
                         cmd.Parameters.AddWithValue("@File_Path", CompleteFilePath);
