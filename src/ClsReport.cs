@@ -46,18 +46,18 @@ namespace FATCA_Return
             set { _SheetName = value; }
         }
 
-        private string _PopUpMode;
+        private string _RptTypeQuery;
         public string PropPubStrRptTypeQuery
         {
-            get { return _PopUpMode; }
-            set { _PopUpMode = value; }
+            get { return _RptTypeQuery; }
+            set { _RptTypeQuery = value; }
         }
 
-        private string _postBackMode;
+        private string _RptMonthQuery;
         public string PropPubStrRptMonthQuery
         {
-            get { return _postBackMode; }
-            set { _postBackMode = value; }
+            get { return _RptMonthQuery; }
+            set { _RptMonthQuery = value; }
         }
 
         private string _XSLTFileName;
