@@ -75,10 +75,10 @@ namespace FATCA_Return
                 string ControllingPersonQ = ALLQueries.First(a => a.PropPubIntQueryId == 78).PropPubStrQuery;
                 DataTable ControllingPerson = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, ControllingPersonQ);
 
-                // This ReturnID is a folder path made from the "XmlDataBasePath" setting and the
+                // This ReturnFolder is a folder path made from the "XmlDataBasePath" setting and the
                 // selected return, not the numeric return id.
-                string ReturnID = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID;
-                string strOutFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
+                string ReturnFolder = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID;
+                string strOutFileName = ReturnFolder + "/" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
                 // The output is opened in Append mode below, so any earlier temp file has to go
                 // first or the new XML would be added after its content.
                 if (System.IO.File.Exists(strOutFileName))
@@ -345,7 +345,7 @@ namespace FATCA_Return
                 // database.
                 String myTimestamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                string _OutputFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
+                string _OutputFileName = ReturnFolder + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
 
                 BGWorker.ReportProgress(50, "Generating XML File!");
                 BGWorker.ReportProgress(70, "Validating Against Schema Files !");
@@ -383,14 +383,14 @@ namespace FATCA_Return
                     File.Copy(_OutputFileName, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
 
                     //check and delete the error html
-                    if (File.Exists(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnFolder + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnFolder + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
-                    if (File.Exists(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnFolder + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnFolder + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
                     ClsAddInstanceInfoInDB objClsAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();
