@@ -46,39 +46,39 @@ namespace FATCA_Return
                 IEnumerable<ClsQuery> ALLQueries = new ClsQuerries(ReportId).FunPubSelectAll();
 
                 //Message Header
-                string QueryId = ALLQueries.First(a => a.PropPubIntQueryId == 1).PropPubStrQuery;
-                DataTable DTHeader = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, QueryId);
+                string HeaderQ = ALLQueries.First(a => a.PropPubIntQueryId == 1).PropPubStrQuery;
+                DataTable DTHeader = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, HeaderQ);
                 FATCA_Return.XML_Classes.MessageHeader Header = new FATCA_Return.XML_Classes.MessageHeader();
                 Header.Setvalue_CRS(DTHeader, Header);
 
                 // GeneralInformation
-                string Payment2Q = ALLQueries.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
-                DataTable GeneralInformation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, Payment2Q);
+                string GeneralInformationQ = ALLQueries.First(a => a.PropPubIntQueryId == 18).PropPubStrQuery;
+                DataTable GeneralInformation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, GeneralInformationQ);
 
                 //AccountBalances
                 string PaymentQ = ALLQueries.First(a => a.PropPubIntQueryId == 19).PropPubStrQuery;
                 DataTable Payment = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, PaymentQ);
 
-                //AccountReport
-                string AccountReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
-                DataTable AccountReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccountReportQ);
+                //Account Holder - Individual
+                string AccHolderIndividualQ = ALLQueries.First(a => a.PropPubIntQueryId == 5).PropPubStrQuery;
+                DataTable AccHolderIndividual = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccHolderIndividualQ);
 
-                //Account Holder
-                string AccountHolderQ = ALLQueries.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
-                DataTable AccHolder = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccountHolderQ);
-
-                //Controling Person
-                string ControllingPersonQ = ALLQueries.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
-                DataTable ControllingPerson = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, ControllingPersonQ);
+                //Account Holder - Organisation
+                string AccHolderOrganisationQ = ALLQueries.First(a => a.PropPubIntQueryId == 6).PropPubStrQuery;
+                DataTable AccHolderOrganisation = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, AccHolderOrganisationQ);
 
                 //PoolReport
-                string PoolReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 78).PropPubStrQuery;
+                string PoolReportQ = ALLQueries.First(a => a.PropPubIntQueryId == 7).PropPubStrQuery;
                 DataTable PoolReport = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, PoolReportQ);
 
-                // This ReturnID is a folder path made from the "XmlDataBasePath" setting and the
+                //Controling Person
+                string ControllingPersonQ = ALLQueries.First(a => a.PropPubIntQueryId == 78).PropPubStrQuery;
+                DataTable ControllingPerson = new ClsCommon().FunPubDTQueryOnExcel(InputFilePath, ControllingPersonQ);
+
+                // This ReturnFolder is a folder path made from the "XmlDataBasePath" setting and the
                 // selected return, not the numeric return id.
-                string ReturnID = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID;
-                string strOutFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
+                string ReturnFolder = System.Configuration.ConfigurationManager.AppSettings["XmlDataBasePath"] + "/" + FrmGenerateInstance.ReturnID;
+                string strOutFileName = ReturnFolder + "/" + FrmGenerateInstance.strOuputFileName + @"_Temp.xml";
                 // The output is opened in Append mode below, so any earlier temp file has to go
                 // first or the new XML would be added after its content.
                 if (System.IO.File.Exists(strOutFileName))
@@ -121,23 +121,22 @@ namespace FATCA_Return
                             foreach (DataRow ReportARSrNo in RepARSrNo.Select(strReportSrNoCondA))
                             {
                                 var ReportARSrNoVal = ReportARSrNo[2].ToString();
-                                DataTable AccountPaymentDtl = GeneralInformation;
-                                string strConditionPay2 = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
+                                string strConditionGeneralInformation = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                 // Each general-information row becomes one AccountReport, and its
                                 // balance, holder type and controlling-person type are all read
                                 // from this same row.
-                                foreach (DataRow drPayment in AccountPaymentDtl.Select(strConditionPay2))
+                                foreach (DataRow drGeneralInformation in GeneralInformation.Select(strConditionGeneralInformation))
                                 {
                                     FunPubWriteOutputStream("<crs:AccountReport>\n", outputFile);
                                     AR_AccountHolder ARAccHolder = new XML_Classes.AR_AccountHolder();
-                                    ARAccHolder.Setvalue_CRS(drPayment, ARAccHolder);
+                                    ARAccHolder.Setvalue_CRS(drGeneralInformation, ARAccHolder);
                                     FunPubWriteOutputStream(ARAccHolder.GetXml_CRS(), outputFile);
                                     FunPubWriteOutputStream("	<crs:AccountHolder>\n", outputFile);
                                     // Individual data comes from the query 5 table and
                                     // organisation data from the query 6 table; when both match,
                                     // both elements are written inside one AccountHolder.
-                                    DataRow[] foundRows = AccountReport.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
-                                    DataRow[] ARAccRows = AccHolder.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
+                                    DataRow[] foundRows = AccHolderIndividual.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
+                                    DataRow[] ARAccRows = AccHolderOrganisation.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'");
                                     if (foundRows.Count() > 0)
                                     {
                                         FunPubWriteOutputStream("	<crs:Individual>\n", outputFile);
@@ -145,37 +144,32 @@ namespace FATCA_Return
                                         // before the next kind starts, so the output groups all
                                         // residence codes, then all TINs, then names, addresses
                                         // and birth details in that sequence.
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                             ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                             FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                             TINIssuingCountry.Setvalue(currentRow, TINIssuingCountry);
                                             FunPubWriteOutputStream(TINIssuingCountry.GetXml_Individual_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsNameFull NameFull = new ClsNameFull();
                                             NameFull.Setvalue_CRS(currentRow, NameFull);
                                             FunPubWriteOutputStream(NameFull.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             Address Address = new Address();
                                             Address.Setvalue(currentRow, Address);
                                             FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in foundRows)
+                                        foreach (DataRow currentRow in foundRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsBirthInfo BirthInfo = new ClsBirthInfo();
                                             BirthInfo.Setvalue(currentRow, BirthInfo);
                                             FunPubWriteOutputStream(BirthInfo.GetXml_CRS(), outputFile);
@@ -185,30 +179,26 @@ namespace FATCA_Return
                                     if (ARAccRows.Count() > 0)
                                     {
                                         FunPubWriteOutputStream("	<crs:Organisation>\n", outputFile);
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                             ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                             FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                             TINIssuingCountry.Setvalue_Organisation_CRS(currentRow, TINIssuingCountry);
                                             FunPubWriteOutputStream(TINIssuingCountry.GetXml_Organisation_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             ClsName Name = new ClsName();
                                             Name.Setvalue(currentRow, Name);
                                             FunPubWriteOutputStream(Name.GetXml_CRS(), outputFile);
                                         }
-                                        foreach (var item in ARAccRows)
+                                        foreach (DataRow currentRow in ARAccRows)
                                         {
-                                            DataRow currentRow = (DataRow)item;
                                             Address Address = new Address();
                                             Address.Setvalue(currentRow, Address);
                                             FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
@@ -217,7 +207,7 @@ namespace FATCA_Return
                                         // The holder type is written only for organisation
                                         // holders, after the Organisation element closes.
                                         ClsARAccHolderType ARAccHolderType = new ClsARAccHolderType();
-                                        ARAccHolderType.Setvalue(drPayment, ARAccHolderType);
+                                        ARAccHolderType.Setvalue(drGeneralInformation, ARAccHolderType);
                                         FunPubWriteOutputStream(ARAccHolderType.GetXml_CRS_Organisational(), outputFile);
                                     }
                                     FunPubWriteOutputStream("	</crs:AccountHolder>\n", outputFile);
@@ -229,45 +219,40 @@ namespace FATCA_Return
                                         // controlling person number.
                                         var RepCtrlNOVal = RepCtrlNO[3].ToString();
                                         // Controlling-person rows are read from the table filled
-                                        // by query 78, which is held in the variable PoolReport.
-                                        DataRow[] foundRowsControllingPerson = PoolReport.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "' And ReportingGroupCTRLSrNo = '" + RepCtrlNOVal + "'");
+                                        // by query 78.
+                                        DataRow[] foundRowsControllingPerson = ControllingPerson.Select("FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "' And ReportingGroupARSrNo = '" + ReportARSrNoVal + "' And ReportingGroupCTRLSrNo = '" + RepCtrlNOVal + "'");
                                         if (foundRowsControllingPerson.Count() > 0)
                                         {
                                             FunPubWriteOutputStream("	<crs:ControllingPerson>\n", outputFile);
 
                                             FunPubWriteOutputStream("	<crs:Individual>\n", outputFile);
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsResCountryCode ResCountryCode = new ClsResCountryCode();
                                                 ResCountryCode.Setvalue(currentRow, ResCountryCode);
                                                 FunPubWriteOutputStream(ResCountryCode.GetXml_CRS(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsTINIssuingCountry TINIssuingCountry = new ClsTINIssuingCountry();
                                                 TINIssuingCountry.Setvalue(currentRow, TINIssuingCountry);
                                                 FunPubWriteOutputStream(TINIssuingCountry.GetXml_ControllingPerson(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsNameFull NameFull = new ClsNameFull();
                                                 NameFull.Setvalue_CRS(currentRow, NameFull);
                                                 FunPubWriteOutputStream(NameFull.GetXml_CRS(), outputFile);
                                             }
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 Address Address = new Address();
                                                 Address.Setvalue(currentRow, Address);
                                                 FunPubWriteOutputStream(Address.GetXml_CRS(), outputFile);
                                             }
 
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsBirthInfo BirthInfo = new ClsBirthInfo();
                                                 BirthInfo.Setvalue(currentRow, BirthInfo);
                                                 FunPubWriteOutputStream(BirthInfo.GetXml_CRS(), outputFile);
@@ -277,11 +262,10 @@ namespace FATCA_Return
                                             // controlling-person type is written exactly once per
                                             // ControllingPerson, taken from the account's
                                             // general-information row.
-                                            foreach (var item in foundRowsControllingPerson)
+                                            foreach (DataRow currentRow in foundRowsControllingPerson)
                                             {
-                                                DataRow currentRow = (DataRow)item;
                                                 ClsARAccHolderType ARAccHolderType = new ClsARAccHolderType();
-                                                ARAccHolderType.Setvalue_CRS(drPayment, ARAccHolderType);
+                                                ARAccHolderType.Setvalue_CRS(drGeneralInformation, ARAccHolderType);
                                                 FunPubWriteOutputStream(ARAccHolderType.GetXml_CRS(), outputFile);
                                                 break;
                                             }
@@ -290,18 +274,17 @@ namespace FATCA_Return
                                     }
                                     string strReportSrNoCondAcc = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'" + "  And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                     ClsAccBal AccBalances = new ClsAccBal();
-                                    AccBalances.Setvalue(drPayment, AccBalances);
+                                    AccBalances.Setvalue(drGeneralInformation, AccBalances);
                                     FunPubWriteOutputStream(AccBalances.GetXml_CRS(), outputFile);
 
-                                    DataTable PaymentDtl = Payment;
                                     string strConditionPay = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'" + "  And ReportingGroupARSrNo = '" + ReportARSrNoVal + "'";
                                     // An account may have zero or several payments; each matching
                                     // query 19 row is written as its own payment element after the
                                     // balance.
-                                    foreach (DataRow drPayment2 in PaymentDtl.Select(strConditionPay))
+                                    foreach (DataRow drPayment in Payment.Select(strConditionPay))
                                     {
                                         AR_Payment ARPayment = new AR_Payment();
-                                        ARPayment.Setvalue_CRS(drPayment2, ARPayment);
+                                        ARPayment.Setvalue_CRS(drPayment, ARPayment);
                                         FunPubWriteOutputStream(ARPayment.GetXml_CRS(), outputFile);
                                     }
 
@@ -312,12 +295,11 @@ namespace FATCA_Return
                         }
 
                         //  pool report
-                        DataTable Pool = ControllingPerson;
                         // Pool reports are matched on the group keys alone, so every one of them
                         // follows all of the group's account reports. They come from the table
                         // filled by query 7.
                         string strReportSrNoCondPool = "FATCASrNo = '" + FatcaSrNo + "' And ReportingGroupSrNo = '" + ReportGrpSrNo + "'";
-                        foreach (DataRow drPoolReport in Pool.Select(strReportSrNoCondPool))
+                        foreach (DataRow drPoolReport in PoolReport.Select(strReportSrNoCondPool))
                         {
 
                             FunPubWriteOutputStream("	<crs:PoolReport>\n", outputFile);
@@ -363,7 +345,7 @@ namespace FATCA_Return
                 // database.
                 String myTimestamp = DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss");
 
-                string _OutputFileName = ReturnID + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
+                string _OutputFileName = ReturnFolder + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml";
 
                 BGWorker.ReportProgress(50, "Generating XML File!");
                 BGWorker.ReportProgress(70, "Validating Against Schema Files !");
@@ -401,14 +383,14 @@ namespace FATCA_Return
                     File.Copy(_OutputFileName, OutputFolderPath + "/" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".xml");
 
                     //check and delete the error html
-                    if (File.Exists(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnFolder + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnFolder + "/ErrorFile_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
-                    if (File.Exists(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
+                    if (File.Exists(ReturnFolder + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html"))
                     {
-                        File.Delete(ReturnID + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
+                        File.Delete(ReturnFolder + "/SchemaError(s)_" + FrmGenerateInstance.strOuputFileName + myTimestamp + ".html");
                     }
 
                     ClsAddInstanceInfoInDB objClsAddInstanceInfoInDB = new ClsAddInstanceInfoInDB();
@@ -442,7 +424,7 @@ namespace FATCA_Return
             string one = string.Empty;
             foreach (char c in arrNewChar)
             {
-                int i = (int)c;
+                int i = c;
                 if ((i >= 32 && i <= 126) || (i > 256 && i < 8226))
                 {
                     encodedString += c;
