@@ -1,6 +1,0 @@
-namespace FATCA_Return
-{
-    class ClsRendering
-    {
-    }
-}
