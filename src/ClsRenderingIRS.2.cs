@@ -314,8 +314,8 @@ namespace FATCA_Return
                 // 6 + m − 1 is the same end row as 5 + m, so there is one row per AccountReport.
                 // Example: m = 4 gives "A6:R9", rows 5 to 8 and columns 0 to 17, all 18 columns of
                 // lstAR. With m = 0 the range keeps one row, A6:R6, which stays empty.
-                string rage = "A6:R" + (6 + Math.Max(m, 1) - 1);
-                CellRangeAddress cr = CellRangeAddress.ValueOf(rage);
+                string range = "A6:R" + (6 + Math.Max(m, 1) - 1);
+                CellRangeAddress cr = CellRangeAddress.ValueOf(range);
                 int aiftr = cr.FirstRow;
                 int ailtr = cr.LastRow;
                 int aiftc = cr.FirstColumn;
@@ -337,8 +337,8 @@ namespace FATCA_Return
                 }
 
                 //iARCHO: one row per Payment, counted by iRGARCNT
-                rage = "A6:G" + (5 + Math.Max(iRGARCNT, 1));
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:G" + (5 + Math.Max(iRGARCNT, 1));
+                cr = CellRangeAddress.ValueOf(range);
                 int chftr = cr.FirstRow;
                 int chltr = cr.LastRow;
                 int chftc = cr.FirstColumn;
@@ -361,8 +361,8 @@ namespace FATCA_Return
                 }
 
                 //iARHI
-                rage = "A6:AK" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:AK" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int ahiftr = cr.FirstRow;
                 int ahiltr = cr.LastRow;
                 int ahiftc = cr.FirstColumn;
@@ -384,8 +384,8 @@ namespace FATCA_Return
                 }
 
                 //iAHO
-                rage = "A6:T" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:T" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int ahoftr = cr.FirstRow;
                 int aholtr = cr.LastRow;
                 int ahoftc = cr.FirstColumn;
@@ -407,8 +407,8 @@ namespace FATCA_Return
                 }
 
                 //iSOsW
-                rage = "A6:U" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:U" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int sowftr = cr.FirstRow;
                 int sowltr = cr.LastRow;
                 int sowftc = cr.FirstColumn;
@@ -430,8 +430,8 @@ namespace FATCA_Return
                 }
 
                 //iSOI
-                rage = "A6:AL" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:AL" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int soiftr = cr.FirstRow;
                 int soiltr = cr.LastRow;
                 int soiftc = cr.FirstColumn;
@@ -455,8 +455,8 @@ namespace FATCA_Return
 
                 // Columns A to H are the eight nil-report columns, with one row per reporting
                 // group in the file.
-                string rage2 = "A6:H" + (5 + Math.Max(l, 1));
-                CellRangeAddress cr2 = CellRangeAddress.ValueOf(rage2);
+                string nilRange = "A6:H" + (5 + Math.Max(l, 1));
+                CellRangeAddress cr2 = CellRangeAddress.ValueOf(nilRange);
                 int niltr = cr2.FirstRow;
                 int nilltr = cr2.LastRow;
                 int niltc = cr2.FirstColumn;
@@ -484,8 +484,8 @@ namespace FATCA_Return
 
                 // Columns A to J are columns 0 to 9 of lstPR, with one row per PoolReport element
                 // in the file.
-                string rage3 = "A6:J" + (5 + Math.Max(prcount, 1));
-                CellRangeAddress cr3 = CellRangeAddress.ValueOf(rage3);
+                string prRange = "A6:J" + (5 + Math.Max(prcount, 1));
+                CellRangeAddress cr3 = CellRangeAddress.ValueOf(prRange);
                 int prftr = cr3.FirstRow;
                 int prltr = cr3.LastRow;
                 int prftc = cr3.FirstColumn;
