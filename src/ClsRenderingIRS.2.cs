@@ -68,22 +68,22 @@ namespace FATCA_Return
                 int j = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "FATCA").Count();
                 int i = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Sponsor").Count();
                 int k = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Intermediary").Count();
-                int m = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
+                int arcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
                 int prcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "PoolReport").Count();
                 int nilcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "NilReport").Count();
                 // Counts Individual elements under both account holders and substantial owners.
                 int n = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Individual").Count();
-                int l = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "ReportingGroup").Count();
+                int rgcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "ReportingGroup").Count();
                 // One row per reporting group, indexed by the group index, so a group without a
                 // Sponsor leaves its row empty.
-                string[,] lstRGSDOC = new string[l, 7];
+                string[,] lstRGSDOC = new string[rgcount, 7];
                 // Sections that may repeat without a known bound get fixed 100000-row buffers.
                 // Together these six hold 100000 × 192 = 19.2 million string references before any
                 // value is set, about 154 MB on a 64-bit process.
                 string[,] lstRGS = new string[100000, 22];
                 // As with the sponsor doc grid, the rows are indexed by group index, one per
                 // reporting group.
-                string[,] lstRGIDOC = new string[l, 6];
+                string[,] lstRGIDOC = new string[rgcount, 6];
                 string[,] lstRGI = new string[100000, 21];
                 string[,] lstAR = new string[100000, 18];
                 string[,] lstARCHO = new string[100000, 7];
@@ -96,7 +96,7 @@ namespace FATCA_Return
                 // row.
                 string[,] lstPR = new string[prcount, 10];
                 // Indexed by group index and sized by the number of reporting groups in the file.
-                string[,] lstS = new string[l, 8];
+                string[,] lstS = new string[rgcount, 8];
                 string XMLRed = "";
                 int iSendRG = 0;
                 int iRGARC = 0;
@@ -203,7 +203,7 @@ namespace FATCA_Return
                 // CellRangeAddress.ValueOf turns A1 notation into 0-based indices. Example: with
                 // three reporting groups, "A6:G8" gives rows 5 to 7 and columns 0 to 6, which are
                 // the seven columns of lstRGSDOC. Rows 1 to 5 of the template are left as they are.
-                string rgcRange = "A6:G" + (5 + Math.Max(l, 1));
+                string rgcRange = "A6:G" + (5 + Math.Max(rgcount, 1));
                 CellRangeAddress rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 int rgcStartRow = rgcRegion.FirstRow;
                 int rgcEndRow = rgcRegion.LastRow;
@@ -261,7 +261,7 @@ namespace FATCA_Return
 
                 // Example: two reporting groups give "A6:F7", which covers the six columns of
                 // lstRGIDOC.
-                rgcRange = "A6:F" + (5 + Math.Max(l, 1));
+                rgcRange = "A6:F" + (5 + Math.Max(rgcount, 1));
                 rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 rgcStartRow = rgcRegion.FirstRow;
                 rgcEndRow = rgcRegion.LastRow;
@@ -311,10 +311,11 @@ namespace FATCA_Return
                     }
                 }
 
-                // 6 + m − 1 is the same end row as 5 + m, so there is one row per AccountReport.
-                // Example: m = 4 gives "A6:R9", rows 5 to 8 and columns 0 to 17, all 18 columns of
-                // lstAR. With m = 0 the range keeps one row, A6:R6, which stays empty.
-                string range = "A6:R" + (6 + Math.Max(m, 1) - 1);
+                // 6 + arcount − 1 is the same end row as 5 + arcount, so there is one row per
+                // AccountReport. Example: arcount = 4 gives "A6:R9", rows 5 to 8 and columns 0 to
+                // 17, all 18 columns of lstAR. With arcount = 0 the range keeps one row, A6:R6,
+                // which stays empty.
+                string range = "A6:R" + (6 + Math.Max(arcount, 1) - 1);
                 CellRangeAddress cr = CellRangeAddress.ValueOf(range);
                 int aiftr = cr.FirstRow;
                 int ailtr = cr.LastRow;
@@ -455,7 +456,7 @@ namespace FATCA_Return
 
                 // Columns A to H are the eight nil-report columns, with one row per reporting
                 // group in the file.
-                string nilRange = "A6:H" + (5 + Math.Max(l, 1));
+                string nilRange = "A6:H" + (5 + Math.Max(rgcount, 1));
                 CellRangeAddress cr2 = CellRangeAddress.ValueOf(nilRange);
                 int niltr = cr2.FirstRow;
                 int nilltr = cr2.LastRow;
