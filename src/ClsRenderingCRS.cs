@@ -1658,7 +1658,7 @@ namespace FATCA_Return
             uint processID;
             // Only processID is used from this call. Hwnd is the main window handle of this Excel
             // application.
-            int result = (int)GetWindowThreadProcessId((IntPtr)eobj.Application.Hwnd, out processID);
+            GetWindowThreadProcessId((IntPtr)eobj.Application.Hwnd, out processID);
             // Process names are given without the .exe extension.
             Process[] procs = Process.GetProcessesByName("Excel");
 

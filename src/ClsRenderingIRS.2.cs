@@ -524,7 +524,7 @@ namespace FATCA_Return
 
                 // The confirmation appears only after the workbook has been written. The audit
                 // entry follows it, so no entry is recorded when an exception is thrown earlier.
-                int Results = (int)MessageBox.Show("XML rendered successfully", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("XML rendered successfully", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 ClsAuditLog.Insert_Audit_Activity(FrmLogin.LoginUserID, "RENDER XML", "FATCA IRS", "RENDER XML", DateTime.Now, "XML Rendered successfully");
             }
             catch (Exception ex)
@@ -985,7 +985,7 @@ namespace FATCA_Return
 
                 // One row per entry. When iMax is 0 the grid has no rows, the range becomes A6:R5
                 // and nothing is written.
-                string[,] lstFI = new string[(int)iMax, 18];
+                string[,] lstFI = new string[iMax, 18];
                 // Every row carries the serial in column 0, even rows that hold only a second TIN
                 // or Name.
                 for (int i = 0; i < iMax; i++)
@@ -1288,10 +1288,10 @@ namespace FATCA_Return
         /// </summary>
         private static void AccHolderIND(string[,] lstARIND, XElement xele, int RGCnt, int RGARCnt, int RGARCntlst)
         {
-            int prow, lstarindidx = 0;
+            int prow;
             // Next free row, found by counting rows with column 0 set. Previous account reports'
             // holder rows stay above it.
-            prow = lstarindidx = Enumerable.Range(0, lstARIND.GetLength(0)).Count(i => lstARIND[i, 0] != null);
+            prow = Enumerable.Range(0, lstARIND.GetLength(0)).Count(i => lstARIND[i, 0] != null);
             // Each field kind has its own cursor starting at the free row, so the nth
             // ResCountryCode, TIN, Name, Address, Nationality and BirthInfo share a row.
             int resCntryRow = prow, TINRow = prow, IssuedByRow = prow, mNameRow = prow, AddressRow = prow, NationalityRow = prow, BirthInfoRow = prow;
@@ -1819,8 +1819,8 @@ namespace FATCA_Return
         /// </summary>
         private static void AccSubOwnerIND(string[,] lstSubOwnerIND, XElement xele, int RGCnt, int RGARCnt, int RGARCntlst)
         {
-            int prow, lstarindidx = 0;
-            prow = lstarindidx = Enumerable.Range(0, lstSubOwnerIND.GetLength(0)).Count(i => lstSubOwnerIND[i, 0] != null);
+            int prow;
+            prow = Enumerable.Range(0, lstSubOwnerIND.GetLength(0)).Count(i => lstSubOwnerIND[i, 0] != null);
             // Each owner starts all cursors below the rows of the owners before it. Each field kind
             // then advances on its own, so the owner's nth occurrence of a kind goes to its first
             // row plus n − 1.
