@@ -51,7 +51,7 @@ namespace FATCA_Return
 
                 // Counts AccountReport elements at any depth under the root. This count sets the
                 // row range for the AccountReport sheet. For example, 3 reports give rows 6 to 8.
-                int oblitSixth = xml.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
+                int iAccountReport = xml.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
 
                 // Every list has a fixed 100000 rows, which matches the 100000 sheet rows (6 to
                 // 100005) written for the holder and controlling person sheets. More rows than
@@ -135,7 +135,7 @@ namespace FATCA_Return
                 // CellRangeAddress indices are zero-based. "B6:R8" gives FirstRow 5, LastRow 7,
                 // FirstColumn 1 and LastColumn 17, so array column 0 goes to column B. Columns B
                 // to R cover indices 0 to 16, the ones AccReport fills.
-                string RangeAddress = "B6:R" + (5 + oblitSixth);
+                string RangeAddress = "B6:R" + (5 + iAccountReport);
                 CellRangeAddress cra = CellRangeAddress.ValueOf(RangeAddress);
                 int iStartRow = cra.FirstRow;
                 int iEndRow = cra.LastRow;
