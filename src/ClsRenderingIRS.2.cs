@@ -47,8 +47,8 @@ namespace FATCA_Return
                 // GetSheet returns null when no tab has this exact name, so every name below must
                 // match the template's tabs character for character, spaces and hyphens included.
                 ISheet WsMH = workbook.GetSheet("Message Header");
-                ISheet WsFRF = workbook.GetSheet("FATCA FI-DocSpecs");
-                ISheet WsFR = workbook.GetSheet("FATCA - ReportingFI");
+                ISheet WsFRDOC = workbook.GetSheet("FATCA FI-DocSpecs");
+                ISheet WsFRF = workbook.GetSheet("FATCA - ReportingFI");
                 ISheet WsRGSD = workbook.GetSheet("ReportingGroup-DocSpecs-Sponsor");
                 ISheet WsRGS = workbook.GetSheet("ReportingGroup-Sponsor");
                 ISheet WsRGID = workbook.GetSheet("ReportingGroup-DocSpecs-Inter");
@@ -131,15 +131,14 @@ namespace FATCA_Return
                                 switch (XMLRed)
                                 {
                                     case "ReportingFI":
-                                        ReportingFI(WsFR, nodeFATCA, iRGARCntlst);
+                                        ReportingFI(WsFRF, nodeFATCA, iRGARCntlst);
                                         // ReportingFI is given the "FATCA - ReportingFI" sheet and
-                                        // ReportingFIDOC the "FATCA FI-DocSpecs" sheet, although
-                                        // the parameter names inside the methods suggest the
-                                        // reverse. iRGARCntlst is still 1 here, so the serial
+                                        // ReportingFIDOC the "FATCA FI-DocSpecs" sheet.
+                                        // iRGARCntlst is still 1 here, so the serial
                                         // column reads "1". Both methods write from Excel row 6,
                                         // so a later ReportingFI in the same file replaces the
                                         // rows of an earlier one.
-                                        ReportingFIDOC(WsFRF, nodeFATCA, iRGARCntlst);
+                                        ReportingFIDOC(WsFRDOC, nodeFATCA, iRGARCntlst);
                                         break;
                                     case "ReportingGroup":                                       
                                         foreach (var nodeRG in nodeFATCA.Elements())
