@@ -2177,7 +2177,7 @@ namespace FATCA_Return
             int rowNoLastIdx = lstPR.GetLength(0);
             // Next free row, counted from the rows already marked in column 0.
             int prow = Enumerable.Range(0, rowNoLastIdx).Count(i => lstPR[i, 0] != null);
-            int baseRow = prow, intRow = prow, tinRow = prow, addrRow = prow, nameRow = prow, resCntryRow = prow, docTypeRow = prow;
+            int corrMsgRefRow = prow, poolBalanceRow = prow, accountCountRow = prow, corrDocRefRow = prow, docRefRow = prow, poolTypeRow = prow, docTypeRow = prow;
             RGCnt = RGCnt + 1;
             foreach (var node in xele.Elements())
             {
@@ -2198,48 +2198,48 @@ namespace FATCA_Return
                                     docTypeRow++;
                                     break;
                                 case "DocRefId":
-                                    lstPR[nameRow, 0] = "1";
-                                    lstPR[nameRow, 1] = RGCnt.ToString();
-                                    lstPR[nameRow, 3] = nodeDocSpec.Value;
-                                    nameRow = nameRow + 1;
+                                    lstPR[docRefRow, 0] = "1";
+                                    lstPR[docRefRow, 1] = RGCnt.ToString();
+                                    lstPR[docRefRow, 3] = nodeDocSpec.Value;
+                                    docRefRow = docRefRow + 1;
                                     break;
                                 case "CorrMessageRefId":
-                                    lstPR[baseRow, 0] = "1";
-                                    lstPR[baseRow, 1] = RGCnt.ToString();
-                                    lstPR[baseRow, 4] = nodeDocSpec.Value;
-                                    baseRow = baseRow + 1;
+                                    lstPR[corrMsgRefRow, 0] = "1";
+                                    lstPR[corrMsgRefRow, 1] = RGCnt.ToString();
+                                    lstPR[corrMsgRefRow, 4] = nodeDocSpec.Value;
+                                    corrMsgRefRow = corrMsgRefRow + 1;
                                     break;
                                 case "CorrDocRefId":
-                                    lstPR[addrRow, 0] = "1";
-                                    lstPR[addrRow, 1] = RGCnt.ToString();
-                                    lstPR[addrRow, 5] = nodeDocSpec.Value;
-                                    addrRow = addrRow + 1;
+                                    lstPR[corrDocRefRow, 0] = "1";
+                                    lstPR[corrDocRefRow, 1] = RGCnt.ToString();
+                                    lstPR[corrDocRefRow, 5] = nodeDocSpec.Value;
+                                    corrDocRefRow = corrDocRefRow + 1;
                                     break;
                             }
                         }
                         break;
                     case "AccountCount":
-                        lstPR[tinRow, 0] = "1";
-                        lstPR[tinRow, 1] = RGCnt.ToString();
-                        lstPR[tinRow, 6] = node.Value;
-                        tinRow = tinRow + 1;
+                        lstPR[accountCountRow, 0] = "1";
+                        lstPR[accountCountRow, 1] = RGCnt.ToString();
+                        lstPR[accountCountRow, 6] = node.Value;
+                        accountCountRow = accountCountRow + 1;
                         break;
                     case "AccountPoolReportType":
-                        lstPR[resCntryRow, 0] = "1";
-                        lstPR[resCntryRow, 1] = RGCnt.ToString();
-                        lstPR[resCntryRow, 7] = node.Value;
-                        resCntryRow = resCntryRow + 1;
+                        lstPR[poolTypeRow, 0] = "1";
+                        lstPR[poolTypeRow, 1] = RGCnt.ToString();
+                        lstPR[poolTypeRow, 7] = node.Value;
+                        poolTypeRow = poolTypeRow + 1;
                         break;
                     case "PoolBalance":
-                        lstPR[intRow, 0] = "1";
-                        lstPR[intRow, 1] = RGCnt.ToString();
-                        lstPR[intRow, 8] = node.Value;
+                        lstPR[poolBalanceRow, 0] = "1";
+                        lstPR[poolBalanceRow, 1] = RGCnt.ToString();
+                        lstPR[poolBalanceRow, 8] = node.Value;
                         if (node.HasAttributes)
                         {
                             // The currency goes on the same row as its PoolBalance.
-                            lstPR[intRow, 9] = node.Attribute("currCode").Value;
+                            lstPR[poolBalanceRow, 9] = node.Attribute("currCode").Value;
                         }
-                        intRow = intRow + 1;
+                        poolBalanceRow = poolBalanceRow + 1;
                         break;
                     default:
                         break;
