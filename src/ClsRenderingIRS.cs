@@ -767,15 +767,15 @@ namespace FATCA_Return
                 // the top. For example, two TINs, one Name and one Address give 2 rows. Row 0 gets
                 // the country, the first TIN, the name and the address, and row 1 only the second
                 // TIN.
-                int UBITclmcnt = new List<int> { FunPriGetCountofChildEle(xele, "ResCountryCode"), FunPriGetCountofChildEle(xele, "TIN"), FunPriGetCountofChildEle(xele, "Name"), FunPriGetCountofChildEle(xele, "Address") }.Max();
-                string[,] lstFI = new string[UBITclmcnt, 18];
+                int iMax = new List<int> { FunPriGetCountofChildEle(xele, "ResCountryCode"), FunPriGetCountofChildEle(xele, "TIN"), FunPriGetCountofChildEle(xele, "Name"), FunPriGetCountofChildEle(xele, "Address") }.Max();
+                string[,] lstFI = new string[iMax, 18];
                 // Each kind of child has its own row counter. The issuedBy and nameType counters
                 // move with the TIN and Name counters, and the address-type and address-body
                 // counters move together.
                 int inResCodeCnt = 0, inTINCnt = 0, inInissByCnt = 0, inNMTpCnt = 0, innametCnt = 0, inAddTFreeCnt = 0, inStrtCnt = 0;
                 // Every row gets the serial number in column 0, including rows that hold only a
                 // second TIN or name, so no row on the sheet is left without one.
-                for (int index = 0; index < UBITclmcnt; index++)
+                for (int index = 0; index < iMax; index++)
                 {
                     lstFI[index, 0] = iFatcaSrNo.ToString();
                 }
@@ -871,7 +871,7 @@ namespace FATCA_Return
                 }
                 // The end row is 6 plus the row count minus 1, so 2 rows give A6:R7. The 18
                 // columns A to R match the buffer width.
-                WsFRF.get_Range("A6", "R" + (6 + UBITclmcnt - 1)).Value2 = lstFI;
+                WsFRF.get_Range("A6", "R" + (6 + iMax - 1)).Value2 = lstFI;
             }
             catch (Exception ex)
             {
