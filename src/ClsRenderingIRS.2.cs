@@ -992,7 +992,7 @@ namespace FATCA_Return
                 // Each field kind has its own cursor, so the nth ResCountryCode, TIN, Name and
                 // Address share row n − 1.
                 int iResCountryCode = 0, iTIN = 0, iName = 0, iAddress = 0;
-                int iIssuedBy = 0, iMidOfName = 0, iLegal = 0;
+                int iIssuedBy = 0, iNameType = 0, iLegal = 0;
                 foreach (var node in xele.Elements())
                 {
                     var elementName = node.Name.LocalName;
@@ -1018,11 +1018,11 @@ namespace FATCA_Return
                             iName = iName + 1;
                             if (node.HasAttributes)
                             {
-                                // iMidOfName moves with iName, so nameType sits on the row of its
+                                // iNameType moves with iName, so nameType sits on the row of its
                                 // Name.
-                                lstFI[iMidOfName, 4] = node.Attribute("nameType").Value;
+                                lstFI[iNameType, 4] = node.Attribute("nameType").Value;
                             }
-                            iMidOfName = iMidOfName + 1;
+                            iNameType = iNameType + 1;
                             break;
                         case "Address":
                             if (node.HasAttributes)
