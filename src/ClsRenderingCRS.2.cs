@@ -64,7 +64,7 @@ namespace FATCA_Return
                 string[,] lstARSOWI = new string[100000, 38];
 
                 int iRGCount = 0; int iAccCount = 0;
-                int RGAccount = 0; 
+                int iPaymentCount = 0; 
 
                 // Only the local name is compared, so the root is accepted with any namespace. The
                 // arrays above are already allocated when this check returns.
@@ -92,7 +92,7 @@ namespace FATCA_Return
                                 // row index across all groups. For example, groups with 2 and 1
                                 // reports give lstAR rows 0, 1 and 2 numbered (group 1, report 1),
                                 // (1, 2) and (2, 1).
-                                int countSubOwner = 1;
+                                int iAccountSrNo = 1;
                                 var crs_Nodes = crschildele.Name.LocalName;
                                 switch (crs_Nodes)
                                 {   
@@ -108,17 +108,17 @@ namespace FATCA_Return
                                                         // rows they produce for one account report share its
                                                         // group and report numbers. The counters advance
                                                         // only after all five calls.
-                                                        ClsRenderingCRS.AccReport(lstAR, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        // RGAccount is passed by ref because payment rows
+                                                        ClsRenderingCRS.AccReport(lstAR, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        // iPaymentCount is passed by ref because payment rows
                                                         // are one per Payment element, not one per account
                                                         // report. The counter has to carry across reports
                                                         // and groups.
-                                                        ClsRenderingCRS.Payment(lstARPayment,ReportingGroupChildEle, iRGCount, countSubOwner, ref RGAccount);
-                                                        ClsRenderingCRS.AccHolderIND(lstARAHI, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        ClsRenderingCRS.AccHolderORG(lstARAHO, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        ClsRenderingCRS.CtrllongPerson(lstARSOWI, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
+                                                        ClsRenderingCRS.Payment(lstARPayment,ReportingGroupChildEle, iRGCount, iAccountSrNo, ref iPaymentCount);
+                                                        ClsRenderingCRS.AccHolderIND(lstARAHI, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        ClsRenderingCRS.AccHolderORG(lstARAHO, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        ClsRenderingCRS.CtrllongPerson(lstARSOWI, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
                                                         iAccCount = iAccCount + 1;
-                                                        countSubOwner = countSubOwner + 1;
+                                                        iAccountSrNo = iAccountSrNo + 1;
                                                         break;
                                                 }
                                             }
@@ -157,9 +157,9 @@ namespace FATCA_Return
                     }
                 }
 
-                // One row per Payment, counted by RGAccount, over columns B to H (indices 0 to 6).
-                // With no payment the range keeps one row, which stays empty.
-                RangeAddress = "B6:H"+ (5 + Math.Max(RGAccount, 1));
+                // One row per Payment, counted by iPaymentCount, over columns B to H (indices 0
+                // to 6). With no payment the range keeps one row, which stays empty.
+                RangeAddress = "B6:H"+ (5 + Math.Max(iPaymentCount, 1));
                 cra = CellRangeAddress.ValueOf(RangeAddress);
                 iStartRow = cra.FirstRow;
                 iEndRow = cra.LastRow;
