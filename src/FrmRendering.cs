@@ -18,7 +18,7 @@ namespace FATCA_Return
         /// <summary>
         /// Static, so every open instance of this form shares one value.
         /// </summary>
-        private static string returnName = string.Empty;
+        private static string returnId = string.Empty;
         public FrmRendering()
         {
             InitializeComponent();
@@ -63,7 +63,7 @@ namespace FATCA_Return
             // SelectedValue is the Id bound at load, so the worker gets it as digit text. Only
             // "1001" and "1002" produce a workbook. Any other Id still moves the bar to 100 but
             // writes nothing.
-            returnName = cbReturn.SelectedValue.ToString();
+            returnId = cbReturn.SelectedValue.ToString();
             // The worker reads the fields through these, and shows its boxes through Invoke, as
             // the controls belong to this thread.
             strXmlFile = txtXMLFile.Text; strOutputPath = txtOutputPath.Text;
@@ -104,14 +104,14 @@ namespace FATCA_Return
                 // Only 2 and 100 are ever reported, and both fit the bar's 0 to 100 range.
                 bgwRender.ReportProgress(2);
 
-                if(returnName=="1001")
+                if(returnId=="1001")
                 {
                     ClsRenderingIRS obj = new ClsRenderingIRS();
                     // The workbook takes the XML file's name inside the chosen folder. For
                     // example, C:\in\ret.xml with folder D:\out gives D:\out\ret.xlsx.
                     obj.XmlToExcelRendering(strXmlFile, strOutputPath + "\\" + fileNameWithoutExtension + ".xlsx");
                 }
-                else if(returnName == "1002")
+                else if(returnId == "1002")
                 {
                     ClsRenderingCRS obj = new ClsRenderingCRS();
                     obj.XmlToExcelRendering(strXmlFile, strOutputPath + "\\" + fileNameWithoutExtension + ".xlsx");
