@@ -404,7 +404,7 @@ namespace FATCA_Return
                 // every branch below sets column 0 on any row it starts. The count scans all rows
                 // of the buffer on every call.
                 int lstRCnt = Enumerable.Count(Enumerable.Range(0, lstSI.GetLength(0)), i => lstSI[i, 0] != null);
-                // ResCountry, AddressFreeCnt (used for TIN rows), NameCnt and iAddressFixCnt each
+                // ResCountry, TINCnt, NameCnt and iAddressFixCnt each
                 // track the next row for their own kind of child. issBycnt and nameTypCnt move in
                 // step with the TIN and Name counters, so an attribute sits on the same row as its
                 // value.
@@ -423,13 +423,13 @@ namespace FATCA_Return
                             ResCountry++;
                             break;
                         case "TIN":
-                            // TIN rows use the AddressFreeCnt counter. The issuedBy attribute goes
+                            // TIN rows use the TINCnt counter. The issuedBy attribute goes
                             // into column 4 of the row at issBycnt, which always equals
-                            // AddressFreeCnt because both advance once per TIN.
-                            lstSI[AddressFreeCnt, 0] = "1";
-                            lstSI[AddressFreeCnt, 1] = (RGCnt).ToString();
-                            lstSI[AddressFreeCnt, 3] = xele1.Value;
-                            AddressFreeCnt++;
+                            // TINCnt because both advance once per TIN.
+                            lstSI[TINCnt, 0] = "1";
+                            lstSI[TINCnt, 1] = (RGCnt).ToString();
+                            lstSI[TINCnt, 3] = xele1.Value;
+                            TINCnt++;
                             // HasAttributes only checks that some attribute exists, so a TIN with
                             // attributes must have issuedBy among them, or reading its Value
                             // throws and aborts the rendering.
@@ -610,10 +610,10 @@ namespace FATCA_Return
                         case "TIN":
                             // A TIN marks its own row, so even a sponsor that has only TINs
                             // produces rows that the next call's scan will count.
-                            lstSI[AddressFreeCnt, 0] = "1";
-                            lstSI[AddressFreeCnt, 1] = (RGCnt).ToString();
-                            lstSI[AddressFreeCnt, 3] = xele1.Value;
-                            AddressFreeCnt++;
+                            lstSI[TINCnt, 0] = "1";
+                            lstSI[TINCnt, 1] = (RGCnt).ToString();
+                            lstSI[TINCnt, 3] = xele1.Value;
+                            TINCnt++;
                             if (xele1.HasAttributes)
                                 lstSI[issBycnt, 4] = xele1.Attribute("issuedBy").Value;
                             issBycnt++;
