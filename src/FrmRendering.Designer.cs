@@ -30,7 +30,7 @@ namespace FATCA_Return
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmRendering));
             this.FBDSelectFolder = new System.Windows.Forms.FolderBrowserDialog();
-            this.OFDOutPutPath = new System.Windows.Forms.OpenFileDialog();
+            this.OFDXMLFile = new System.Windows.Forms.OpenFileDialog();
             this.txtXMLFile = new System.Windows.Forms.TextBox();
             this.txtOutputPath = new System.Windows.Forms.TextBox();
             this.btnOutputPath = new System.Windows.Forms.Button();
@@ -51,9 +51,9 @@ namespace FATCA_Return
             this.pnlRendering.SuspendLayout();
             this.SuspendLayout();
             // 
-            // OFDOutPutPath
+            // OFDXMLFile
             // 
-            this.OFDOutPutPath.FileName = "openFileDialog1";
+            this.OFDXMLFile.FileName = "openFileDialog1";
             // 
             // txtXMLFile
             // 
@@ -275,7 +275,7 @@ namespace FATCA_Return
 
         #endregion
         private System.Windows.Forms.FolderBrowserDialog FBDSelectFolder;
-        private System.Windows.Forms.OpenFileDialog OFDOutPutPath;
+        private System.Windows.Forms.OpenFileDialog OFDXMLFile;
         private System.Windows.Forms.TextBox txtXMLFile;
         private System.Windows.Forms.TextBox txtOutputPath;
         private System.Windows.Forms.Button btnOutputPath;

@@ -27,12 +27,12 @@ namespace FATCA_Return
         #region Button
         private void BtnXMLFile_Click(object sender, EventArgs e)
         {
-            OFDOutPutPath.Filter = "XML Files (.xml)|*.xml|All Files (*.*)|*.*";
-            OFDOutPutPath.FileName = string.Empty;
-            DialogResult Result = OFDOutPutPath.ShowDialog();
+            OFDXMLFile.Filter = "XML Files (.xml)|*.xml|All Files (*.*)|*.*";
+            OFDXMLFile.FileName = string.Empty;
+            DialogResult Result = OFDXMLFile.ShowDialog();
             if (Result == DialogResult.OK)
             {
-                string file = OFDOutPutPath.FileName;
+                string file = OFDXMLFile.FileName;
                 string ext = System.IO.Path.GetExtension(file);
                 if (ext.ToLower() != ".xml")
                 {
