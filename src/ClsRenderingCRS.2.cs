@@ -51,7 +51,7 @@ namespace FATCA_Return
 
                 // Counts AccountReport elements at any depth under the root. This count sets the
                 // row range for the AccountReport sheet. For example, 3 reports give rows 6 to 8.
-                int oblitSixth = xml.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
+                int iAccountReport = xml.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
 
                 // Every list has a fixed 100000 rows, which matches the 100000 sheet rows (6 to
                 // 100005) written for the holder and controlling person sheets. More rows than
@@ -64,7 +64,7 @@ namespace FATCA_Return
                 string[,] lstARSOWI = new string[100000, 38];
 
                 int iRGCount = 0; int iAccCount = 0;
-                int RGAccount = 0; 
+                int iPaymentCount = 0; 
 
                 // Only the local name is compared, so the root is accepted with any namespace. The
                 // arrays above are already allocated when this check returns.
@@ -92,7 +92,7 @@ namespace FATCA_Return
                                 // row index across all groups. For example, groups with 2 and 1
                                 // reports give lstAR rows 0, 1 and 2 numbered (group 1, report 1),
                                 // (1, 2) and (2, 1).
-                                int countSubOwner = 1;
+                                int iAccountSrNo = 1;
                                 var crs_Nodes = crschildele.Name.LocalName;
                                 switch (crs_Nodes)
                                 {   
@@ -108,17 +108,17 @@ namespace FATCA_Return
                                                         // rows they produce for one account report share its
                                                         // group and report numbers. The counters advance
                                                         // only after all five calls.
-                                                        ClsRenderingCRS.AccReport(lstAR, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        // RGAccount is passed by ref because payment rows
+                                                        ClsRenderingCRS.AccReport(lstAR, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        // iPaymentCount is passed by ref because payment rows
                                                         // are one per Payment element, not one per account
                                                         // report. The counter has to carry across reports
                                                         // and groups.
-                                                        ClsRenderingCRS.Payment(lstARPayment,ReportingGroupChildEle, iRGCount, countSubOwner, ref RGAccount);
-                                                        ClsRenderingCRS.AccHolderIND(lstARAHI, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        ClsRenderingCRS.AccHolderORG(lstARAHO, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
-                                                        ClsRenderingCRS.CtrllongPerson(lstARSOWI, ReportingGroupChildEle, iRGCount, countSubOwner, iAccCount);
+                                                        ClsRenderingCRS.Payment(lstARPayment,ReportingGroupChildEle, iRGCount, iAccountSrNo, ref iPaymentCount);
+                                                        ClsRenderingCRS.AccHolderIND(lstARAHI, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        ClsRenderingCRS.AccHolderORG(lstARAHO, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
+                                                        ClsRenderingCRS.CtrllongPerson(lstARSOWI, ReportingGroupChildEle, iRGCount, iAccountSrNo, iAccCount);
                                                         iAccCount = iAccCount + 1;
-                                                        countSubOwner = countSubOwner + 1;
+                                                        iAccountSrNo = iAccountSrNo + 1;
                                                         break;
                                                 }
                                             }
@@ -135,7 +135,7 @@ namespace FATCA_Return
                 // CellRangeAddress indices are zero-based. "B6:R8" gives FirstRow 5, LastRow 7,
                 // FirstColumn 1 and LastColumn 17, so array column 0 goes to column B. Columns B
                 // to R cover indices 0 to 16, the ones AccReport fills.
-                string RangeAddress = "B6:R" + (5 + oblitSixth);
+                string RangeAddress = "B6:R" + (5 + iAccountReport);
                 CellRangeAddress cra = CellRangeAddress.ValueOf(RangeAddress);
                 int iStartRow = cra.FirstRow;
                 int iEndRow = cra.LastRow;
@@ -157,9 +157,9 @@ namespace FATCA_Return
                     }
                 }
 
-                // One row per Payment, counted by RGAccount, over columns B to H (indices 0 to 6).
-                // With no payment the range keeps one row, which stays empty.
-                RangeAddress = "B6:H"+ (5 + Math.Max(RGAccount, 1));
+                // One row per Payment, counted by iPaymentCount, over columns B to H (indices 0
+                // to 6). With no payment the range keeps one row, which stays empty.
+                RangeAddress = "B6:H"+ (5 + Math.Max(iPaymentCount, 1));
                 cra = CellRangeAddress.ValueOf(RangeAddress);
                 iStartRow = cra.FirstRow;
                 iEndRow = cra.LastRow;

@@ -47,8 +47,8 @@ namespace FATCA_Return
                 // GetSheet returns null when no tab has this exact name, so every name below must
                 // match the template's tabs character for character, spaces and hyphens included.
                 ISheet WsMH = workbook.GetSheet("Message Header");
-                ISheet WsFRF = workbook.GetSheet("FATCA FI-DocSpecs");
-                ISheet WsFR = workbook.GetSheet("FATCA - ReportingFI");
+                ISheet WsFRDOC = workbook.GetSheet("FATCA FI-DocSpecs");
+                ISheet WsFRF = workbook.GetSheet("FATCA - ReportingFI");
                 ISheet WsRGSD = workbook.GetSheet("ReportingGroup-DocSpecs-Sponsor");
                 ISheet WsRGS = workbook.GetSheet("ReportingGroup-Sponsor");
                 ISheet WsRGID = workbook.GetSheet("ReportingGroup-DocSpecs-Inter");
@@ -68,22 +68,22 @@ namespace FATCA_Return
                 int j = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "FATCA").Count();
                 int i = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Sponsor").Count();
                 int k = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Intermediary").Count();
-                int m = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
+                int arcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "AccountReport").Count();
                 int prcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "PoolReport").Count();
                 int nilcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "NilReport").Count();
                 // Counts Individual elements under both account holders and substantial owners.
                 int n = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "Individual").Count();
-                int l = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "ReportingGroup").Count();
+                int rgcount = doc.Root.DescendantsAndSelf().Elements().Where(d => d.Name.LocalName == "ReportingGroup").Count();
                 // One row per reporting group, indexed by the group index, so a group without a
                 // Sponsor leaves its row empty.
-                string[,] lstRGSDOC = new string[l, 7];
+                string[,] lstRGSDOC = new string[rgcount, 7];
                 // Sections that may repeat without a known bound get fixed 100000-row buffers.
                 // Together these six hold 100000 × 192 = 19.2 million string references before any
                 // value is set, about 154 MB on a 64-bit process.
                 string[,] lstRGS = new string[100000, 22];
                 // As with the sponsor doc grid, the rows are indexed by group index, one per
                 // reporting group.
-                string[,] lstRGIDOC = new string[l, 6];
+                string[,] lstRGIDOC = new string[rgcount, 6];
                 string[,] lstRGI = new string[100000, 21];
                 string[,] lstAR = new string[100000, 18];
                 string[,] lstARCHO = new string[100000, 7];
@@ -96,7 +96,7 @@ namespace FATCA_Return
                 // row.
                 string[,] lstPR = new string[prcount, 10];
                 // Indexed by group index and sized by the number of reporting groups in the file.
-                string[,] lstS = new string[l, 8];
+                string[,] lstS = new string[rgcount, 8];
                 string XMLRed = "";
                 int iSendRG = 0;
                 int iRGARC = 0;
@@ -131,15 +131,14 @@ namespace FATCA_Return
                                 switch (XMLRed)
                                 {
                                     case "ReportingFI":
-                                        ReportingFI(WsFR, nodeFATCA, iRGARCntlst);
+                                        ReportingFI(WsFRF, nodeFATCA, iRGARCntlst);
                                         // ReportingFI is given the "FATCA - ReportingFI" sheet and
-                                        // ReportingFIDOC the "FATCA FI-DocSpecs" sheet, although
-                                        // the parameter names inside the methods suggest the
-                                        // reverse. iRGARCntlst is still 1 here, so the serial
+                                        // ReportingFIDOC the "FATCA FI-DocSpecs" sheet.
+                                        // iRGARCntlst is still 1 here, so the serial
                                         // column reads "1". Both methods write from Excel row 6,
                                         // so a later ReportingFI in the same file replaces the
                                         // rows of an earlier one.
-                                        ReportingFIDOC(WsFRF, nodeFATCA, iRGARCntlst);
+                                        ReportingFIDOC(WsFRDOC, nodeFATCA, iRGARCntlst);
                                         break;
                                     case "ReportingGroup":                                       
                                         foreach (var nodeRG in nodeFATCA.Elements())
@@ -203,7 +202,7 @@ namespace FATCA_Return
                 // CellRangeAddress.ValueOf turns A1 notation into 0-based indices. Example: with
                 // three reporting groups, "A6:G8" gives rows 5 to 7 and columns 0 to 6, which are
                 // the seven columns of lstRGSDOC. Rows 1 to 5 of the template are left as they are.
-                string rgcRange = "A6:G" + (5 + Math.Max(l, 1));
+                string rgcRange = "A6:G" + (5 + Math.Max(rgcount, 1));
                 CellRangeAddress rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 int rgcStartRow = rgcRegion.FirstRow;
                 int rgcEndRow = rgcRegion.LastRow;
@@ -261,7 +260,7 @@ namespace FATCA_Return
 
                 // Example: two reporting groups give "A6:F7", which covers the six columns of
                 // lstRGIDOC.
-                rgcRange = "A6:F" + (5 + Math.Max(l, 1));
+                rgcRange = "A6:F" + (5 + Math.Max(rgcount, 1));
                 rgcRegion = CellRangeAddress.ValueOf(rgcRange);
                 rgcStartRow = rgcRegion.FirstRow;
                 rgcEndRow = rgcRegion.LastRow;
@@ -311,11 +310,12 @@ namespace FATCA_Return
                     }
                 }
 
-                // 6 + m − 1 is the same end row as 5 + m, so there is one row per AccountReport.
-                // Example: m = 4 gives "A6:R9", rows 5 to 8 and columns 0 to 17, all 18 columns of
-                // lstAR. With m = 0 the range keeps one row, A6:R6, which stays empty.
-                string rage = "A6:R" + (6 + Math.Max(m, 1) - 1);
-                CellRangeAddress cr = CellRangeAddress.ValueOf(rage);
+                // 6 + arcount − 1 is the same end row as 5 + arcount, so there is one row per
+                // AccountReport. Example: arcount = 4 gives "A6:R9", rows 5 to 8 and columns 0 to
+                // 17, all 18 columns of lstAR. With arcount = 0 the range keeps one row, A6:R6,
+                // which stays empty.
+                string range = "A6:R" + (6 + Math.Max(arcount, 1) - 1);
+                CellRangeAddress cr = CellRangeAddress.ValueOf(range);
                 int aiftr = cr.FirstRow;
                 int ailtr = cr.LastRow;
                 int aiftc = cr.FirstColumn;
@@ -337,8 +337,8 @@ namespace FATCA_Return
                 }
 
                 //iARCHO: one row per Payment, counted by iRGARCNT
-                rage = "A6:G" + (5 + Math.Max(iRGARCNT, 1));
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:G" + (5 + Math.Max(iRGARCNT, 1));
+                cr = CellRangeAddress.ValueOf(range);
                 int chftr = cr.FirstRow;
                 int chltr = cr.LastRow;
                 int chftc = cr.FirstColumn;
@@ -361,8 +361,8 @@ namespace FATCA_Return
                 }
 
                 //iARHI
-                rage = "A6:AK" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:AK" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int ahiftr = cr.FirstRow;
                 int ahiltr = cr.LastRow;
                 int ahiftc = cr.FirstColumn;
@@ -384,8 +384,8 @@ namespace FATCA_Return
                 }
 
                 //iAHO
-                rage = "A6:T" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:T" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int ahoftr = cr.FirstRow;
                 int aholtr = cr.LastRow;
                 int ahoftc = cr.FirstColumn;
@@ -407,8 +407,8 @@ namespace FATCA_Return
                 }
 
                 //iSOsW
-                rage = "A6:U" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:U" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int sowftr = cr.FirstRow;
                 int sowltr = cr.LastRow;
                 int sowftc = cr.FirstColumn;
@@ -430,8 +430,8 @@ namespace FATCA_Return
                 }
 
                 //iSOI
-                rage = "A6:AL" + (100000 + 5);
-                cr = CellRangeAddress.ValueOf(rage);
+                range = "A6:AL" + (100000 + 5);
+                cr = CellRangeAddress.ValueOf(range);
                 int soiftr = cr.FirstRow;
                 int soiltr = cr.LastRow;
                 int soiftc = cr.FirstColumn;
@@ -455,8 +455,8 @@ namespace FATCA_Return
 
                 // Columns A to H are the eight nil-report columns, with one row per reporting
                 // group in the file.
-                string rage2 = "A6:H" + (5 + Math.Max(l, 1));
-                CellRangeAddress cr2 = CellRangeAddress.ValueOf(rage2);
+                string nilRange = "A6:H" + (5 + Math.Max(rgcount, 1));
+                CellRangeAddress cr2 = CellRangeAddress.ValueOf(nilRange);
                 int niltr = cr2.FirstRow;
                 int nilltr = cr2.LastRow;
                 int niltc = cr2.FirstColumn;
@@ -484,8 +484,8 @@ namespace FATCA_Return
 
                 // Columns A to J are columns 0 to 9 of lstPR, with one row per PoolReport element
                 // in the file.
-                string rage3 = "A6:J" + (5 + Math.Max(prcount, 1));
-                CellRangeAddress cr3 = CellRangeAddress.ValueOf(rage3);
+                string prRange = "A6:J" + (5 + Math.Max(prcount, 1));
+                CellRangeAddress cr3 = CellRangeAddress.ValueOf(prRange);
                 int prftr = cr3.FirstRow;
                 int prltr = cr3.LastRow;
                 int prftc = cr3.FirstColumn;
@@ -523,7 +523,7 @@ namespace FATCA_Return
 
                 // The confirmation appears only after the workbook has been written. The audit
                 // entry follows it, so no entry is recorded when an exception is thrown earlier.
-                int Results = (int)MessageBox.Show("XML rendered successfully", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("XML rendered successfully", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 ClsAuditLog.Insert_Audit_Activity(FrmLogin.LoginUserID, "RENDER XML", "FATCA IRS", "RENDER XML", DateTime.Now, "XML Rendered successfully");
             }
             catch (Exception ex)
@@ -984,7 +984,7 @@ namespace FATCA_Return
 
                 // One row per entry. When iMax is 0 the grid has no rows, the range becomes A6:R5
                 // and nothing is written.
-                string[,] lstFI = new string[(int)iMax, 18];
+                string[,] lstFI = new string[iMax, 18];
                 // Every row carries the serial in column 0, even rows that hold only a second TIN
                 // or Name.
                 for (int i = 0; i < iMax; i++)
@@ -992,7 +992,7 @@ namespace FATCA_Return
                 // Each field kind has its own cursor, so the nth ResCountryCode, TIN, Name and
                 // Address share row n − 1.
                 int iResCountryCode = 0, iTIN = 0, iName = 0, iAddress = 0;
-                int iIssuedBy = 0, iMidOfName = 0, iLegal = 0;
+                int iIssuedBy = 0, iNameType = 0, iLegal = 0;
                 foreach (var node in xele.Elements())
                 {
                     var elementName = node.Name.LocalName;
@@ -1018,11 +1018,11 @@ namespace FATCA_Return
                             iName = iName + 1;
                             if (node.HasAttributes)
                             {
-                                // iMidOfName moves with iName, so nameType sits on the row of its
+                                // iNameType moves with iName, so nameType sits on the row of its
                                 // Name.
-                                lstFI[iMidOfName, 4] = node.Attribute("nameType").Value;
+                                lstFI[iNameType, 4] = node.Attribute("nameType").Value;
                             }
-                            iMidOfName = iMidOfName + 1;
+                            iNameType = iNameType + 1;
                             break;
                         case "Address":
                             if (node.HasAttributes)
@@ -1287,10 +1287,10 @@ namespace FATCA_Return
         /// </summary>
         private static void AccHolderIND(string[,] lstARIND, XElement xele, int RGCnt, int RGARCnt, int RGARCntlst)
         {
-            int prow, lstarindidx = 0;
+            int prow;
             // Next free row, found by counting rows with column 0 set. Previous account reports'
             // holder rows stay above it.
-            prow = lstarindidx = Enumerable.Range(0, lstARIND.GetLength(0)).Count(i => lstARIND[i, 0] != null);
+            prow = Enumerable.Range(0, lstARIND.GetLength(0)).Count(i => lstARIND[i, 0] != null);
             // Each field kind has its own cursor starting at the free row, so the nth
             // ResCountryCode, TIN, Name, Address, Nationality and BirthInfo share a row.
             int resCntryRow = prow, TINRow = prow, IssuedByRow = prow, mNameRow = prow, AddressRow = prow, NationalityRow = prow, BirthInfoRow = prow;
@@ -1818,8 +1818,8 @@ namespace FATCA_Return
         /// </summary>
         private static void AccSubOwnerIND(string[,] lstSubOwnerIND, XElement xele, int RGCnt, int RGARCnt, int RGARCntlst)
         {
-            int prow, lstarindidx = 0;
-            prow = lstarindidx = Enumerable.Range(0, lstSubOwnerIND.GetLength(0)).Count(i => lstSubOwnerIND[i, 0] != null);
+            int prow;
+            prow = Enumerable.Range(0, lstSubOwnerIND.GetLength(0)).Count(i => lstSubOwnerIND[i, 0] != null);
             // Each owner starts all cursors below the rows of the owners before it. Each field kind
             // then advances on its own, so the owner's nth occurrence of a kind goes to its first
             // row plus n − 1.
@@ -2177,7 +2177,7 @@ namespace FATCA_Return
             int rowNoLastIdx = lstPR.GetLength(0);
             // Next free row, counted from the rows already marked in column 0.
             int prow = Enumerable.Range(0, rowNoLastIdx).Count(i => lstPR[i, 0] != null);
-            int baseRow = prow, intRow = prow, tinRow = prow, addrRow = prow, nameRow = prow, resCntryRow = prow, docTypeRow = prow;
+            int corrMsgRefRow = prow, poolBalanceRow = prow, accountCountRow = prow, corrDocRefRow = prow, docRefRow = prow, poolTypeRow = prow, docTypeRow = prow;
             RGCnt = RGCnt + 1;
             foreach (var node in xele.Elements())
             {
@@ -2198,48 +2198,48 @@ namespace FATCA_Return
                                     docTypeRow++;
                                     break;
                                 case "DocRefId":
-                                    lstPR[nameRow, 0] = "1";
-                                    lstPR[nameRow, 1] = RGCnt.ToString();
-                                    lstPR[nameRow, 3] = nodeDocSpec.Value;
-                                    nameRow = nameRow + 1;
+                                    lstPR[docRefRow, 0] = "1";
+                                    lstPR[docRefRow, 1] = RGCnt.ToString();
+                                    lstPR[docRefRow, 3] = nodeDocSpec.Value;
+                                    docRefRow = docRefRow + 1;
                                     break;
                                 case "CorrMessageRefId":
-                                    lstPR[baseRow, 0] = "1";
-                                    lstPR[baseRow, 1] = RGCnt.ToString();
-                                    lstPR[baseRow, 4] = nodeDocSpec.Value;
-                                    baseRow = baseRow + 1;
+                                    lstPR[corrMsgRefRow, 0] = "1";
+                                    lstPR[corrMsgRefRow, 1] = RGCnt.ToString();
+                                    lstPR[corrMsgRefRow, 4] = nodeDocSpec.Value;
+                                    corrMsgRefRow = corrMsgRefRow + 1;
                                     break;
                                 case "CorrDocRefId":
-                                    lstPR[addrRow, 0] = "1";
-                                    lstPR[addrRow, 1] = RGCnt.ToString();
-                                    lstPR[addrRow, 5] = nodeDocSpec.Value;
-                                    addrRow = addrRow + 1;
+                                    lstPR[corrDocRefRow, 0] = "1";
+                                    lstPR[corrDocRefRow, 1] = RGCnt.ToString();
+                                    lstPR[corrDocRefRow, 5] = nodeDocSpec.Value;
+                                    corrDocRefRow = corrDocRefRow + 1;
                                     break;
                             }
                         }
                         break;
                     case "AccountCount":
-                        lstPR[tinRow, 0] = "1";
-                        lstPR[tinRow, 1] = RGCnt.ToString();
-                        lstPR[tinRow, 6] = node.Value;
-                        tinRow = tinRow + 1;
+                        lstPR[accountCountRow, 0] = "1";
+                        lstPR[accountCountRow, 1] = RGCnt.ToString();
+                        lstPR[accountCountRow, 6] = node.Value;
+                        accountCountRow = accountCountRow + 1;
                         break;
                     case "AccountPoolReportType":
-                        lstPR[resCntryRow, 0] = "1";
-                        lstPR[resCntryRow, 1] = RGCnt.ToString();
-                        lstPR[resCntryRow, 7] = node.Value;
-                        resCntryRow = resCntryRow + 1;
+                        lstPR[poolTypeRow, 0] = "1";
+                        lstPR[poolTypeRow, 1] = RGCnt.ToString();
+                        lstPR[poolTypeRow, 7] = node.Value;
+                        poolTypeRow = poolTypeRow + 1;
                         break;
                     case "PoolBalance":
-                        lstPR[intRow, 0] = "1";
-                        lstPR[intRow, 1] = RGCnt.ToString();
-                        lstPR[intRow, 8] = node.Value;
+                        lstPR[poolBalanceRow, 0] = "1";
+                        lstPR[poolBalanceRow, 1] = RGCnt.ToString();
+                        lstPR[poolBalanceRow, 8] = node.Value;
                         if (node.HasAttributes)
                         {
                             // The currency goes on the same row as its PoolBalance.
-                            lstPR[intRow, 9] = node.Attribute("currCode").Value;
+                            lstPR[poolBalanceRow, 9] = node.Attribute("currCode").Value;
                         }
-                        intRow = intRow + 1;
+                        poolBalanceRow = poolBalanceRow + 1;
                         break;
                     default:
                         break;
